@@ -14,6 +14,11 @@ namespace TELTATRO.ActivationCommonKit
 	/// </summary>
 	public static class ActivationCode
 	{
+		/// <summary>
+		/// Version of the activation request that this kit sends with each activation and validation.
+		/// </summary>
+		public const int CurrentActivationRequestVersion = 2;
+
 		#region Public Static Functions
 
 		/// <summary>

@@ -4,7 +4,7 @@ using ActivationService = Client.Service.ProductActivation.Service.ProductActiva
 using TELTATRO.ActivationCommonKit;
 using ActivationCommonKit = TELTATRO.ActivationCommonKit;
 using ServiceAppActivation = Client.Service.ProductActivation.Service.ProductActivation.AppActivation;
-using B3.CoreKit;
+using TELTATRO.CoreKit;
 
 namespace Client.Service.ProductActivation
 {
@@ -118,7 +118,7 @@ namespace Client.Service.ProductActivation
 		/// </summary>
 		private SessionRequest ConvertSessionRequest (Service.ProductActivation.SessionRequest request)
 		{
-			return new SessionRequest (request.SessionID, request.PingRate, request.PingTimeouts, request.Code);
+			return new SessionRequest (request.SessionID, request.PingRate, request.PingTimeouts, (SessionRequestCode)request.Code);
 		}
 
 		private PulseUserActivations ConvertPulseUsers (Service.ProductActivation.PulseUserActivations users)

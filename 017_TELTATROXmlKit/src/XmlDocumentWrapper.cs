@@ -1,0 +1,26 @@
+using System.IO;
+using System.Xml;
+using TELTATRO.CoreKit;
+
+namespace TELTATRO.XmlKit
+{
+	/// <summary>
+	/// Loads and saves XML documents at a Url.
+	/// </summary>
+	public static class XmlDocumentWrapper
+	{
+		public static void Load(XmlDocument doc, IUrl url)
+		{
+			doc.Load(url.ToFileSystemPath());
+		}
+
+		public static void Save(XmlDocument doc, IUrl url)
+		{
+			string path = url.ToFileSystemPath();
+			string folder = Path.GetDirectoryName(path);
+			if (!string.IsNullOrEmpty(folder))
+				Directory.CreateDirectory(folder);
+			doc.Save(path);
+		}
+	}
+}
