@@ -2,6 +2,7 @@
 # build.sh deps   installs the Debian packages that the build, the tests and the program need
 # build.sh test   builds everything and runs all tests (needs DISPLAY; .ci/run starts Xvfb)
 # build.sh start  starts the stand-in activation server and the program
+# build.sh uninstall  runs the uninstall example (examples/UninstallExample) against the stand-in server
 set -euo pipefail
 cd "$(dirname "$0")"
 case "${1:-test}" in
@@ -21,6 +22,41 @@ test)
 start)
 	dotnet build Capture.sln -v q -nologo
 	export MONO_IOMAP=all
+	# The stand-in activation server on 127.0.0.1; Capture.local.config beside the program points
+	# the program's activation settings at it (see App.config).
+	port="${CAPTURE_ACTIVATION_PORT:-18731}"
+	log=$(mktemp)
+	mono stubs/ActivationServer/bin/Debug/net48/ActivationServer.exe "$port" >"$log" 2>&1 &
+	server=$!
+	trap 'kill $server 2>/dev/null; rm -f "$log" bin/Debug/net48/Capture.local.config' EXIT
+	for _ in $(seq 50); do grep -q listening "$log" && break; sleep 0.1; done
+	grep -q listening "$log" || { cat "$log"; exit 1; }
+	cat >bin/Debug/net48/Capture.local.config <<-EOF
+	<?xml version="1.0" encoding="utf-8"?>
+	<appSettings>
+	  <add key="ActivationServiceAddress" value="http://127.0.0.1:$port" />
+	  <add key="ActivationConnectionCheckAddress" value="http://127.0.0.1:$port/index.asp" />
+	</appSettings>
+	EOF
 	mono bin/Debug/net48/Capture.exe "${@:2}"
+	;;
+uninstall)
+	# The installer host's part of uninstalling: the example calls Uninstall on the program's
+	# installer class, which releases the activation at the stand-in server and deletes the
+	# licence data file.
+	dotnet build Capture.sln -v q -nologo
+	export MONO_IOMAP=all
+	port="${CAPTURE_ACTIVATION_PORT:-18731}"
+	log=$(mktemp)
+	mono stubs/ActivationServer/bin/Debug/net48/ActivationServer.exe "$port" >"$log" 2>&1 &
+	server=$!
+	trap 'kill $server 2>/dev/null; rm -f "$log"' EXIT
+	for _ in $(seq 50); do grep -q listening "$log" && break; sleep 0.1; done
+	ex=examples/UninstallExample/bin/Debug/net48
+	printf '<?xml version="1.0" encoding="utf-8"?>\n<appSettings>\n  <add key="ActivationServiceAddress" value="http://127.0.0.1:%s" />\n</appSettings>\n' "$port" >$ex/UninstallExample.local.config
+	mono $ex/UninstallExample.exe bin/Debug/net48/Capture.exe
+	sleep 0.5
+	echo "The stand-in activation server received:"
+	tail -n +2 "$log"
 	;;
 esac

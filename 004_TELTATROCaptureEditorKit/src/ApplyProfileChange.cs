@@ -1,6 +1,5 @@
 using System.Xml;
 using TELTATRO.CaptureEditorApi;
-using TELTATRO.XmlFormatKit;
 
 namespace TELTATRO.CaptureEditorKit
 {

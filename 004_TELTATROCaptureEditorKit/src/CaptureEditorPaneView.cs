@@ -5,11 +5,7 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 
 using TELTATRO.AppKit;
-using TELTATRO.CaptureCompilerKit;
-using TELTATRO.CaptureControllerKit;
 using TELTATRO.CaptureEditorApi;
-using TELTATRO.CommonInterfacesKit;
-using TELTATRO.ControlsKit;
 using TELTATRO.CoreKit;
 using TELTATRO.MoviePlayerKit;
 using TELTATRO.SpellCheckKit;

@@ -1,19 +1,10 @@
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Xml;
-using TELTATRO.Audio;
 using TELTATRO.MoviePlayerKit;
-using TELTATRO.ImageViewerKit;
 using TELTATRO.XmlKit;
-using TELTATRO.XmlFormatKit;
-using TELTATRO.XmlTextApi;
 using TELTATRO.XmlConditionsKit;
-using TELTATRO.Operations;
 using TELTATRO.AppKit;
-using TELTATRO.CaptureControllerKit;
-using TELTATRO.XFiles;
-using TELTATRO.Logging;
-using TELTATRO.IO;
 using TELTATRO.SpellCheckKit;
 
 namespace TELTATRO.CaptureEditorKit

@@ -5,7 +5,6 @@ namespace TELTATRO.CaptureEditorKit
 
     using TELTATRO.MoviePlayerKit;
     using TELTATRO.XmlKit;
-    using TELTATRO.XmlFormatKit;
 
     public class MoveCaptureEditorChange : CaptureEditorChange
     {

@@ -7,11 +7,10 @@ using System.Drawing;
 using TELTATRO;
 using TELTATRO.AppKit;
 using TELTATRO.CoreKit;
-using TELTATRO.ControlsKit;
 using TELTATRO.CommonDialogsKit;
 using TELTATRO.RibbonKit;
 using TELTATRO.CaptureControllerKit;
-using TELTATRO.CapturePaletteViewerKit;
+using TELTATRO.GradientEditorKit;
 using TELTATRO.CaptureProfileEditorKit;
 using TELTATRO.CaptureEditorApi;
 using TELTATRO.CaptureEditorKit;
@@ -20,6 +19,7 @@ using TELTATRO.SpellDictionaryEditorKit;
 using TELTATRO.HelpViewerKit;
 
 using Message = System.Windows.Forms.Message;
+using Application = TELTATRO.AppKit.Application;
 
 #endregion
 

@@ -5,12 +5,11 @@ namespace TELTATRO.CaptureMdiEditorKit
     using System.Windows;
 
     using TELTATRO.AppKit;
-    using TELTATRO.AppKit.Extensions;
     using TELTATRO.CommonDialogsKit;
     using TELTATRO.CaptureEditorApi;
+    using TELTATRO.GradientEditorKit;
     using TELTATRO.RibbonKit;
     using TELTATRO.SpellCheckKit;
-    using TELTATRO.XmlTextApi;
 
     /// <summary>
     /// Kit view model class for Capture or similar applications.

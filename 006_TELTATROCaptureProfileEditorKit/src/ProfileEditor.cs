@@ -5,10 +5,8 @@ using System.Xml;
 
 using TELTATRO.AppKit;
 using TELTATRO.CaptureEditorApi;
-using TELTATRO.ControlsKit;
 using TELTATRO.CoreKit;
 using TELTATRO.CaptureEditorKit;
-using TELTATRO.XmlFormatKit;
 using TELTATRO.XmlConditionsKit;
 
 

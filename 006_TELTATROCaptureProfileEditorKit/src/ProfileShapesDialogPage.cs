@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using TELTATRO.AppKit;
 using TELTATRO.CoreKit;
-using TELTATRO.ControlsKit;
 using TELTATRO.CaptureEditorKit;
 using TELTATRO.CaptureEditorApi;
 using TELTATRO.MoviePlayerKit;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using TELTATRO;
 using TELTATRO.CoreKit;
 using TELTATRO.AppKit;
-using TELTATRO.ControlsKit;
 using TELTATRO.XmlKit;
 using TELTATRO.MoviePlayerKit;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using TELTATRO;
 using TELTATRO.AppKit;
 using TELTATRO.XmlKit;
-using TELTATRO.ControlsKit;
 using TELTATRO.CoreKit;
 
 
@@ -82,7 +81,7 @@ namespace TELTATRO.GradientEditorKit
         /// <returns></returns>
         public Pane InstallPaletteViewerPane(IPaneDock podDock)
         {
-            string name = "GradientPaletteViewer";
+            string name = "PaletteViewer";
             Pane pane = new Pane();
             pane.Name = name;
             pane.PaneStyle = PaneStyle.DockStrip;
@@ -108,7 +107,7 @@ namespace TELTATRO.GradientEditorKit
         {
             // These names must match the ones given in the Install methods; any other name yields
             // null, so a new pane kind needs a branch here too.
-            if (pane.Name == "GradientPaletteViewer")
+            if (pane.Name == "PaletteViewer")
             {
                 return this.NewPaletteViewerPaneView(pane);
             }
@@ -122,7 +121,7 @@ namespace TELTATRO.GradientEditorKit
         protected bool OnViewOpenPaletteViewerCommand(CommandContext cc)
         {
             Editor editor = this.Editor;
-            Pane gradientViewerPane = editor.PaneDock.FindPane("GradientPaletteViewer");
+            Pane gradientViewerPane = editor.PaneDock.FindPane("PaletteViewer");
             if (cc.InUpdate)
             {
                 cc.Enabled = true;

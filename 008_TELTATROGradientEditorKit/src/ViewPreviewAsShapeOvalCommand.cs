@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using TELTATRO;
 using TELTATRO.AppKit;
 using TELTATRO.CoreKit;
-using TELTATRO.ControlsKit;
 
 
 namespace TELTATRO.GradientEditorKit

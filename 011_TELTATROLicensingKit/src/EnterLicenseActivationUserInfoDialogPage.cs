@@ -110,7 +110,7 @@ namespace TELTATRO.LicensingKit
 				{
 					try
 					{
-						string url = "http://www.activation-service.example/index.asp";
+						string url = System.Configuration.ConfigurationManager.AppSettings["ActivationConnectionCheckAddress"] ?? "http://www.activation-service.example/index.asp";
 						// Opening the stream and closing it at once only proves the service
 						// answers; the reply itself is never read.
 						using (httpReader.OpenRead(new Uri(url)))

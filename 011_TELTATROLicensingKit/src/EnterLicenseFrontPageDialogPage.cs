@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using TELTATRO.XmlKit;
 
-using TELTATRO.Licensing;
 
 namespace TELTATRO.LicensingKit
 {

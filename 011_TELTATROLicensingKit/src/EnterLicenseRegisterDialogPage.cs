@@ -178,26 +178,26 @@ namespace TELTATRO.LicensingKit
                 UA.ReportException();
                 return;
             }
-            // Any code other than Success or TrialMode counts as a service-side failure and clears
+            // Any code other than Ok or ExtendTrialKeyOk counts as a service-side failure and clears
             // LicenseOK.
-            if (mActivationStatus.Status != ActivationStatusCode.Success &&
-                mActivationStatus.Status != ActivationStatusCode.TrialMode)
+            if (mActivationStatus.Status != ActivationStatusCode.Ok &&
+                mActivationStatus.Status != ActivationStatusCode.ExtendTrialKeyOk)
             {
                 // our call in the service failed
                 // respond with appropriate message
                 EnterLicenseWizardDialog.LicenseOK = false;
-                // ReportActivationError shows the message; ExceedActivationCount keeps the dialog
+                // ReportActivationError shows the message; OutofActivationsForProduct keeps the dialog
                 // open so the user gets another try, any other code aborts it.
                 EnterLicenseWizardDialog.LicenseController.ReportActivationError(this.mActivationStatus.Status, UA);
                 // evidently, form ReportActivationError, we shouldn't CloseDialog, cause what 
                 //we need to do is give the user another chance level until we must close.
-                if (mActivationStatus.Status != ActivationStatusCode.ExceedActivationCount)
+                if (mActivationStatus.Status != ActivationStatusCode.OutofActivationsForProduct)
                     CloseDialog(DialogResult.Abort);
 
                 return;
             }
             // Trial mode skips code verification entirely and goes straight to the End page.
-            if (mActivationStatus.Status == ActivationStatusCode.TrialMode)
+            if (mActivationStatus.Status == ActivationStatusCode.ExtendTrialKeyOk)
             {
                 // want to move ahead to the trial page with these values
                 // reset the activation counters so the trail is not immedately flagged as activated

@@ -145,7 +145,7 @@ namespace TELTATRO.LicensingKit
 			Url url = new Url("resources:Images/EnterLicenseWizardIcon.ico");
 			WizardIcon = ExternalImageManager.Shared.GetImage(url);
             // The {0} placeholder in the localized text receives the application title.
-            WizardHeading = String.Format( S.Get(109, "Please activate your copy of {0}"), Application.Shared.Title );
+            WizardHeading = String.Format( S.Get(109, "Please activate your copy of {0}"), TELTATRO.AppKit.Application.Shared.Title );
 			WizardSubheading = "";
 			// No finish action is chosen until a page sets one; null here leads to the fallback
 			// branch on Accept.

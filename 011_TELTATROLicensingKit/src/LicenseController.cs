@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Security.Cryptography;
 using TELTATRO.AppKit;
-using Service.ProductActivation;
 using Client.Service.ProductActivation;
 using TELTATRO.CoreKit;
 using TELTATRO.CoreKit.App;
@@ -214,9 +213,11 @@ namespace TELTATRO.LicensingKit
         /// </summary>
         void mServerConnection_SessionTimedOut(object sender, EventArgs e)
         {
-            if (mOwner.InvokeRequired)
+            // Without an owner (Start was given none) the primary editor's thread shows the dialog.
+            Control owner = mOwner ?? TELTATRO.AppKit.Application.Shared.PrimaryEditor as Control;
+            if (owner != null && owner.InvokeRequired)
             {
-                mOwner.BeginInvoke(new System.Action(OnSessionTimedOut));
+                owner.BeginInvoke(new System.Action(OnSessionTimedOut));
             }
             else
                 OnSessionTimedOut();
@@ -267,7 +268,7 @@ namespace TELTATRO.LicensingKit
                 if (mServiceClient == null)
                 {
                     string s = String.Empty;
-                    s = "https://activation.vendor.example";
+                    s = System.Configuration.ConfigurationManager.AppSettings["ActivationServiceAddress"] ?? "https://activation.vendor.example";
                     mServiceClient = new ActivationServiceClient(String.Format("{0}/Service.ProductActivation/ActivationService.asmx",s));
                 }
                 return mServiceClient;
@@ -502,7 +503,7 @@ namespace TELTATRO.LicensingKit
                 SaveDataFile();
                 // The registry copy of the key is rewritten only when it differs, which avoids
                 // needless registry writes on each start.
-                if (mDataFile.LicenseKey != mUserLicenseRegistry.GetAttributeString(LicenseKeyName))
+                if (mDataFile.LicenseKey != mUserLicenseRegistry.GetString(LicenseKeyName, string.Empty))
                     mUserLicenseRegistry.Set(LicenseKeyName, mDataFile.LicenseKey);
 
             }
@@ -563,9 +564,9 @@ namespace TELTATRO.LicensingKit
 
             // get the license type from the key
             LicenseType licType = LicenseKey.GetLicenseType(key);
-            // An Unknown type is returned as failure without any dialog, so the wizard is the only
+            // An Invalid type is returned as failure without any dialog, so the wizard is the only
             // recovery.
-            if (licType == LicenseType.Unknown) // the key values may have changed
+            if (licType == LicenseType.Invalid) // the key values may have changed
             {
                 return false;
             }
@@ -780,21 +781,21 @@ namespace TELTATRO.LicensingKit
             // activate again. Unlisted statuses fail without clearing anything.
             switch (result.Status)
             {
-                case ActivationStatusCode.Success:
+                case ActivationStatusCode.Ok:
                     ProcessValidActivation(licType, result);
                     return true;
-                case ActivationStatusCode.BadLicenseKey:
-                case ActivationStatusCode.DeviceLimitReached:
-                case ActivationStatusCode.LicenseDisabled:
-                case ActivationStatusCode.LicenseExpired:
-                case ActivationStatusCode.LicenseRevoked:
-                case ActivationStatusCode.LicenseTypeMismatch:
-                case ActivationStatusCode.MachineAlreadyActivated:
-                case ActivationStatusCode.ConnectionFailed:
-                case ActivationStatusCode.NotValidated:
-                case ActivationStatusCode.ServerError:
-                case ActivationStatusCode.TrialKeyExpired:
-                case ActivationStatusCode.TrialKeyAlreadyExtendedTrial:
+                case ActivationStatusCode.InvalidLicenseKey:
+                case ActivationStatusCode.OutofActivationsForProduct:
+                case ActivationStatusCode.ActivationDisabled:
+                case ActivationStatusCode.LicenseKeyExpired:
+                case ActivationStatusCode.LicenseKeyDisabled:
+                case ActivationStatusCode.InvalidLicenseKeyForProduct:
+                case ActivationStatusCode.OutOfActivationsForProductOnDomain:
+                case ActivationStatusCode.UnableToConnectToActivationServer:
+                case ActivationStatusCode.NonActivatedMachine:
+                case ActivationStatusCode.UnableToReadDatabase:
+                case ActivationStatusCode.EvaluationKeyExpired:
+                case ActivationStatusCode.ExtendTrialKeyFailed:
                     ProcessActivationStatusError(result);
                     return false;
                 default:
@@ -873,68 +874,68 @@ namespace TELTATRO.LicensingKit
         {
             string msg = string.Empty;
 
-            if (activationStatus == ActivationStatusCode.ServerError)
+            if (activationStatus == ActivationStatusCode.UnableToReadDatabase)
             {
                 msg = string.Format(S.Get(137, 
                     "The activation server experienced an error. Please try again."));
             }
-            else if (activationStatus == ActivationStatusCode.PublicKeyNotFound)
+            else if (activationStatus == ActivationStatusCode.InvalidProduct)
             {
                 msg = string.Format(S.Get(138, 
                     "{0} {1} is not available on the activation server. Contact TorbeTra Software."), Branding.GetProductCodeForBrand(Branding.Name), GlobalVariables.ProgramVersionValue);
             }
-            else if (activationStatus == ActivationStatusCode.LicenseDisabled)
+            else if (activationStatus == ActivationStatusCode.ActivationDisabled)
             {
                 msg = string.Format(S.Get(139,
                     "Your activation for this product has been disabled. \n\n{0} will now exit"), GlobalVariables.ProgramTitle);
             }
-            else if (activationStatus == ActivationStatusCode.BadLicenseKey)
+            else if (activationStatus == ActivationStatusCode.InvalidLicenseKey)
             {
                 msg = string.Format(S.Get(140,
                     "The license key you have entered is invalid."));
             }
-            else if (activationStatus == ActivationStatusCode.LicenseTypeMismatch)
+            else if (activationStatus == ActivationStatusCode.InvalidLicenseKeyForProduct)
             {
                 msg = string.Format(S.Get(141,
                     "The entered license key is not entitled to work with this program: {0}"), GlobalVariables.ProgramTitle);
             }
-            else if (activationStatus == ActivationStatusCode.LicenseRevoked)
+            else if (activationStatus == ActivationStatusCode.LicenseKeyDisabled)
             {
                 msg = string.Format(S.Get(142,
                     "Your license key has been disabled."), GlobalVariables.ProgramTitle);
             }
-            else if (activationStatus == ActivationStatusCode.LicenseExpired)
+            else if (activationStatus == ActivationStatusCode.LicenseKeyExpired)
             {
                 msg = string.Format(S.Get(143,
                     "Your license key subscription for {0} has expired."), GlobalVariables.ProgramTitle);
             }
-            else if (activationStatus == ActivationStatusCode.TrialKeyExpired)
+            else if (activationStatus == ActivationStatusCode.EvaluationKeyExpired)
             {
                 msg = string.Format(S.Get(144,
                     "Your evaluation license key for {0} has expired."), GlobalVariables.ProgramTitle);
             }
-            else if (activationStatus == ActivationStatusCode.NotValidated)
+            else if (activationStatus == ActivationStatusCode.NonActivatedMachine)
             {
                 msg = string.Format(S.Get(145,
                     "This machine has not been activated with the entered license key."));
             }
-            else if (activationStatus == ActivationStatusCode.DeviceLimitReached)
+            else if (activationStatus == ActivationStatusCode.OutofActivationsForProduct)
             {
                 msg = string.Format(S.Get(146,
                     "Unable to activate {0}. You have run out of activations for this product."), GlobalVariables.ProgramTitle);
             }
-            else if (activationStatus == ActivationStatusCode.MachineAlreadyActivated)
+            else if (activationStatus == ActivationStatusCode.OutOfActivationsForProductOnDomain)
             {
                 msg = string.Format(S.Get(147,
                     "Unable to activate {0}. You have run out of activations for this product on the domain {1}"),
                     GlobalVariables.ProgramTitle, NetworkHelpers.GetNetworkDomainName());
             }
-            else if (activationStatus == ActivationStatusCode.ConnectionFailed)
+            else if (activationStatus == ActivationStatusCode.UnableToConnectToActivationServer)
             {
                 msg = string.Format(S.Get(148,
                     "Unable to connect to the activation server"));
             }
-            else if (activationStatus == ActivationStatusCode.TrialKeyAlreadyExtendedTrial)
+            else if (activationStatus == ActivationStatusCode.ExtendTrialKeyFailed)
             {
                 msg = string.Format(S.Get(149,
                     "Unable to extend your trial. This key has already extended a trial."));
@@ -960,17 +961,17 @@ namespace TELTATRO.LicensingKit
         {
             string msg = string.Empty;
 
-            if (requestCode == SessionRequestCode.BadLicenseKey)
+            if (requestCode == SessionRequestCode.InvalidLicenseKey)
             {
                 msg = S.Get(151,
                     "The license key entered is invalid.");
             }
-            else if (requestCode == SessionRequestCode.LicenseTypeMismatch)
+            else if (requestCode == SessionRequestCode.InvalidProductRequest)
             {
                 msg = S.Get(152,
                     "The product you are trying to create a session for is not licensed under your key.");
             }
-            else if (requestCode == SessionRequestCode.LicenseDisabled)
+            else if (requestCode == SessionRequestCode.LicenseKeyDisabled)
             {
                 msg = S.Get(153,
                     "Your license key is disabled.");
@@ -980,7 +981,7 @@ namespace TELTATRO.LicensingKit
                 msg = S.Get(154,
                     "The product you are requesting a session for has not been activated on this machine.");
             }
-            else if (requestCode == SessionRequestCode.ConcurrentUsersExceeded)
+            else if (requestCode == SessionRequestCode.NoSessionsAvailable)
             {
                 msg = S.Get(175, "The server is unable to create a session for your product at this time because all available sessions for your license key are in use. Please try again in a few minutes. \n\nIf you are frequently receiving this message you should contact your system administrator to purchase additional licenses.");
             }
@@ -1179,7 +1180,7 @@ namespace TELTATRO.LicensingKit
                 dlg.LicenseProductVersion = productVersion;
                 dlg.MachineID = fingerprint;
                 dlg.MachineDomain = domain;
-                dlg.ServiceClient = mServiceClient;
+                dlg.ServiceClient = ServiceClient;
 
                 if (mOwner != null && !mOwner.Visible)
                 {
@@ -1194,19 +1195,19 @@ namespace TELTATRO.LicensingKit
             // A dialog that closes without a response is reported as "all sessions in use".
             if (request == null)
             {
-                ReportSessionRequestError(SessionRequestCode.ConcurrentUsersExceeded, new UserAssistent(mOwner), wasRunning);
+                ReportSessionRequestError(SessionRequestCode.NoSessionsAvailable, new UserAssistent(mOwner), wasRunning);
                 return false;
             }
 
             switch (request.Code)
             {
-                case SessionRequestCode.Success:
+                case SessionRequestCode.SessionCreated:
                     ProcessValidSession(key, productVersion, request);
                     return true;
-                case SessionRequestCode.BadLicenseKey:
-                case SessionRequestCode.LicenseTypeMismatch:
+                case SessionRequestCode.InvalidLicenseKey:
+                case SessionRequestCode.InvalidProductRequest:
                 case SessionRequestCode.MachineNotActivated:
-                case SessionRequestCode.ConcurrentUsersExceeded:
+                case SessionRequestCode.NoSessionsAvailable:
                 default:
                     ProcessInvalidSession(request, wasRunning);
                     return false;
@@ -1361,7 +1362,7 @@ namespace TELTATRO.LicensingKit
 
             // Evaluation keys get a server-set number of online checks. Each due check adds one,
             // and once the count equals the allowance the server is no longer contacted.
-            if (licenseType == LicenseType.EVAL_ONLINE)
+            if (licenseType == LicenseType.Evaluation)
             {
                 int? checks = mDataFile.EvaluationOnlineActivationChecks;
                 int? count = mDataFile.EvaluationOnlineActivationCount;
@@ -1591,7 +1592,7 @@ namespace TELTATRO.LicensingKit
                     using (PurchaseLicenseDialog purchaseDialog = new PurchaseLicenseDialog())
                     {
                         purchaseDialog.LicenseController = this;
-                        purchaseDialog.ShowEvaulationKeyTitle = (licenseType == LicenseType.EVAL_ONLINE);
+                        purchaseDialog.ShowEvaulationKeyTitle = (licenseType == LicenseType.Evaluation);
 
                         if (mOwner != null && !mOwner.Visible)
                         {

@@ -4,7 +4,6 @@ using TELTATRO.CoreKit;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using TELTATRO.Licensing;
 
 namespace TELTATRO.LicensingKit
 {

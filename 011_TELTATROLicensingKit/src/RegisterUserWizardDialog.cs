@@ -29,7 +29,7 @@ namespace TELTATRO.LicensingKit
             var url = new Url("resources:Images/EnterLicenseWizardIcon.ico");
             this.WizardIcon = ExternalImageManager.Shared.GetImage(url);
 
-            this.WizardHeading = string.Format(S.Get(87, "Please register your copy of {0}"), Application.Shared.Title);
+            this.WizardHeading = string.Format(S.Get(87, "Please register your copy of {0}"), TELTATRO.AppKit.Application.Shared.Title);
             this.WizardSubheading = "";
 
 

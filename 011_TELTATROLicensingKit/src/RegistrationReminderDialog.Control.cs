@@ -4,7 +4,6 @@ namespace TELTATRO.LicensingKit
     using System.Windows.Forms;
     using TELTATRO.AppKit;
     using TELTATRO.CoreKit;
-    using Client.Service.ProductActivationController_Core;
 
     //-----------------------------------------------------------
     // RegistrationReminderDialog class

@@ -1,3 +1,5 @@
+using System;
+
 namespace TELTATRO.CoreKit
 {
 	/// <summary>
@@ -8,5 +10,14 @@ namespace TELTATRO.CoreKit
 		string ToFileSystemPath();
 		Url ToUrl();
 		bool DoesFileExist();
+		string OpenAs { get; }
+		bool HasExtensionIn(string extensionList);
+		string Extension { get; }
+		string NameWithoutExtension { get; }
+		string GetFileName();
+		IUrl ToFolder();
+		IUrl ToRelative(IUrl folder);
+		string ToUIString();
+		Uri ToSystemUri();
 	}
 }

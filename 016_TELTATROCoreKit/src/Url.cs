@@ -7,7 +7,7 @@ namespace TELTATRO.CoreKit
 	/// A location given as text. "common:" names the shared data folder, "resources:" the files that
 	/// ship beside the program; anything else is a file path or a web address kept as it is.
 	/// </summary>
-	public class Url : IUrl
+	public class Url : IUrl, IComparable<Url>
 	{
 		#region Local Data
 		private string mText;
@@ -28,12 +28,58 @@ namespace TELTATRO.CoreKit
 		{
 			get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "resources"); }
 		}
+
+		/// <summary>
+		/// How the file is to be opened ("image", "text", …); null for by its extension.
+		/// </summary>
+		public string OpenAs { get; set; }
+
+		/// <summary>
+		/// Data that travels with the location to the editor that opens it, e.g. a pasted image.
+		/// </summary>
+		public object Tag { get; set; }
+
+		/// <summary>
+		/// The file is a template: the editor opens it as a new untitled document.
+		/// </summary>
+		public bool OpenAsTemplate { get; set; }
+
+		/// <summary>
+		/// The last part of the text after its last dot, without the dot; "" when it has none.
+		/// </summary>
+		public string Extension
+		{
+			get
+			{
+				string name = GetFileName();
+				int dot = name.LastIndexOf('.');
+				return dot < 0 ? "" : name.Substring(dot + 1);
+			}
+		}
+
+		public string NameWithoutExtension
+		{
+			get
+			{
+				string name = GetFileName();
+				int dot = name.LastIndexOf('.');
+				return dot < 0 ? name : name.Substring(0, dot);
+			}
+		}
 		#endregion
 
 		#region Constructors
 		public Url(string text)
 		{
 			mText = text ?? "";
+		}
+
+		/// <summary>
+		/// The file name.extension in the folder.
+		/// </summary>
+		public Url(IUrl folder, string name, string extension)
+			: this(folder.ToString().TrimEnd('/', '\\') + "/" + name + (string.IsNullOrEmpty(extension) ? "" : "." + extension))
+		{
 		}
 		#endregion
 
@@ -63,9 +109,119 @@ namespace TELTATRO.CoreKit
 		{
 			return mText;
 		}
+
+		/// <summary>
+		/// Equal when both name the same file (the full path, in any case on Windows).
+		/// </summary>
+		public override bool Equals(object obj)
+		{
+			Url other = obj is IUrl ? ((IUrl)obj).ToUrl() : null;
+			return other != null && string.Equals(NormalizedPath, other.NormalizedPath, PathComparison);
+		}
+
+		public override int GetHashCode()
+		{
+			return PathComparison == StringComparison.Ordinal ? NormalizedPath.GetHashCode() : NormalizedPath.ToUpperInvariant().GetHashCode();
+		}
+
+		public int CompareTo(Url other)
+		{
+			return string.Compare(GetFileName(), other == null ? null : other.GetFileName(), StringComparison.CurrentCultureIgnoreCase);
+		}
+
+		/// <summary>
+		/// True when the extension is one of the ';'-separated list, in any case.
+		/// </summary>
+		public bool HasExtensionIn(string extensionList)
+		{
+			string extension = Extension;
+			if (extension.Length == 0 || extensionList == null)
+				return false;
+			foreach (string item in extensionList.Split(';'))
+				if (string.Equals(item.Trim().TrimStart('*', '.'), extension, StringComparison.OrdinalIgnoreCase))
+					return true;
+			return false;
+		}
+
+		/// <summary>
+		/// The text after the last '/', '\' or scheme colon.
+		/// </summary>
+		public string GetFileName()
+		{
+			int cut = mText.LastIndexOfAny(new char[] { '/', '\\', ':' });
+			return mText.Substring(cut + 1);
+		}
+
+		/// <summary>
+		/// The folder that holds this location, ending without a separator.
+		/// </summary>
+		public IUrl ToFolder()
+		{
+			int cut = mText.LastIndexOfAny(new char[] { '/', '\\' });
+			if (cut < 0)
+				cut = mText.IndexOf(':') + 1;
+			return new Url(mText.Substring(0, Math.Max(cut, 0)));
+		}
+
+		/// <summary>
+		/// This location relative to the folder, with '/' separators; the whole text when it lies outside.
+		/// </summary>
+		public IUrl ToRelative(IUrl folder)
+		{
+			string root = folder.ToFileSystemPath().TrimEnd('/', '\\');
+			string path = ToFileSystemPath();
+			if (root.Length > 0 && path.StartsWith(root, StringComparison.OrdinalIgnoreCase) && path.Length > root.Length)
+				return new Url(path.Substring(root.Length + 1).Replace('\\', '/'));
+			return new Url(path.Replace('\\', '/'));
+		}
+
+		/// <summary>
+		/// The location as the user reads it: the file path.
+		/// </summary>
+		public string ToUIString()
+		{
+			return ToFileSystemPath();
+		}
+
+		public Uri ToSystemUri()
+		{
+			return new Uri(Path.GetFullPath(ToFileSystemPath()));
+		}
+
+		/// <summary>
+		/// "bmp;png" gives "*.bmp;*.png".
+		/// </summary>
+		public static string ExtensionListToPatternList(string extensionList)
+		{
+			string[] items = extensionList.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+			for (int i = 0; i < items.Length; i++)
+				items[i] = "*." + items[i].Trim();
+			return string.Join(";", items);
+		}
 		#endregion
 
 		#region Helper Functions
+		private string NormalizedPath
+		{
+			get
+			{
+				string path = ToFileSystemPath();
+				try
+				{
+					return Path.GetFullPath(path).Replace('\\', '/');
+				}
+				catch (Exception)
+				{
+					return path;
+				}
+			}
+		}
+
+		private static StringComparison PathComparison
+		{
+			get { return Path.DirectorySeparatorChar == '\\' ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal; }
+		}
+
 		private static string Combine(string folder, string relative)
 		{
 			return Path.Combine(folder, relative.TrimStart('/', '\\').Replace('\\', '/').Replace('/', Path.DirectorySeparatorChar));

@@ -1,0 +1,11 @@
+namespace TELTATRO.GradientEditorKit
+{
+	/// <summary>
+	/// The shape a gradient's preview is drawn in.
+	/// </summary>
+	public enum PreviewShapeType
+	{
+		Square,
+		Oval
+	}
+}

@@ -1,0 +1,111 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+
+namespace TELTATRO.CoreKit
+{
+	/// <summary>
+	/// File operations on Urls.
+	/// </summary>
+	public class FileSystem
+	{
+		#region Local Data
+		private static FileSystem smShared = new FileSystem();
+		#endregion
+
+		#region Properties
+		public static FileSystem Shared
+		{
+			get { return smShared; }
+		}
+		#endregion
+
+		#region Public Functions
+		/// <summary>
+		/// Deletes the file; false when it could not be deleted.
+		/// </summary>
+		public bool TryDeleteFile(IUrl url)
+		{
+			try
+			{
+				string path = url.ToFileSystemPath();
+				if (!File.Exists(path))
+					return false;
+				File.Delete(path);
+				return true;
+			}
+			catch (IOException)
+			{
+				return false;
+			}
+			catch (UnauthorizedAccessException)
+			{
+				return false;
+			}
+		}
+
+		public void DeleteFile(IUrl url)
+		{
+			File.Delete(url.ToFileSystemPath());
+		}
+
+		public void CreateDirectory(IUrl url)
+		{
+			Directory.CreateDirectory(url.ToFileSystemPath());
+		}
+
+		/// <summary>
+		/// A stream to read the file; the caller disposes it.
+		/// </summary>
+		public Stream MapFile(IUrl url)
+		{
+			return File.OpenRead(url.ToFileSystemPath());
+		}
+
+		/// <summary>
+		/// The properties file kept beside a file: its name with ".props" added, in the same folder.
+		/// </summary>
+		public IUrl GetFilePropertyFile(IUrl url)
+		{
+			return new Url(url.ToFileSystemPath() + ".props");
+		}
+
+		/// <summary>
+		/// Opens a package file through the package manager of the FilePackageKit when the program
+		/// has it, otherwise as a plain zip container for reading.
+		/// </summary>
+		public IFilePackage OpenPackage(IUrl url)
+		{
+			Type manager = typeof(FileSystem).Assembly.GetType("TELTATRO.FilePackageKit.FilePackageManager");
+			if (manager != null)
+			{
+				object shared = manager.GetMethod("GetShared").Invoke(null, null);
+				return (IFilePackage)shared.GetType().GetMethod("OpenPackage", new Type[] { typeof(IUrl) }).Invoke(shared, new object[] { url });
+			}
+			return new ZipPackage(ZipFile.OpenRead(url.ToFileSystemPath()));
+		}
+		#endregion
+
+		#region Helper Classes
+		private class ZipPackage : IFilePackage
+		{
+			private ZipArchive mArchive;
+
+			public ZipPackage(ZipArchive archive)
+			{
+				mArchive = archive;
+			}
+
+			public bool DoesFileExist(IUrl relative)
+			{
+				return mArchive.GetEntry(relative.ToString().TrimStart('/')) != null;
+			}
+
+			public void Dispose()
+			{
+				mArchive.Dispose();
+			}
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+
+namespace TELTATRO.CoreKit
+{
+	/// <summary>
+	/// A list of locations.
+	/// </summary>
+	public class UrlList : List<Url>
+	{
+		/// <summary>
+		/// Adds the location unless an equal one is in the list.
+		/// </summary>
+		public void AddUnique(Url url)
+		{
+			if (!Contains(url))
+				Add(url);
+		}
+	}
+}

@@ -1,0 +1,150 @@
+using System.Globalization;
+using System.Xml;
+
+namespace TELTATRO.XmlKit
+{
+	/// <summary>
+	/// Reads and writes the attributes of XML elements.
+	/// </summary>
+	public static class XmlNodeWrapper
+	{
+		#region Public Functions
+		/// <summary>
+		/// The attribute's text, or def when the element has no such attribute.
+		/// </summary>
+		public static string GetAttributeString(this XmlElement element, string name, string def)
+		{
+			XmlAttribute a = element.Attributes[name];
+			return a == null ? def : a.Value;
+		}
+
+		public static void SetAttributeString(this XmlElement element, string name, string value)
+		{
+			element.SetAttribute(name, value ?? "");
+		}
+
+		public static void SetAttribute(this XmlElement element, string name, long value)
+		{
+			element.SetAttribute(name, value.ToString(CultureInfo.InvariantCulture));
+		}
+
+		/// <summary>
+		/// The attribute's value, null when the node has no such attribute.
+		/// </summary>
+		public static string GetAttributeString(this XmlNode node, string name)
+		{
+			XmlAttribute a = node.Attributes == null ? null : node.Attributes[name];
+			return a == null ? null : a.Value;
+		}
+
+		/// <summary>
+		/// Sets the attribute; null removes it.
+		/// </summary>
+		public static void SetAttribute(this XmlNode node, string name, string value)
+		{
+			if (value == null)
+				RemoveAttribute(node, name);
+			else
+				((XmlElement)node).SetAttribute(name, value);
+		}
+
+		public static void RemoveAttribute(XmlNode node, string name)
+		{
+			((XmlElement)node).RemoveAttribute(name);
+		}
+
+		/// <summary>
+		/// The descendants (named elementName, any when null) that have the attribute, as a list
+		/// that does not change when the document does.
+		/// </summary>
+		public static XmlNodeList LookupDescendantsWithAttribute(XmlNode root, string elementName, string attributeName)
+		{
+			return new NodeList(root.SelectNodes(".//" + (elementName ?? "*") + "[@" + attributeName + "]"));
+		}
+
+		/// <summary>
+		/// The place of the element among its parent's child elements; -1 without a parent.
+		/// </summary>
+		public static int GetChildIndex(XmlNode node)
+		{
+			if (node.ParentNode == null)
+				return -1;
+			int index = 0;
+			for (XmlNode n = node.PreviousSibling; n != null; n = n.PreviousSibling)
+				if (n is XmlElement)
+					index++;
+			return index;
+		}
+
+		/// <summary>
+		/// Puts the node among the parent's child elements at the index (counted as GetChildIndex
+		/// counts); past the end it goes last.
+		/// </summary>
+		public static void InsertChildAt(XmlNode parent, int index, XmlNode node)
+		{
+			foreach (XmlNode child in parent.ChildNodes)
+			{
+				if (child is XmlElement && index-- == 0)
+				{
+					parent.InsertBefore(node, child);
+					return;
+				}
+			}
+			parent.AppendChild(node);
+		}
+
+		/// <summary>
+		/// Puts the node before or after the target, or as its first or last child.
+		/// </summary>
+		public static void Insert(XmlNode target, InsertWhere where, XmlNode node)
+		{
+			switch (where)
+			{
+				case InsertWhere.Before:
+					target.ParentNode.InsertBefore(node, target);
+					break;
+				case InsertWhere.After:
+					target.ParentNode.InsertAfter(node, target);
+					break;
+				case InsertWhere.First:
+					target.PrependChild(node);
+					break;
+				default:
+					target.AppendChild(node);
+					break;
+			}
+		}
+		#endregion
+
+		#region Helper Classes
+		/// <summary>
+		/// A copy of the nodes of another list.
+		/// </summary>
+		private class NodeList : XmlNodeList
+		{
+			private readonly System.Collections.Generic.List<XmlNode> mNodes = new System.Collections.Generic.List<XmlNode>();
+
+			public NodeList(XmlNodeList nodes)
+			{
+				foreach (XmlNode node in nodes)
+					mNodes.Add(node);
+			}
+
+			public override int Count
+			{
+				get { return mNodes.Count; }
+			}
+
+			public override XmlNode Item(int index)
+			{
+				return index >= 0 && index < mNodes.Count ? mNodes[index] : null;
+			}
+
+			public override System.Collections.IEnumerator GetEnumerator()
+			{
+				return mNodes.GetEnumerator();
+			}
+		}
+		#endregion
+	}
+}

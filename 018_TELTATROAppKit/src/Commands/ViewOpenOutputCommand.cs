@@ -1,0 +1,13 @@
+namespace TELTATRO.AppKit
+{
+	/// <summary>
+	/// The "Output" command.
+	/// </summary>
+	public class ViewOpenOutputCommand : Command
+	{
+		public override string MenuTitle
+		{
+			get { return "O&utput"; }
+		}
+	}
+}

@@ -1,0 +1,13 @@
+namespace TELTATRO.AppKit
+{
+	/// <summary>
+	/// The "Zoom In" command.
+	/// </summary>
+	public class ViewScaleIncreaseCommand : Command
+	{
+		public override string MenuTitle
+		{
+			get { return "Zoom &In"; }
+		}
+	}
+}

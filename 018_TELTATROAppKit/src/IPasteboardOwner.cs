@@ -1,0 +1,9 @@
+namespace TELTATRO.AppKit
+{
+	/// <summary>
+	/// Something that puts data on the Pasteboard.
+	/// </summary>
+	public interface IPasteboardOwner
+	{
+	}
+}

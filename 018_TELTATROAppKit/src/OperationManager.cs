@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+
+namespace TELTATRO.AppKit
+{
+	/// <summary>
+	/// The undo and redo stacks of an editor. RunningOperation is set while an operation's changes
+	/// are done, undone or redone.
+	/// </summary>
+	public class OperationManager
+	{
+		#region Local Data
+		private readonly List<Operation> mUndoStack = new List<Operation>();
+		private readonly List<Operation> mRedoStack = new List<Operation>();
+		private Operation mRunningOperation;
+		#endregion
+
+		#region Properties
+		public Operation RunningOperation
+		{
+			get { return mRunningOperation; }
+		}
+
+		public bool CanUndo
+		{
+			get { return mUndoStack.Count > 0; }
+		}
+
+		public bool CanRedo
+		{
+			get { return mRedoStack.Count > 0; }
+		}
+		#endregion
+
+		#region Public Functions
+		public void Run(Operation op)
+		{
+			Perform(op, op.Do);
+			mUndoStack.Add(op);
+			mRedoStack.Clear();
+		}
+
+		public void Undo()
+		{
+			if (!CanUndo)
+				return;
+			Operation op = mUndoStack[mUndoStack.Count - 1];
+			mUndoStack.RemoveAt(mUndoStack.Count - 1);
+			Perform(op, op.Undo);
+			mRedoStack.Add(op);
+		}
+
+		public void Redo()
+		{
+			if (!CanRedo)
+				return;
+			Operation op = mRedoStack[mRedoStack.Count - 1];
+			mRedoStack.RemoveAt(mRedoStack.Count - 1);
+			Perform(op, op.Redo);
+			mUndoStack.Add(op);
+		}
+		#endregion
+
+		#region Helper Functions
+		private void Perform(Operation op, Action action)
+		{
+			Operation outer = mRunningOperation;
+			mRunningOperation = op;
+			try
+			{
+				action();
+			}
+			finally
+			{
+				mRunningOperation = outer;
+			}
+		}
+		#endregion
+	}
+}

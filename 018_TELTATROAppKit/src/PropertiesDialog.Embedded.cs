@@ -1,0 +1,91 @@
+using System.Windows.Forms;
+
+using TELTATRO.CoreKit;
+
+namespace TELTATRO.AppKit
+{
+	/// <summary>
+	/// The part of PropertiesDialog used when it is embedded in a PropertiesEditor: the pages show
+	/// and set the editor's properties, an optional bottom page sits under the tabs.
+	/// </summary>
+	public partial class PropertiesDialog
+	{
+		#region Local Data
+		private Dialog mBottomPage = null;
+		private DialogSplitter mSplitter = null;
+		#endregion
+
+		#region Properties
+		public TabSheet TabSheet
+		{
+			get { return mTabs; }
+		}
+
+		/// <summary>
+		/// A page shown under the tabs whichever tab is chosen.
+		/// </summary>
+		public Dialog BottomPage
+		{
+			get { return mBottomPage; }
+			set
+			{
+				mBottomPage = value;
+				value.TopLevel = false;
+				value.FormBorderStyle = FormBorderStyle.None;
+				value.Dock = DockStyle.Bottom;
+				Controls.Add(value);
+				mPages.Add(value);
+			}
+		}
+
+		/// <summary>
+		/// Puts a splitter between the tabs and the bottom page.
+		/// </summary>
+		public bool EnableSplitter
+		{
+			set
+			{
+				if (value && mSplitter == null)
+				{
+					mSplitter = new DialogSplitter();
+					mSplitter.Dock = DockStyle.Bottom;
+					Controls.Add(mSplitter);
+					mSplitter.BringToFront();
+					mTabs.BringToFront();
+				}
+			}
+		}
+
+		public DialogSplitter Splitter
+		{
+			get { return mSplitter; }
+		}
+		#endregion
+
+		#region Public Functions
+		/// <summary>
+		/// Shows the value in every control of every page that is bound to the path.
+		/// </summary>
+		public void SetControl(PropertyPath path, object value)
+		{
+			foreach (Dialog page in mPages)
+				page.SetControl(path, value);
+		}
+		#endregion
+
+		#region Internal Functions (for PropertiesEditor)
+		/// <summary>
+		/// Shows the target's values on every page; the first time, also hooks the controls.
+		/// </summary>
+		internal void LoadFromTarget(IPropertyTarget target, bool hook)
+		{
+			foreach (Dialog page in mPages)
+			{
+				page.LoadFromTarget(target, hook);
+				if (!hook && page.Visible)
+					page.ShowPage();
+			}
+		}
+		#endregion
+	}
+}

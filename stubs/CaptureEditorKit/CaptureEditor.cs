@@ -1,0 +1,164 @@
+// Stand-in for the capture image editor of TELTATRO.CaptureEditorKit (shapes, layers, effects,
+// spell check): it shows the image of a file, of a pasted clipboard image (Url.Tag holds an Image)
+// or of a new document (Url.Tag holds the capture's properties document, on a blank image), and
+// saves the image, with its properties document beside it when it has one. HD Photo goes through
+// the .NET 3 bridge (012), which the open pipeline checks for first.
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
+
+using TELTATRO.AppKit;
+using TELTATRO.CoreKit;
+
+namespace TELTATRO.CaptureEditorKit
+{
+	public class CaptureEditor : Editor
+	{
+		#region Local Data
+		private readonly CaptureEditorPaneView mCaptureEditorPaneView;
+		private XmlDocument mDocument;
+		private Image mImage;
+		#endregion
+
+		#region Constructors
+		public CaptureEditor()
+		{
+			mCaptureEditorPaneView = new CaptureEditorPaneView(this);
+			mCaptureEditorPaneView.Dock = DockStyle.Fill;
+			Controls.Add(mCaptureEditorPaneView);
+		}
+		#endregion
+
+		#region Properties
+		public CaptureEditorPaneView CaptureEditorPaneView
+		{
+			get { return mCaptureEditorPaneView; }
+		}
+
+		/// <summary>
+		/// The capture's properties document (fileProperties/ImageOverlay), null when it has none.
+		/// </summary>
+		public XmlDocument Document
+		{
+			get { return mDocument; }
+			set { mDocument = value; }
+		}
+
+		public Image Image
+		{
+			get { return mImage; }
+		}
+
+		public override string TypeLabel
+		{
+			get { return "Capture"; }
+		}
+		#endregion
+
+		#region Public Functions
+		/// <summary>
+		/// Writes the image (in the format of the file's extension) and the properties document;
+		/// an untitled capture asks where first. False when nothing was written.
+		/// </summary>
+		public override bool Save()
+		{
+			if (mImage == null || CurrentUrl == null)
+				return false;
+			if (CurrentUrl.ToString().StartsWith("untitled:"))
+			{
+				using (SaveFileDialog dlg = new SaveFileDialog())
+				{
+					dlg.FileName = CurrentUrl.GetFileName();
+					InitSaveFileDialog(dlg);
+					if (dlg.ShowDialog(this) != DialogResult.OK)
+						return false;
+					CurrentUrl = new Url(dlg.FileName);
+				}
+			}
+			string path = CurrentUrl.ToFileSystemPath();
+			if (CurrentUrl.HasExtensionIn("hdp;wdp"))
+				Net3BridgeClient.Bridge.SaveImage(mImage, CurrentUrl, null);
+			else
+				using (Bitmap copy = new Bitmap(mImage))
+					copy.Save(path, GetFormat(CurrentUrl.Extension));
+			if (mDocument != null)
+				mDocument.Save(FileSystem.Shared.GetFilePropertyFile(CurrentUrl).ToFileSystemPath());
+			return true;
+		}
+		#endregion
+
+		#region Protected Functions
+		protected override void Open1(IUrl url)
+		{
+			base.Open1(url);
+			object tag = url.ToUrl().Tag;
+			IUrl props = FileSystem.Shared.GetFilePropertyFile(url);
+			if (tag is Image)
+			{
+				mImage = new Bitmap((Image)tag);
+			}
+			else if (tag is XmlDocument)
+			{
+				mDocument = (XmlDocument)tag;
+				mImage = new Bitmap(640, 480);
+				using (Graphics g = Graphics.FromImage(mImage))
+					g.Clear(Color.White);
+			}
+			else if (url.HasExtensionIn("hdp;wdp"))
+			{
+				mImage = Net3BridgeClient.Bridge.LoadImage(url);
+			}
+			else
+			{
+				using (Stream stream = FileSystem.Shared.MapFile(url))
+				using (Image image = Image.FromStream(stream))
+					mImage = new Bitmap(image);
+				if (props.DoesFileExist())
+				{
+					mDocument = new XmlDocument();
+					mDocument.Load(props.ToFileSystemPath());
+				}
+			}
+			mCaptureEditorPaneView.PendingReload += 1;
+		}
+
+		protected override void InitSaveFileDialog(SaveFileDialog dlg)
+		{
+			dlg.Filter = "PNG (*.png)|*.png|JPEG (*.jpg)|*.jpg;*.jpeg|BMP (*.bmp)|*.bmp|GIF (*.gif)|*.gif|TIFF (*.tif)|*.tif;*.tiff";
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && mImage != null)
+			{
+				mImage.Dispose();
+				mImage = null;
+			}
+			base.Dispose(disposing);
+		}
+		#endregion
+
+		#region Helper Functions
+		private static ImageFormat GetFormat(string extension)
+		{
+			switch ((extension ?? "").ToLowerInvariant())
+			{
+				case "jpg":
+				case "jpeg":
+					return ImageFormat.Jpeg;
+				case "bmp":
+					return ImageFormat.Bmp;
+				case "gif":
+					return ImageFormat.Gif;
+				case "tif":
+				case "tiff":
+					return ImageFormat.Tiff;
+				default:
+					return ImageFormat.Png;
+			}
+		}
+		#endregion
+	}
+}

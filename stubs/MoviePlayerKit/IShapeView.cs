@@ -1,0 +1,7 @@
+// Stand-in for the shape engine of TELTATRO.MoviePlayerKit: a view that shows shapes.
+namespace TELTATRO.MoviePlayerKit
+{
+	public interface IShapeView
+	{
+	}
+}

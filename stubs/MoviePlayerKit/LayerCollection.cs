@@ -1,0 +1,53 @@
+// Stand-in for the shape engine of TELTATRO.MoviePlayerKit: the layers of a capture, each a
+// ShapeCollection over a layer element under the capture's image overlay node.
+using System.Collections.Generic;
+using System.Xml;
+
+namespace TELTATRO.MoviePlayerKit
+{
+	public class LayerCollection
+	{
+		#region Local Data
+		private readonly List<ShapeCollection> mLayers = new List<ShapeCollection>();
+		private readonly XmlNode mXmlSource;
+		#endregion
+
+		#region Constructors
+		public LayerCollection(XmlNode xmlSource)
+		{
+			mXmlSource = xmlSource;
+		}
+		#endregion
+
+		#region Public Functions
+		/// <summary>
+		/// Puts the layer node under the overlay at the index (-1 = last) and returns its shapes.
+		/// </summary>
+		public ShapeCollection InsertAt(int index, XmlNode layer)
+		{
+			if (index < 0 || index >= mLayers.Count)
+			{
+				index = mLayers.Count;
+				mXmlSource.AppendChild(layer);
+			}
+			else
+			{
+				mXmlSource.InsertBefore(layer, mLayers[index].XmlSource);
+			}
+			ShapeCollection shapes = new ShapeCollection(layer);
+			mLayers.Insert(index, shapes);
+			return shapes;
+		}
+
+		/// <summary>
+		/// Takes the layer and its node out.
+		/// </summary>
+		public void Remove(ShapeCollection layer)
+		{
+			mLayers.Remove(layer);
+			if (layer.XmlSource.ParentNode != null)
+				layer.XmlSource.ParentNode.RemoveChild(layer.XmlSource);
+		}
+		#endregion
+	}
+}

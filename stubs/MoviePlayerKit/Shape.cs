@@ -1,0 +1,60 @@
+// Stand-in for the shape engine of TELTATRO.MoviePlayerKit (shapes drawn over a capture): a shape
+// is only its XML node and its place in a ShapeCollection; nothing is drawn.
+using System.Xml;
+
+namespace TELTATRO.MoviePlayerKit
+{
+	public class Shape
+	{
+		#region Local Data
+		private readonly XmlNode mXmlSource;
+		private ShapeCollection mOwner;
+		#endregion
+
+		#region Constructors
+		public Shape(XmlNode xmlSource)
+		{
+			mXmlSource = xmlSource;
+		}
+		#endregion
+
+		#region Properties
+		public XmlNode XmlSource
+		{
+			get { return mXmlSource; }
+		}
+
+		/// <summary>
+		/// The place of the shape in its collection, -1 when it is in none.
+		/// </summary>
+		public int ChildIndex
+		{
+			get { return mOwner == null ? -1 : mOwner.IndexOf(this); }
+		}
+
+		/// <summary>
+		/// The spelling errors found in the shape's text, null when not checked.
+		/// </summary>
+		public object SpellErrors { get; set; }
+
+		public bool SpellChecked { get; set; }
+
+		internal ShapeCollection Owner
+		{
+			get { return mOwner; }
+			set { mOwner = value; }
+		}
+		#endregion
+
+		#region Public Functions
+		/// <summary>
+		/// Takes the shape out of its collection; the XML is left alone.
+		/// </summary>
+		public void Remove()
+		{
+			if (mOwner != null)
+				mOwner.Remove(this);
+		}
+		#endregion
+	}
+}
