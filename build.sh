@@ -5,6 +5,28 @@
 # build.sh uninstall  runs the uninstall example (examples/UninstallExample) against the stand-in server
 set -euo pipefail
 cd "$(dirname "$0")"
+# Builds, then starts the stand-in activation server on 127.0.0.1 (port CAPTURE_ACTIVATION_PORT).
+start_server() {
+	dotnet build Capture.sln -v q -nologo
+	export MONO_IOMAP=all
+	port="${CAPTURE_ACTIVATION_PORT:-18731}"
+	log=$(mktemp)
+	mono stubs/ActivationServer/bin/Debug/net48/ActivationServer.exe "$port" >"$log" 2>&1 &
+	server=$!
+	for _ in $(seq 50); do grep -q listening "$log" && break; sleep 0.1; done
+	grep -q listening "$log" || { cat "$log"; exit 1; }
+}
+# Writes the config file ($1) beside a program that points its activation settings at the server
+# (see App.config).
+local_config() {
+	cat >"$1" <<-EOF
+	<?xml version="1.0" encoding="utf-8"?>
+	<appSettings>
+	  <add key="ActivationServiceAddress" value="http://127.0.0.1:$port" />
+	  <add key="ActivationConnectionCheckAddress" value="http://127.0.0.1:$port/index.asp" />
+	</appSettings>
+	EOF
+}
 case "${1:-test}" in
 deps)
 	pkgs="mono-devel libmono-system-windows-forms4.0-cil libmono-system-web-services4.0-cil libmono-system-configuration-install4.0-cil xvfb"
@@ -20,40 +42,19 @@ test)
 	dotnet test Capture.sln --no-build -nologo
 	;;
 start)
-	dotnet build Capture.sln -v q -nologo
-	export MONO_IOMAP=all
-	# The stand-in activation server on 127.0.0.1; Capture.local.config beside the program points
-	# the program's activation settings at it (see App.config).
-	port="${CAPTURE_ACTIVATION_PORT:-18731}"
-	log=$(mktemp)
-	mono stubs/ActivationServer/bin/Debug/net48/ActivationServer.exe "$port" >"$log" 2>&1 &
-	server=$!
+	start_server
 	trap 'kill $server 2>/dev/null; rm -f "$log" bin/Debug/net48/Capture.local.config' EXIT
-	for _ in $(seq 50); do grep -q listening "$log" && break; sleep 0.1; done
-	grep -q listening "$log" || { cat "$log"; exit 1; }
-	cat >bin/Debug/net48/Capture.local.config <<-EOF
-	<?xml version="1.0" encoding="utf-8"?>
-	<appSettings>
-	  <add key="ActivationServiceAddress" value="http://127.0.0.1:$port" />
-	  <add key="ActivationConnectionCheckAddress" value="http://127.0.0.1:$port/index.asp" />
-	</appSettings>
-	EOF
+	local_config bin/Debug/net48/Capture.local.config
 	mono bin/Debug/net48/Capture.exe "${@:2}"
 	;;
 uninstall)
 	# The installer host's part of uninstalling: the example calls Uninstall on the program's
 	# installer class, which releases the activation at the stand-in server and deletes the
 	# licence data file.
-	dotnet build Capture.sln -v q -nologo
-	export MONO_IOMAP=all
-	port="${CAPTURE_ACTIVATION_PORT:-18731}"
-	log=$(mktemp)
-	mono stubs/ActivationServer/bin/Debug/net48/ActivationServer.exe "$port" >"$log" 2>&1 &
-	server=$!
+	start_server
 	trap 'kill $server 2>/dev/null; rm -f "$log"' EXIT
-	for _ in $(seq 50); do grep -q listening "$log" && break; sleep 0.1; done
 	ex=examples/UninstallExample/bin/Debug/net48
-	printf '<?xml version="1.0" encoding="utf-8"?>\n<appSettings>\n  <add key="ActivationServiceAddress" value="http://127.0.0.1:%s" />\n</appSettings>\n' "$port" >$ex/UninstallExample.local.config
+	local_config $ex/UninstallExample.local.config
 	mono $ex/UninstallExample.exe bin/Debug/net48/Capture.exe
 	sleep 0.5
 	echo "The stand-in activation server received:"

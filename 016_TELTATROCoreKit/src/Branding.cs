@@ -18,6 +18,14 @@ namespace TELTATRO.CoreKit
 		#endregion
 
 		#region Public Functions
+		/// <summary>
+		/// The file extension the brand uses for the program's extension; every brand keeps it.
+		/// </summary>
+		public static string GetExtension(string extension)
+		{
+			return extension;
+		}
+
 		public static string GetProductCodeForBrand(Brand brand)
 		{
 			return brand.ToString().ToUpperInvariant();

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Text.RegularExpressions;
 
 namespace TELTATRO.CoreKit
 {
@@ -18,6 +20,11 @@ namespace TELTATRO.CoreKit
 		{
 			get { return smShared; }
 		}
+
+		/// <summary>
+		/// Polled by long operations, so that they stop when it is aborted; may be null.
+		/// </summary>
+		public ExecContext ExecContext { get; set; }
 		#endregion
 
 		#region Public Functions
@@ -57,6 +64,45 @@ namespace TELTATRO.CoreKit
 		/// <summary>
 		/// A stream to read the file; the caller disposes it.
 		/// </summary>
+		/// <summary>
+		/// The files in the folder (and its subfolders when Recursive) whose names match one of the
+		/// ';'-separated patterns ("*.png;*.jpg"), in any case, sorted by path.
+		/// </summary>
+		public UrlList CollectFiles(IUrl folder, string patternList, FileTreeOperation operation)
+		{
+			string[] patterns = patternList.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+			List<string> paths = new List<string>();
+			foreach (string path in Directory.GetFiles(folder.ToFileSystemPath(), "*", operation == FileTreeOperation.Recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly))
+			{
+				if (ExecContext != null)
+					ExecContext.ThrowOnAborted();
+				foreach (string pattern in patterns)
+					if (Regex.IsMatch(Path.GetFileName(path), "^" + Regex.Escape(pattern.Trim()).Replace(@"\*", ".*").Replace(@"\?", ".") + "$", RegexOptions.IgnoreCase))
+					{
+						paths.Add(path);
+						break;
+					}
+			}
+			paths.Sort(StringComparer.OrdinalIgnoreCase);
+			UrlList files = new UrlList();
+			foreach (string path in paths)
+				files.Add(new Url(path));
+			return files;
+		}
+
+		public byte[] ReadBytesFromDisk(IUrl url)
+		{
+			return File.ReadAllBytes(url.ToFileSystemPath());
+		}
+
+		/// <summary>
+		/// Copies the file, replacing the target.
+		/// </summary>
+		public void CopyFile(IUrl from, IUrl to)
+		{
+			File.Copy(from.ToFileSystemPath(), to.ToFileSystemPath(), true);
+		}
+
 		public Stream MapFile(IUrl url)
 		{
 			return File.OpenRead(url.ToFileSystemPath());

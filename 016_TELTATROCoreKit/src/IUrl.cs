@@ -10,6 +10,10 @@ namespace TELTATRO.CoreKit
 		string ToFileSystemPath();
 		Url ToUrl();
 		bool DoesFileExist();
+		bool DoesDirectoryExist();
+		bool IsEmpty { get; }
+		bool EqualsPlainNoCase(IUrl other);
+		object Tag { get; }
 		string OpenAs { get; }
 		bool HasExtensionIn(string extensionList);
 		string Extension { get; }

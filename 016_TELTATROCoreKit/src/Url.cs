@@ -57,6 +57,19 @@ namespace TELTATRO.CoreKit
 			}
 		}
 
+		/// <summary>
+		/// The ';'-separated extensions of the image files the program reads.
+		/// </summary>
+		public static string KnownImageFileExtensions
+		{
+			get { return "bmp;jpg;jpeg;gif;png;tif;tiff"; }
+		}
+
+		public bool IsEmpty
+		{
+			get { return mText.Length == 0; }
+		}
+
 		public string NameWithoutExtension
 		{
 			get
@@ -103,6 +116,27 @@ namespace TELTATRO.CoreKit
 		public bool DoesFileExist()
 		{
 			return File.Exists(ToFileSystemPath());
+		}
+
+		public bool DoesDirectoryExist()
+		{
+			return !IsEmpty && Directory.Exists(ToFileSystemPath());
+		}
+
+		/// <summary>
+		/// True when both name the same file, the case of the letters aside.
+		/// </summary>
+		public bool EqualsPlainNoCase(IUrl other)
+		{
+			return other != null && string.Equals(NormalizedPath, other.ToUrl().NormalizedPath, StringComparison.OrdinalIgnoreCase);
+		}
+
+		/// <summary>
+		/// A new file name with the extension in the temporary folder; the file is not created.
+		/// </summary>
+		public static Url GenerateTemporary(string extension)
+		{
+			return new Url(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + (string.IsNullOrEmpty(extension) ? "" : "." + extension)));
 		}
 
 		public override string ToString()

@@ -17,6 +17,17 @@ namespace TELTATRO.CoreKit
 		/// <summary>
 		/// The date in the text, or def when the text is not a date.
 		/// </summary>
+		/// <summary>
+		/// A bool, or the text "true"/"1" in any case; false for anything else and for null.
+		/// </summary>
+		public static bool GetBooleanValue(object value)
+		{
+			if (value is bool)
+				return (bool)value;
+			string text = Convert.ToString(value, CultureInfo.InvariantCulture);
+			return string.Equals(text, "true", StringComparison.OrdinalIgnoreCase) || text == "1";
+		}
+
 		public static DateTime GetDateTimeValue(string value, DateTime def)
 		{
 			DateTime result;

@@ -29,12 +29,34 @@ namespace TELTATRO.XmlKit
 		}
 
 		/// <summary>
-		/// The attribute's value, null when the node has no such attribute.
+		/// The attribute's value, def (null) when the node has no such attribute.
 		/// </summary>
-		public static string GetAttributeString(this XmlNode node, string name)
+		public static string GetAttributeString(this XmlNode node, string name, string def = null)
 		{
 			XmlAttribute a = node.Attributes == null ? null : node.Attributes[name];
-			return a == null ? null : a.Value;
+			return a == null ? def : a.Value;
+		}
+
+		/// <summary>
+		/// The first child element of that name; null when there is none.
+		/// </summary>
+		public static XmlNode LookupChild(this XmlNode node, string name)
+		{
+			foreach (XmlNode child in node.ChildNodes)
+				if (child is XmlElement && child.Name == name)
+					return child;
+			return null;
+		}
+
+		/// <summary>
+		/// The first child element of that name, added when there is none.
+		/// </summary>
+		public static XmlNode AquireChild(this XmlNode node, string name)
+		{
+			XmlNode child = LookupChild(node, name);
+			if (child == null)
+				child = node.AppendChild((node.OwnerDocument ?? (XmlDocument)node).CreateElement(name));
+			return child;
 		}
 
 		/// <summary>

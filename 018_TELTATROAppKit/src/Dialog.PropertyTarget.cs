@@ -138,6 +138,7 @@ namespace TELTATRO.AppKit
 			{
 				mLoadingTarget--;
 			}
+			OnSetPath(path, value);
 		}
 
 		internal void ShowPage()

@@ -274,6 +274,7 @@ namespace TELTATRO.AppKit
 				return;
 			mBackgroundThread = new Thread(() =>
 			{
+				bool aborted = false;
 				try
 				{
 					OnDoBackgroundThreadTask(e);
@@ -281,11 +282,12 @@ namespace TELTATRO.AppKit
 				catch (Exception x)
 				{
 					ExecContext.LastException = x;
+					aborted = true;
 				}
 				try
 				{
 					if (!IsDisposed && IsHandleCreated)
-						BeginInvoke(new MethodInvoker(() => BackgroundThreadDone(e)));
+						BeginInvoke(new MethodInvoker(() => BackgroundThreadDone(e, aborted)));
 				}
 				catch (InvalidOperationException)
 				{
@@ -459,7 +461,7 @@ namespace TELTATRO.AppKit
 		#endregion
 
 		#region Helper Functions
-		private void BackgroundThreadDone(EventArgs e)
+		private void BackgroundThreadDone(EventArgs e, bool aborted)
 		{
 			mBackgroundThread = null;
 			if (mThreadTimer != null)
@@ -467,7 +469,11 @@ namespace TELTATRO.AppKit
 			mThreadTimer = null;
 			if (mHost != null)
 				mHost.UpdateButtons();
-			OnBackgroundThreadFinished(e);
+			if (aborted)
+				OnBackgroundThreadAborted(e);
+			else
+				OnBackgroundThreadFinished(e);
+			OnUpdateUI(null);
 		}
 
 		private void HookControls(Control parent)
@@ -484,6 +490,8 @@ namespace TELTATRO.AppKit
 					};
 				if (c is ButtonBase)
 					c.Click += delegate(object s, EventArgs a) { ControlClicked((Control)s); };
+				else if (c is DataGridView)
+					((DataGridView)c).SelectionChanged += delegate(object s, EventArgs a) { SelectionChanged((Control)s); };
 				else if (c is ListControl)
 					((ListControl)c).SelectedValueChanged += delegate(object s, EventArgs a) { SelectionChanged((Control)s); };
 				else if (c is TextBoxBase)

@@ -75,10 +75,13 @@ namespace TELTATRO.AppKit
 
 		#region Internal Functions (for PropertiesEditor)
 		/// <summary>
-		/// Shows the target's values on every page; the first time, also hooks the controls.
+		/// Shows the target's values on every page; the first time, also hooks the controls. The
+		/// pages are set up first, as the dialog may not have been shown yet (a document on a tab
+		/// not chosen).
 		/// </summary>
 		internal void LoadFromTarget(IPropertyTarget target, bool hook)
 		{
+			InitDialog(null);
 			foreach (Dialog page in mPages)
 			{
 				page.LoadFromTarget(target, hook);

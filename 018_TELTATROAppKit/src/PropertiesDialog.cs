@@ -34,6 +34,7 @@ namespace TELTATRO.AppKit
 			buttons.Controls.Add(mOKButton);
 			buttons.Controls.Add(mCancelButton);
 			mTabs.Dock = DockStyle.Fill;
+			mTabs.SelectedIndexChanged += delegate { ActivateSelectedPage(); };
 			Controls.Add(mTabs);
 			Controls.Add(buttons);
 			AcceptButton = mOKButton;
@@ -74,6 +75,17 @@ namespace TELTATRO.AppKit
 		#endregion
 
 		#region Protected Functions
+		/// <summary>
+		/// The page on the chosen tab is activated, so it shows the state of the properties now.
+		/// </summary>
+		protected void ActivateSelectedPage()
+		{
+			if (mTabs.SelectedTab != null)
+				foreach (Control c in mTabs.SelectedTab.Controls)
+					if (c is Dialog)
+						((Dialog)c).ActivatePage();
+		}
+
 		protected override void OnDialogInit(System.EventArgs e)
 		{
 			base.OnDialogInit(e);

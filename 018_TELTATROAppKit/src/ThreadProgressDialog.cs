@@ -90,7 +90,7 @@ namespace TELTATRO.AppKit
 		/// <summary>
 		/// Runs what is posted to it on the dialog's thread.
 		/// </summary>
-		private class DialogSynchronizationContext : SynchronizationContext
+		internal class DialogSynchronizationContext : SynchronizationContext
 		{
 			private Control mControl;
 

@@ -91,6 +91,15 @@ namespace TELTATRO.CaptureEditorApi
 		}
 
 		/// <summary>
+		/// The folder images made with this profile go to: the image's own folder, since the
+		/// profile format names no folder of its own.
+		/// </summary>
+		public IUrl GetOutputFolder(IUrl image)
+		{
+			return image.ToFolder();
+		}
+
+		/// <summary>
 		/// Makes the target a copy of this profile; the target keeps its SourceUrl.
 		/// </summary>
 		public void ApplyTo(ProfileFile target)
@@ -164,10 +173,12 @@ namespace TELTATRO.CaptureEditorApi
 			ApplyTo(overlay, new ProfileApplicationSettings());
 			return doc;
 		}
-		#endregion
 
-		#region Helper Functions
-		private string ComputeHash()
+		/// <summary>
+		/// The hash of the profile's settings and shapes, stored as ProfileHash on the overlays it
+		/// was applied to.
+		/// </summary>
+		public string ComputeHash()
 		{
 			using (SHA1 sha = SHA1.Create())
 			{

@@ -47,7 +47,7 @@ namespace TELTATRO.Capture.Tests
 			using (Bitmap saved = new Bitmap(path))
 				Assert.Equal(Color.Red.ToArgb(), saved.GetPixel(5, 5).ToArgb());
 			MainWindowTests.Exit();
-			Assert.Equal(0, main.Result);
+			Assert.Equal(0, UiTestHelper.Done(main));
 		}
 	}
 }

@@ -76,9 +76,18 @@ namespace TELTATRO.Capture.Tests
 		/// <summary>
 		/// Clicks the menu item later on the window's thread, for a command that shows a modal dialog.
 		/// </summary>
-		private static void ClickLater(MdiEditor e, string menu, string title)
+		private static IAsyncResult ClickLater(MdiEditor e, string menu, string title)
 		{
-			e.BeginInvoke(new Action(() => Item(e, menu, title).PerformClick()));
+			return e.BeginInvoke(new Action(() => Item(e, menu, title).PerformClick()));
+		}
+
+		/// <summary>
+		/// Waits until a click given to ClickLater has returned (its modal dialog has closed and
+		/// its loop has ended), so that what follows runs in the window's own loop.
+		/// </summary>
+		private static void Returned(IAsyncResult click)
+		{
+			Assert.True(click.AsyncWaitHandle.WaitOne(20000), "the dialog's command did not return");
 		}
 		#endregion
 
@@ -99,7 +108,7 @@ namespace TELTATRO.Capture.Tests
 				Assert.NotNull(editor.PaneDock.FindPane("PaletteViewer"));
 			});
 			Exit();
-			Assert.Equal(0, main.Result);
+			Assert.Equal(0, UiTestHelper.Done(main));
 		}
 
 		[Fact]
@@ -123,7 +132,7 @@ namespace TELTATRO.Capture.Tests
 				Assert.False(tray.Cast<ToolStripItem>().First(i => i.Text == "&Region").Enabled);
 			});
 			Exit();
-			Assert.Equal(0, main.Result);
+			Assert.Equal(0, UiTestHelper.Done(main));
 		}
 
 		[Fact]
@@ -155,7 +164,7 @@ namespace TELTATRO.Capture.Tests
 				Assert.Equal(2, sink.Messages.Length);
 			}
 			Exit();
-			Assert.Equal(0, main.Result);
+			Assert.Equal(0, UiTestHelper.Done(main));
 		}
 
 		[Fact]
@@ -168,12 +177,13 @@ namespace TELTATRO.Capture.Tests
 				Assert.True(CommandRouter.TryInvoke(editor, editor, new FileNewPaletteCommand()));
 				Assert.True(editor.PaneDock.FindPane("PaletteViewer").View is PaletteViewer);
 			});
-			editor.BeginInvoke(new Action(() => CommandRouter.TryInvoke(editor, editor, new FileNewProfileCommand())));
+			IAsyncResult click = editor.BeginInvoke(new Action(() => CommandRouter.TryInvoke(editor, editor, new FileNewProfileCommand())));
 			NewProfileDialog dialog = UiTestHelper.WaitForForm<NewProfileDialog>();
 			UiTestHelper.OnUi(dialog, () => UiTestHelper.Find<Button>(dialog, "mCancel").PerformClick());
+			Returned(click);
 			UiTestHelper.OnUi(editor, () => Assert.True(editor.PaneDock.FindPane("ProfileEditor").View is ProfileEditor));
 			Exit();
-			Assert.Equal(0, main.Result);
+			Assert.Equal(0, UiTestHelper.Done(main));
 		}
 
 		[Fact]
@@ -184,7 +194,7 @@ namespace TELTATRO.Capture.Tests
 			{
 				Task<int> main;
 				CaptureMdiEditor editor = Start(out main);
-				ClickLater(editor, "&Tools", "Options...");
+				IAsyncResult click = ClickLater(editor, "&Tools", "Options...");
 				PropertiesDialog options = null;
 				Assert.True(UiTestHelper.WaitUntil(() => (options = UiTestHelper.OpenForms().OfType<PropertiesDialog>().FirstOrDefault(f => f.Visible && f.Text == "Options")) != null));
 				UiTestHelper.OnUi(options, () =>
@@ -197,8 +207,9 @@ namespace TELTATRO.Capture.Tests
 						Assert.Equal(value, delayed.Checked);
 					options.OKButton.PerformClick();
 				});
+				Returned(click);
 				Exit();
-				Assert.Equal(0, main.Result);
+				Assert.Equal(0, UiTestHelper.Done(main));
 			}
 		}
 

@@ -1,0 +1,11 @@
+namespace TELTATRO.CoreKit
+{
+	/// <summary>
+	/// How FileSystem.CollectFiles walks a folder.
+	/// </summary>
+	public enum FileTreeOperation
+	{
+		SingleLevel,
+		Recursive
+	}
+}

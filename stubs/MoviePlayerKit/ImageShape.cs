@@ -1,0 +1,88 @@
+// Stand-in for the image shape of TELTATRO.MoviePlayerKit (the picture a capture is drawn on): it
+// holds the image embedded in its node as base64 and saves bitmaps by the file's extension.
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Xml;
+
+using TELTATRO.CoreKit;
+
+namespace TELTATRO.MoviePlayerKit
+{
+	public class ImageShape : Shape, IDisposable
+	{
+		#region Local Data
+		private Image mImage;
+		#endregion
+
+		#region Constructors
+		public ImageShape(XmlNode xmlSource)
+			: base(xmlSource)
+		{
+		}
+		#endregion
+
+		#region Properties
+		public bool IsBackground { get; set; }
+
+		/// <summary>
+		/// The embedded image after Init; null when the node holds none.
+		/// </summary>
+		public Image Image
+		{
+			get { return mImage; }
+		}
+		#endregion
+
+		#region Public Functions
+		/// <summary>
+		/// Reads the image from the node's base64 text.
+		/// </summary>
+		public void Init()
+		{
+			string text = XmlSource.InnerText.Trim();
+			if (text.Length > 0)
+				using (MemoryStream stream = new MemoryStream(Convert.FromBase64String(text)))
+				using (Image image = Image.FromStream(stream))
+					mImage = new Bitmap(image);
+		}
+
+		/// <summary>
+		/// Saves the bitmap in the format its extension names (png for any other).
+		/// </summary>
+		public void SaveBitmap(Bitmap bitmap, IUrl url, object options)
+		{
+			ImageFormat format;
+			switch (url.Extension.ToLowerInvariant())
+			{
+				case "jpg":
+				case "jpeg":
+					format = ImageFormat.Jpeg;
+					break;
+				case "bmp":
+					format = ImageFormat.Bmp;
+					break;
+				case "gif":
+					format = ImageFormat.Gif;
+					break;
+				case "tif":
+				case "tiff":
+					format = ImageFormat.Tiff;
+					break;
+				default:
+					format = ImageFormat.Png;
+					break;
+			}
+			bitmap.Save(url.ToFileSystemPath(), format);
+		}
+
+		public void Dispose()
+		{
+			if (mImage != null)
+				mImage.Dispose();
+			mImage = null;
+		}
+		#endregion
+	}
+}
