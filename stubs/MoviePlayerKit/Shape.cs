@@ -1,5 +1,6 @@
 // Stand-in for the shape engine of TELTATRO.MoviePlayerKit (shapes drawn over a capture): a shape
-// is only its XML node and its place in a ShapeCollection; nothing is drawn.
+// is its XML node (with its rectangle) and its place in a ShapeCollection; nothing is drawn.
+using System.Drawing;
 using System.Xml;
 
 namespace TELTATRO.MoviePlayerKit
@@ -33,6 +34,14 @@ namespace TELTATRO.MoviePlayerKit
 		}
 
 		/// <summary>
+		/// The shape's rectangle on the capture, kept in its XML (attributes x, y, width and height).
+		/// </summary>
+		public Rectangle Bounds
+		{
+			get { return new Rectangle(Attribute("x"), Attribute("y"), Attribute("width"), Attribute("height")); }
+		}
+
+		/// <summary>
 		/// The spelling errors found in the shape's text, null when not checked.
 		/// </summary>
 		public object SpellErrors { get; set; }
@@ -43,6 +52,15 @@ namespace TELTATRO.MoviePlayerKit
 		{
 			get { return mOwner; }
 			set { mOwner = value; }
+		}
+		#endregion
+
+		#region Private Functions
+		private int Attribute(string name)
+		{
+			XmlElement element = mXmlSource as XmlElement;
+			int value;
+			return element != null && int.TryParse(element.GetAttribute(name), out value) ? value : 0;
 		}
 		#endregion
 
