@@ -145,7 +145,7 @@ namespace TELTATRO.AppKit
 				if (command == null)
 					continue;
 				ToolStripDropDownItem dropDownItem = item as ToolStripDropDownItem;
-				if (dropDownItem != null && dropDownItem.HasDropDownItems)
+				if (dropDownItem != null && dropDownItem.HasDropDownItems && !(dropDownItem.DropDownItems[0].Tag is DialogItem))
 				{
 					item.Enabled = true;
 					continue;
@@ -158,6 +158,8 @@ namespace TELTATRO.AppKit
 					((ToolStripMenuItem)item).Checked = handled && cc.Checked;
 				else if (item is ToolStripButton)
 					((ToolStripButton)item).Checked = handled && cc.Checked;
+				else if (item is ToolStripDropDownButton && handled && cc.Value != null)
+					item.Text = cc.Value.ToString();
 			}
 		}
 
@@ -185,15 +187,51 @@ namespace TELTATRO.AppKit
 				item = menuItem;
 			}
 			else if (PrimaryControlType == CommandControlType.Dropdown)
-				item = new ToolStripDropDownButton(MenuTitle, Image);
+			{
+				ToolStripDropDownButton button = new ToolStripDropDownButton(MenuTitle, Image);
+				button.DropDownOpening += delegate { LoadListItems(button); };
+				item = button;
+			}
 			else
 				item = new ToolStripButton(MenuTitle, Image);
 			if (!inMenu && Image != null)
 				item.DisplayStyle = ToolStripItemDisplayStyle.Image;
 			item.ToolTipText = ToolTipText;
 			item.Tag = this;
-			item.Click += delegate { CommandRouter.TryInvoke(mRouter.FirstResponder, item, this); };
+			if (!(item is ToolStripDropDownButton))
+				item.Click += delegate { CommandRouter.TryInvoke(mRouter.FirstResponder, item, this); };
 			return item;
+		}
+
+		/// <summary>
+		/// A list command's drop-down is opening: the update pass with LoadNewItems gives its items
+		/// (a drop-down whose handler gives none keeps its own); choosing one sends the command with
+		/// the item's value as argument.
+		/// </summary>
+		private void LoadListItems(ToolStripDropDownButton button)
+		{
+			CommandContext cc = new CommandContext(this, button);
+			cc.InUpdate = true;
+			cc.LoadNewItems = true;
+			if (!CommandRouter.Route(mRouter.FirstResponder, cc) || cc.Items == null)
+				return;
+			button.DropDownItems.Clear();
+			foreach (DialogItem entry in cc.Items)
+			{
+				DialogItem chosen = entry;
+				ToolStripMenuItem choice = new ToolStripMenuItem(entry.Text);
+				choice.Tag = entry;
+				choice.Checked = cc.Value != null && entry.Text == cc.Value.ToString();
+				choice.Click += delegate
+				{
+					CommandContext run = new CommandContext(this, choice);
+					run.Argument = chosen.Value;
+					CommandRouter.Route(mRouter.FirstResponder, run);
+					if (button.Owner != null)
+						UpdateItems(button.Owner.Items);
+				};
+				button.DropDownItems.Add(choice);
+			}
 		}
 		#endregion
 

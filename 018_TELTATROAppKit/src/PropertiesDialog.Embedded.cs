@@ -75,6 +75,19 @@ namespace TELTATRO.AppKit
 
 		#region Internal Functions (for PropertiesEditor)
 		/// <summary>
+		/// Lets the pages on the tab (all pages when none is given) check their input; false when
+		/// one refuses it.
+		/// </summary>
+		internal bool ValidatePages(TabPage tab)
+		{
+			System.ComponentModel.CancelEventArgs e = new System.ComponentModel.CancelEventArgs();
+			foreach (Dialog page in mPages)
+				if (!e.Cancel && (tab == null || page.Parent == tab))
+					page.ValidatePage(e);
+			return !e.Cancel;
+		}
+
+		/// <summary>
 		/// Shows the target's values on every page; the first time, also hooks the controls. The
 		/// pages are set up first, as the dialog may not have been shown yet (a document on a tab
 		/// not chosen).

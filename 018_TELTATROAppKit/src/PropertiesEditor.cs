@@ -88,14 +88,16 @@ namespace TELTATRO.AppKit
 			if (StartupPage != null && mPropertiesDialog.TabSheet.TabPages.ContainsKey(StartupPage))
 				mPropertiesDialog.TabSheet.SelectedTab = mPropertiesDialog.TabSheet.TabPages[StartupPage];
 			mToolStrip.VisibleChanged += delegate { Command.UpdateItems(mToolStrip.Items); };
+			mPropertiesDialog.TabSheet.Deselecting += delegate(object s, TabControlCancelEventArgs e) { e.Cancel = !mPropertiesDialog.ValidatePages(e.TabPage); };
 		}
 
 		/// <summary>
-		/// Writes the document to CurrentUrl (asking where when there is none).
+		/// Writes the document to CurrentUrl (asking where when there is none), once the pages
+		/// accept their input.
 		/// </summary>
 		public override bool Save()
 		{
-			if (mDocument == null)
+			if (mDocument == null || !mPropertiesDialog.ValidatePages(null))
 				return false;
 			if (CurrentUrl == null)
 			{
@@ -129,6 +131,20 @@ namespace TELTATRO.AppKit
 		{
 			using (Registry reg = new Registry(Registry.Shared, RegistryRoot))
 				reg.Set("RecentFile", url.ToString());
+		}
+
+		/// <summary>
+		/// File ▸ Save, sent to the focused pane's editor, saves the document.
+		/// </summary>
+		public override bool OnCommand(CommandContext cc)
+		{
+			if (cc.Command is FileSaveCommand)
+			{
+				if (!cc.InUpdate)
+					Save();
+				return true;
+			}
+			return base.OnCommand(cc);
 		}
 
 		public virtual object TryGetProperty(PropertyPath path, object defValue)
@@ -214,6 +230,8 @@ namespace TELTATRO.AppKit
 			Pane pane = ((IPaneView)this).Pane;
 			if (pane != null && HasDynamicTitle())
 				pane.Title = ComputeTitle();
+			if (mToolStrip != null)
+				Command.UpdateItems(mToolStrip.Items);
 		}
 		#endregion
 	}

@@ -61,14 +61,14 @@ namespace TELTATRO.Capture.Tests
 		/// <summary>
 		/// The item of that title (without '&amp;') in the menu, after the menu's update pass.
 		/// </summary>
-		private static ToolStripMenuItem Item(MdiEditor e, string menu, string title)
+		internal static ToolStripMenuItem Item(MdiEditor e, string menu, string title)
 		{
 			ToolStripMenuItem top = e.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(m => m.Text == menu);
 			Command.UpdateItems(top.DropDownItems);
 			return top.DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text.Replace("&", "") == title);
 		}
 
-		private static void Click(MdiEditor e, string menu, string title)
+		internal static void Click(MdiEditor e, string menu, string title)
 		{
 			UiTestHelper.OnUi(e, () => Item(e, menu, title).PerformClick());
 		}
@@ -76,7 +76,7 @@ namespace TELTATRO.Capture.Tests
 		/// <summary>
 		/// Clicks the menu item later on the window's thread, for a command that shows a modal dialog.
 		/// </summary>
-		private static IAsyncResult ClickLater(MdiEditor e, string menu, string title)
+		internal static IAsyncResult ClickLater(MdiEditor e, string menu, string title)
 		{
 			return e.BeginInvoke(new Action(() => Item(e, menu, title).PerformClick()));
 		}
@@ -85,7 +85,7 @@ namespace TELTATRO.Capture.Tests
 		/// Waits until a click given to ClickLater has returned (its modal dialog has closed and
 		/// its loop has ended), so that what follows runs in the window's own loop.
 		/// </summary>
-		private static void Returned(IAsyncResult click)
+		internal static void Returned(IAsyncResult click)
 		{
 			Assert.True(click.AsyncWaitHandle.WaitOne(20000), "the dialog's command did not return");
 		}
