@@ -108,6 +108,10 @@ namespace TELTATRO.CaptureMdiEditorKit
 						return base.NewContainedEditor(url);
 				}
 			}
+			if (url.HasExtensionIn("mcgrad"))
+			{
+				return new GradientEditor();
+			}
 			if (url.HasExtensionIn("cajob"))
 			{
 				return Editor.LoadEditorFrom("TELTATRO.CaptureBatchJobEditorKit", "CaptureBatchJobEditor");
@@ -692,6 +696,7 @@ namespace TELTATRO.CaptureMdiEditorKit
 			Command.AddSeparatorTo(menu);
 
 			new ViewOpenPaletteViewerCommand().AddTo(this, menu);
+			new ViewOpenTextureViewerCommand().AddTo(this, menu);
 			new ViewOpenProfilesEditorCommand().AddTo(this, menu);
 
 			Command.AddSeparatorTo(menu);

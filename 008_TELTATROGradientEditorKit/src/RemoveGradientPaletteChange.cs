@@ -24,7 +24,7 @@ namespace TELTATRO.GradientEditorKit
 			mInsertIndex = paletteView.PaletteFile.IndexOf( mNode );
 			paletteView.PaletteFile.Remove( mNode );
 
-			Operation.SelectionAfterDo = mNode;
+			Operation.SelectionAfterUndo = mNode;
 		}
 
 		public override void Undo()

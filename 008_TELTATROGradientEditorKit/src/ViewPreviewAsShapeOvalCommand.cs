@@ -33,7 +33,7 @@ namespace TELTATRO.GradientEditorKit
         {
             get
             {
-                return "Preview with rectangle shape";
+                return "Preview with oval shape";
             }
         }
     }

@@ -261,11 +261,15 @@ namespace TELTATRO.AppKit
 		}
 
 		/// <summary>
-		/// What the CommandRouter offers on when OnCommand did not handle it: the selected document,
-		/// the active pane's view, then the document commands nobody else handles.
+		/// What the CommandRouter offers on when OnCommand did not handle it: the view of the pane
+		/// that holds the focus, the selected document, the active pane's view, then the document
+		/// commands nobody else handles.
 		/// </summary>
 		public bool OnContainedCommand(CommandContext cc)
 		{
+			foreach (Pane pane in mPanes)
+				if (pane.ContainsFocus && pane.View != null && pane.View.OnCommand(cc))
+					return true;
 			Editor active = ActiveEditor;
 			if (active != null && active.OnCommand(cc))
 				return true;

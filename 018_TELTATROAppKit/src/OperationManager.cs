@@ -13,12 +13,21 @@ namespace TELTATRO.AppKit
 		private readonly List<Operation> mUndoStack = new List<Operation>();
 		private readonly List<Operation> mRedoStack = new List<Operation>();
 		private Operation mRunningOperation;
+		private Operation mLastOperation;
 		#endregion
 
 		#region Properties
 		public Operation RunningOperation
 		{
 			get { return mRunningOperation; }
+		}
+
+		/// <summary>
+		/// The operation last run, undone or redone: its originator reads the selection after it.
+		/// </summary>
+		public Operation LastOperation
+		{
+			get { return mLastOperation; }
 		}
 
 		public bool CanUndo
@@ -66,6 +75,7 @@ namespace TELTATRO.AppKit
 		{
 			Operation outer = mRunningOperation;
 			mRunningOperation = op;
+			mLastOperation = op;
 			try
 			{
 				action();
