@@ -37,6 +37,15 @@ namespace TELTATRO.CoreKit
 		}
 
 		/// <summary>
+		/// The value at the path (its parts joined by the delimiter).
+		/// </summary>
+		public object this[PropertyPath path]
+		{
+			get { return this[Join(path)]; }
+			set { this[Join(path)] = value; }
+		}
+
+		/// <summary>
 		/// The names held, in no set order.
 		/// </summary>
 		public ICollection<string> Keys
@@ -79,6 +88,16 @@ namespace TELTATRO.CoreKit
 			if (value == "false" || value == "no")
 				return false;
 			return def;
+		}
+		#endregion
+
+		#region Helper Functions
+		private string Join(PropertyPath path)
+		{
+			string[] parts = new string[path.Count];
+			for (int i = 0; i < parts.Length; i++)
+				parts[i] = path[i];
+			return string.Join(mDelimiter.ToString(), parts);
 		}
 		#endregion
 	}

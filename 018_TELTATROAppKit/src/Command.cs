@@ -24,6 +24,14 @@ namespace TELTATRO.AppKit
 			get { return MenuTitle.Replace("&", "").TrimEnd('.'); }
 		}
 
+		/// <summary>
+		/// The name of the undoable operation the command starts, as undo lists show it.
+		/// </summary>
+		public virtual string OperationName
+		{
+			get { return ToolTipText; }
+		}
+
 		public virtual Image Image
 		{
 			get { return null; }

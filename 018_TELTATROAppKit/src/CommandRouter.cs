@@ -1,3 +1,5 @@
+using System.Windows.Forms;
+
 namespace TELTATRO.AppKit
 {
 	/// <summary>
@@ -7,6 +9,7 @@ namespace TELTATRO.AppKit
 	{
 		#region Local Data
 		private IResponder mFirstResponder;
+		private static Control smSavedFocus = null;
 		#endregion
 
 		#region Constructors
@@ -52,6 +55,69 @@ namespace TELTATRO.AppKit
 				return true;
 			MdiEditor root = target as MdiEditor;
 			return root != null && root.OnContainedCommand(cc);
+		}
+
+		/// <summary>
+		/// The editor the control is in (the control itself when it is one); null for none.
+		/// </summary>
+		public static Editor FindEditor(Control control)
+		{
+			while (control != null && !(control is Editor))
+				control = control.Parent;
+			return (Editor)control;
+		}
+
+		/// <summary>
+		/// The first responder among the control and its parents; null for none.
+		/// </summary>
+		public static IResponder FindResponder(Control control)
+		{
+			while (control != null && !(control is IResponder))
+				control = control.Parent;
+			return (IResponder)control;
+		}
+
+		/// <summary>
+		/// Runs the update pass for the command items of the tool strips in the control's window,
+		/// after its state changed (menus run theirs when they open).
+		/// </summary>
+		public static void UpdateUI(Control control)
+		{
+			Control top = control != null ? control.TopLevelControl : null;
+			if (top != null)
+				UpdateStrips(top);
+		}
+
+		/// <summary>
+		/// Remembers the focused control of the active window, for RestoreFocus after a message box.
+		/// </summary>
+		public static void SaveFocus()
+		{
+			Control focused = Form.ActiveForm;
+			while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
+				focused = ((ContainerControl)focused).ActiveControl;
+			smSavedFocus = focused;
+		}
+
+		public static void RestoreFocus()
+		{
+			if (smSavedFocus != null && !smSavedFocus.IsDisposed)
+				smSavedFocus.Focus();
+			smSavedFocus = null;
+		}
+		#endregion
+
+		#region Helper Functions
+		private static void UpdateStrips(Control control)
+		{
+			foreach (Control child in control.Controls)
+			{
+				ToolStrip strip = child as ToolStrip;
+				if (strip != null)
+					Command.UpdateItems(strip.Items);
+				else
+					UpdateStrips(child);
+			}
 		}
 		#endregion
 	}

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -37,6 +38,23 @@ namespace TELTATRO.AppKit
 		#endregion
 
 		#region Public Functions
+		/// <summary>
+		/// Handles a command sent to the table; the plain table handles none.
+		/// </summary>
+		public virtual bool OnCommand(CommandContext cc)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// Sorts again by the column the table is sorted by, e.g. after rows were added.
+		/// </summary>
+		public void Resort()
+		{
+			if (SortedColumn != null)
+				Sort(SortedColumn, SortOrder == SortOrder.Descending ? ListSortDirection.Descending : ListSortDirection.Ascending);
+		}
+
 		public DataGridViewColumn AddStandardTextColumn(string name, string header, bool readOnly)
 		{
 			return AddColumn(new DataGridViewTextBoxColumn(), name, header, readOnly);
@@ -99,6 +117,26 @@ namespace TELTATRO.AppKit
 		#endregion
 
 		#region Protected Functions
+		protected virtual bool OnEditCopyCommand(CommandContext cc)
+		{
+			return false;
+		}
+
+		protected virtual bool OnEditCutCommand(CommandContext cc)
+		{
+			return false;
+		}
+
+		protected virtual bool OnEditDeleteCommand(CommandContext cc)
+		{
+			return false;
+		}
+
+		protected virtual bool OnEditPasteCommand(CommandContext cc)
+		{
+			return false;
+		}
+
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);

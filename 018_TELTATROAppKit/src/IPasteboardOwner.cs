@@ -5,5 +5,14 @@ namespace TELTATRO.AppKit
 	/// </summary>
 	public interface IPasteboardOwner
 	{
+		/// <summary>
+		/// Another owner (or a Clear) took the pasteboard.
+		/// </summary>
+		void OnLostPasteboard(Pasteboard pb);
+
+		/// <summary>
+		/// The owner's data in the format it declared.
+		/// </summary>
+		object ProvideData(string format);
 	}
 }

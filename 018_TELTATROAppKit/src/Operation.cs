@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace TELTATRO.AppKit
@@ -63,6 +64,25 @@ namespace TELTATRO.AppKit
 				mManager.Run(this);
 			else
 				Do();
+		}
+
+		/// <summary>
+		/// Runs the operation; a failure is told to the user and gives false.
+		/// </summary>
+		public bool TryRunWithUI()
+		{
+			try
+			{
+				Run();
+				return true;
+			}
+			catch (Exception e)
+			{
+				UserAssistent ua = new UserAssistent(mOriginator as System.Windows.Forms.Control);
+				ua.Format(e.Message);
+				ua.ReportException();
+				return false;
+			}
 		}
 		#endregion
 

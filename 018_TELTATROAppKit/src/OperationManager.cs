@@ -36,6 +36,7 @@ namespace TELTATRO.AppKit
 		public void Run(Operation op)
 		{
 			Perform(op, op.Do);
+			ApplySelection(op, op.SelectionAfterDo);
 			mUndoStack.Add(op);
 			mRedoStack.Clear();
 		}
@@ -47,6 +48,7 @@ namespace TELTATRO.AppKit
 			Operation op = mUndoStack[mUndoStack.Count - 1];
 			mUndoStack.RemoveAt(mUndoStack.Count - 1);
 			Perform(op, op.Undo);
+			ApplySelection(op, op.SelectionAfterUndo);
 			mRedoStack.Add(op);
 		}
 
@@ -57,11 +59,22 @@ namespace TELTATRO.AppKit
 			Operation op = mRedoStack[mRedoStack.Count - 1];
 			mRedoStack.RemoveAt(mRedoStack.Count - 1);
 			Perform(op, op.Redo);
+			ApplySelection(op, op.SelectionAfterDo);
 			mUndoStack.Add(op);
 		}
 		#endregion
 
 		#region Helper Functions
+		/// <summary>
+		/// Hands the selection the changes set (read after they ran) to an originator that takes it.
+		/// </summary>
+		private static void ApplySelection(Operation op, object selection)
+		{
+			IOperationSelectionTarget target = op.Originator as IOperationSelectionTarget;
+			if (selection != null && target != null)
+				target.ApplyOperationSelection(selection);
+		}
+
 		private void Perform(Operation op, Action action)
 		{
 			Operation outer = mRunningOperation;

@@ -12,6 +12,7 @@ namespace TELTATRO.AppKit
 		#region Local Data
 		private static Pasteboard smShared = new Pasteboard();
 		private Dictionary<string, object> mData = new Dictionary<string, object>();
+		private IPasteboardOwner mOwner = null;
 		#endregion
 
 		#region Properties
@@ -58,6 +59,60 @@ namespace TELTATRO.AppKit
 		public bool Contains(string format)
 		{
 			return GetData(format) != null;
+		}
+
+		/// <summary>
+		/// Empties the pasteboard; its owner loses it.
+		/// </summary>
+		public void Clear()
+		{
+			SetOwner(null);
+			mData.Clear();
+		}
+
+		/// <summary>
+		/// Makes the owner the pasteboard's owner for the format and takes its data in that format
+		/// now, as it is when it is declared ("text" also goes to the system clipboard). A null
+		/// owner sets the data itself with SetData.
+		/// </summary>
+		public void Declare(IPasteboardOwner owner, string format)
+		{
+			SetOwner(owner);
+			if (owner == null)
+				return;
+			object data = owner.ProvideData(format);
+			mData[format] = data;
+			if (format == "text" && data is string && ((string)data).Length > 0)
+				Clipboard.SetText((string)data);
+		}
+
+		/// <summary>
+		/// Tells the owner, when it wants to know, that its data was pasted in the format.
+		/// </summary>
+		public void NotifyPasted(string format)
+		{
+			IPasteboardNotificationSink sink = mOwner as IPasteboardNotificationSink;
+			if (sink != null)
+				sink.OnSomebodyPasted(this, format);
+		}
+
+		/// <summary>
+		/// The owner goes away (e.g. its editor closes); its data stays on the pasteboard.
+		/// </summary>
+		public void PasteboardOwnerWillChange(IPasteboardOwner owner)
+		{
+			if (mOwner == owner)
+				mOwner = null;
+		}
+		#endregion
+
+		#region Helper Functions
+		private void SetOwner(IPasteboardOwner owner)
+		{
+			IPasteboardOwner old = mOwner;
+			mOwner = owner;
+			if (old != null && old != owner)
+				old.OnLostPasteboard(this);
 		}
 		#endregion
 	}

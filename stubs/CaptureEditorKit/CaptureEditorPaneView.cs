@@ -132,6 +132,19 @@ namespace TELTATRO.CaptureEditorKit
 		{
 			return new Operation(this, mCaptureEditor.OperationManager, name);
 		}
+
+		/// <summary>
+		/// The view puts nothing of its own on the pasteboard: it provides no data, and losing the
+		/// pasteboard changes nothing.
+		/// </summary>
+		public void OnLostPasteboard(Pasteboard pb)
+		{
+		}
+
+		public object ProvideData(string format)
+		{
+			return null;
+		}
 		#endregion
 
 		#region Protected Functions

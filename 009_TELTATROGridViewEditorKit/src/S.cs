@@ -1,0 +1,15 @@
+using TELTATRO.CoreKit;
+
+namespace TELTATRO.GridViewEditorKit
+{
+	/// <summary>
+	/// Localized string lookup keyed by this type; the second argument is the fallback text.
+	/// </summary>
+	internal abstract class S : StringManager
+	{
+		public static string Get(int id, string s)
+		{
+			return Get(typeof(S), id, s);
+		}
+	}
+}
