@@ -314,6 +314,7 @@ namespace TELTATRO.GridViewEditorKit
 			else
 				node.SetAttribute(path.TryGetAt(3), text);
 			mGridView.SetPath(path, text);
+			mGridView.Invalidate();
 		}
 		#endregion
 

@@ -196,16 +196,16 @@ namespace TELTATRO.GridViewEditorKit
     protected virtual void Delete()
     {
       Operation op = this.OperationOriginator.StartOperation(S.Get(6, @"Delete"));
-      // With MarkDeleted the rows stay and only get a Deleted attribute, one set operation each;
+      // With MarkDeleted the rows stay and only get a Deleted attribute, all in one change;
       // otherwise they are all removed in one change.
       if (this.Editor.MarkDeleted)
       {
-        int index;
+        PropertyBag dict = new PropertyBag();
         foreach (DataGridViewRow row in this.SelectedRows)
         {
-          index = this.DisplayIndex2SrcIndex(row.Index);
-          this.RunSetOperation(index, "Deleted", true);
+          dict[new DialogPropertyPath("row", this.DisplayIndex2SrcIndex(row.Index), "attribute", "Deleted")] = true;
         }
+        op.AddChange(new PropertyChange(this.PropertyHolder, dict));
       }
       else
       {

@@ -71,8 +71,9 @@ namespace TELTATRO.GridViewEditorKit
 
         node.ParentNode.RemoveChild(node);
         editor.RemoveRow(displayrow);
-        // Nodes go back into the fragment, so a redo can run Do again with the same nodes.
-        this.mFragment.AppendChild(node);
+        // Nodes go back into the fragment, so a redo can run Do again with the same nodes; they are
+        // taken last first, so each goes in front to keep their order.
+        this.mFragment.PrependChild(node);
       }
       #endregion Remove in reverse order ---
     }
