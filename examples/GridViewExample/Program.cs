@@ -85,6 +85,8 @@ namespace TELTATRO.Examples
 			MenuStrip menu = new MenuStrip();
 			ToolStripMenuItem edit = new ToolStripMenuItem("&Edit");
 			menu.Items.Add(edit);
+			// The update pass: each item is enabled as the editor answers for its command.
+			edit.DropDownOpening += delegate { Command.UpdateItems(edit.DropDownItems); };
 			new EditUndoCommand().AddTo(editor, edit);
 			new EditRedoCommand().AddTo(editor, edit);
 			Command.AddSeparatorTo(edit);
