@@ -49,7 +49,7 @@ namespace TELTATRO.CommonDialogsKit
 			base.InitLocalizedStrings();
 
 			mOpen.Text = DialogStrings.Get(14, "Open File");
-			Text = DialogStrings.Get(15, "Stylesheet Links");
+			Text = DialogStrings.Get(22, "Page Layout Links");
 			mCancel.Text = SharedStrings.DialogCancel;
 			mOK.Text = SharedStrings.DialogOK;
 			mAddNew.Text = DialogStrings.Get(13, "Add...");

@@ -15,12 +15,17 @@ namespace TELTATRO.CoreKit
 		bool EqualsPlainNoCase(IUrl other);
 		object Tag { get; }
 		string OpenAs { get; }
+		string Name { get; }
+		string Target { get; }
+		string Title { get; }
 		bool HasExtensionIn(string extensionList);
 		string Extension { get; }
 		string NameWithoutExtension { get; }
 		string GetFileName();
 		IUrl ToFolder();
 		IUrl ToRelative(IUrl folder);
+		IUrl AddFile(string name, string extension);
+		IUrl AddFolder(string name);
 		string ToUIString();
 		Uri ToSystemUri();
 	}

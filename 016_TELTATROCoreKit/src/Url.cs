@@ -45,6 +45,24 @@ namespace TELTATRO.CoreKit
 		public bool OpenAsTemplate { get; set; }
 
 		/// <summary>
+		/// The window or frame a hyperlink to this location opens in (e.g. "_blank"); null for the same.
+		/// </summary>
+		public string Target { get; set; }
+
+		/// <summary>
+		/// The title a hyperlink to this location shows; null for none.
+		/// </summary>
+		public string Title { get; set; }
+
+		/// <summary>
+		/// The file name with its extension.
+		/// </summary>
+		public string Name
+		{
+			get { return GetFileName(); }
+		}
+
+		/// <summary>
 		/// The last part of the text after its last dot, without the dot; "" when it has none.
 		/// </summary>
 		public string Extension
@@ -207,6 +225,22 @@ namespace TELTATRO.CoreKit
 			if (root.Length > 0 && path.StartsWith(root, StringComparison.OrdinalIgnoreCase) && path.Length > root.Length)
 				return new Url(path.Substring(root.Length + 1).Replace('\\', '/'));
 			return new Url(path.Replace('\\', '/'));
+		}
+
+		/// <summary>
+		/// The file name.extension in this folder.
+		/// </summary>
+		public IUrl AddFile(string name, string extension)
+		{
+			return new Url(this, name, extension);
+		}
+
+		/// <summary>
+		/// The folder of that name in this folder.
+		/// </summary>
+		public IUrl AddFolder(string name)
+		{
+			return new Url(this, name, null);
 		}
 
 		/// <summary>

@@ -15,5 +15,13 @@ namespace TELTATRO.CoreKit
 			if (!Contains(url))
 				Add(url);
 		}
+
+		/// <summary>
+		/// Removes every location equal to the url; how many were removed.
+		/// </summary>
+		public int RemoveEqual(Url url)
+		{
+			return RemoveAll(u => u.Equals(url));
+		}
 	}
 }

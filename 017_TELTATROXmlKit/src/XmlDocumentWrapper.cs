@@ -7,7 +7,7 @@ namespace TELTATRO.XmlKit
 	/// <summary>
 	/// Loads and saves XML documents at a Url.
 	/// </summary>
-	public static class XmlDocumentWrapper
+	public static partial class XmlDocumentWrapper
 	{
 		public static void Load(XmlDocument doc, IUrl url)
 		{

@@ -55,8 +55,16 @@ namespace TELTATRO.XmlKit
 		{
 			XmlNode child = LookupChild(node, name);
 			if (child == null)
-				child = node.AppendChild((node.OwnerDocument ?? (XmlDocument)node).CreateElement(name));
+				child = AddChild(node, name);
 			return child;
+		}
+
+		/// <summary>
+		/// Adds a child element of that name, in the node's namespace, after the others.
+		/// </summary>
+		public static XmlNode AddChild(this XmlNode node, string name)
+		{
+			return node.AppendChild((node.OwnerDocument ?? (XmlDocument)node).CreateElement(name, node.NamespaceURI));
 		}
 
 		/// <summary>
@@ -68,6 +76,11 @@ namespace TELTATRO.XmlKit
 				RemoveAttribute(node, name);
 			else
 				((XmlElement)node).SetAttribute(name, value);
+		}
+
+		public static void SetAttribute(this XmlNode node, string name, long value)
+		{
+			((XmlElement)node).SetAttribute(name, value.ToString(CultureInfo.InvariantCulture));
 		}
 
 		public static void RemoveAttribute(XmlNode node, string name)

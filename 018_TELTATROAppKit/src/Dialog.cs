@@ -117,6 +117,11 @@ namespace TELTATRO.AppKit
 			get { return mBackgroundThread; }
 		}
 
+		/// <summary>
+		/// Who ran the dialog (the owner given to Run); commands the dialog gives go to it.
+		/// </summary>
+		public IWin32Window Caller { get; private set; }
+
 		public virtual ProgressBar ProgressBar
 		{
 			get { return null; }
@@ -137,6 +142,7 @@ namespace TELTATRO.AppKit
 		/// </summary>
 		public DialogResult Run(IWin32Window owner)
 		{
+			Caller = owner;
 			Control c = owner as Control;
 			if (c != null)
 				c = c.TopLevelControl ?? c;

@@ -1,4 +1,7 @@
 using System.Drawing;
+using System.Windows.Forms;
+
+using TELTATRO.CoreKit;
 
 namespace TELTATRO.AppKit
 {
@@ -16,12 +19,40 @@ namespace TELTATRO.AppKit
 		{
 			mGraphics = graphics;
 		}
+
+		public DrawContext(PaintEventArgs e)
+			: this(e.Graphics)
+		{
+		}
 		#endregion
 
 		#region Properties
 		public Graphics Graphics
 		{
 			get { return mGraphics; }
+		}
+
+		/// <summary>
+		/// True when drawing for print or export rather than for the screen.
+		/// </summary>
+		public bool Printing { get; set; }
+		#endregion
+
+		#region Events
+		/// <summary>
+		/// Raised by a renderer for each hyperlink it draws, with the link's area.
+		/// </summary>
+		public event AddHyperlinkEventHandler OnAddHyperlink;
+		#endregion
+
+		#region Public Functions
+		/// <summary>
+		/// Reports a hyperlink over the polygon to whoever listens (an exporter making an image map).
+		/// </summary>
+		public void AddHyperlink(PointF[] polygon, IUrl target)
+		{
+			if (OnAddHyperlink != null)
+				OnAddHyperlink(polygon, target);
 		}
 		#endregion
 	}

@@ -14,7 +14,7 @@ using TELTATRO.CoreKit;
 
 namespace TELTATRO.CaptureEditorKit
 {
-	public class CaptureEditor : Editor
+	public partial class CaptureEditor : Editor
 	{
 		#region Local Data
 		private readonly CaptureEditorPaneView mCaptureEditorPaneView;
@@ -28,6 +28,7 @@ namespace TELTATRO.CaptureEditorKit
 			mCaptureEditorPaneView = new CaptureEditorPaneView(this);
 			mCaptureEditorPaneView.Dock = DockStyle.Fill;
 			Controls.Add(mCaptureEditorPaneView);
+			ResponderControllers.Add(new GridController(this));
 		}
 		#endregion
 

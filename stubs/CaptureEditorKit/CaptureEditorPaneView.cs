@@ -159,6 +159,7 @@ namespace TELTATRO.CaptureEditorKit
 				e.Graphics.DrawString(shape.XmlSource.Name, Font, Brushes.Black, 4, y);
 				y += Font.Height;
 			}
+			mCaptureEditor.DrawGrid(new DrawContext(e), new Rectangle(AutoScrollPosition, DrawingSize));
 		}
 		#endregion
 

@@ -5,7 +5,7 @@ using System.Xml;
 
 namespace TELTATRO.MoviePlayerKit
 {
-	public class LayerCollection
+	public partial class LayerCollection
 	{
 		#region Local Data
 		private readonly List<ShapeCollection> mLayers = new List<ShapeCollection>();

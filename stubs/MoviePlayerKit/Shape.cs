@@ -5,7 +5,7 @@ using System.Xml;
 
 namespace TELTATRO.MoviePlayerKit
 {
-	public class Shape
+	public partial class Shape
 	{
 		#region Local Data
 		private readonly XmlNode mXmlSource;
