@@ -74,9 +74,15 @@ namespace TELTATRO.AppKit
 			OnUpdateUI(c);
 		}
 
+		/// <summary>
+		/// Empties a list: the items of a combo box, the rows of a table.
+		/// </summary>
 		protected void ClearList(Control c)
 		{
-			((ComboBox)c).Items.Clear();
+			if (c is DataGridView)
+				((DataGridView)c).Rows.Clear();
+			else
+				((ComboBox)c).Items.Clear();
 		}
 
 		/// <summary>
