@@ -1,5 +1,5 @@
-// Stand-in for the capture editor's view (TELTATRO.CaptureEditorKit): the view as a drawing (its
-// image, or the blank area of a profile's shapes).
+// Stand-in for the capture editor's view (TELTATRO.CaptureEditorKit): the view as a drawing (the
+// capture's image, or the blank area of a profile's shapes).
 using System.Drawing;
 
 using TELTATRO.AppKit;
@@ -11,13 +11,13 @@ namespace TELTATRO.CaptureEditorKit
 		#region IDrawContextRenderable Members
 		public Size DrawingSize
 		{
-			get { return mCaptureEditor.Image != null && mRoot == null ? mCaptureEditor.Image.Size : mBlankSize; }
+			get { return mCaptureEditor.Image != null && mBlankSize.IsEmpty ? mCaptureEditor.Image.Size : mBlankSize; }
 		}
 
 		public void DrawInto(DrawContext c)
 		{
 			Image image = mCaptureEditor.Image;
-			if (image != null && mRoot == null)
+			if (image != null && mBlankSize.IsEmpty)
 				c.Graphics.DrawImage(image, 0, 0, image.Width, image.Height);
 			else
 				c.Graphics.FillRectangle(Brushes.White, new Rectangle(Point.Empty, mBlankSize));
