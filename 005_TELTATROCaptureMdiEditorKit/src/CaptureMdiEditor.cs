@@ -218,6 +218,17 @@ namespace TELTATRO.CaptureMdiEditorKit
 		}
 
 		/// <summary>
+		/// CanUseRibbons: the ribbon in its WPF host. The base calls this only where WPF is there.
+		/// </summary>
+		protected override Control NewRibbonHost()
+		{
+			System.Windows.Forms.Integration.ElementHost host = new System.Windows.Forms.Integration.ElementHost();
+			host.Height = 140;
+			host.Child = new CaptureRibbon();
+			return host;
+		}
+
+		/// <summary>
 		/// MinimizeToTray keeps the app in the notification area, where BuildNotifyIconMenu
 		/// supplies the capture commands.
 		/// </summary>

@@ -1624,7 +1624,7 @@ namespace TELTATRO.LicensingKit
                     {
                         UserAssistent ua = new UserAssistent();
                         ua.Format(S.Get(161,
-                            "The system clock has changed since you last used this product. To continue to use this product you must activate your license key online or contact a TorbeTra customer service representative."), mOwner.Text);
+                            "The system clock has changed since you last used this product. To continue to use this product you must activate your license key online or contact a TorbeTra customer service representative."));
                         ua.ReportException();
 
                         ResetStoredActivationData();
@@ -1653,7 +1653,7 @@ namespace TELTATRO.LicensingKit
                     {
                         UserAssistent ua = new UserAssistent();
                         ua.Format(S.Get(161,
-                            "The system clock has changed since you last used this product. To continue to use this product you must activate your license key online or contact a TorbeTra customer service representative."), mOwner.Text);
+                            "The system clock has changed since you last used this product. To continue to use this product you must activate your license key online or contact a TorbeTra customer service representative."));
                         ua.ReportException();
 
                         ResetStoredActivationData();

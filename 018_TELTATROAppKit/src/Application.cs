@@ -51,13 +51,16 @@ namespace TELTATRO.AppKit
 		#region Public Functions
 		/// <summary>
 		/// Launches the root editor: it becomes the PrimaryEditor, is inited, shown in its window
-		/// (which opens the files named), and runs until that window is closed.
+		/// (which opens the files named), and runs until that window is closed. Once the window is
+		/// open, the licence controller's registration reminder runs over it.
 		/// </summary>
 		public void Run(MdiEditor editor, string[] args)
 		{
 			mPrimaryEditor = editor;
 			editor.Init();
 			System.Windows.Forms.Form form = editor.Launch(args);
+			if (mLicenseController != null)
+				form.BeginInvoke(new System.Action(() => mLicenseController.StartRegistration(form)));
 			System.Windows.Forms.Application.Run(form);
 		}
 		#endregion

@@ -449,9 +449,13 @@ namespace TELTATRO.AppKit
 			OnValidateInput(e);
 		}
 
+		/// <summary>
+		/// Loads the page's values, then updates its controls to them.
+		/// </summary>
 		internal void LoadPage(PropertyBag bag)
 		{
 			LoadFromPropertyBag(bag);
+			OnUpdateUI(null);
 		}
 
 		internal bool IsBackgroundThreadRunning

@@ -153,6 +153,15 @@ namespace TELTATRO.AppKit
 		}
 
 		/// <summary>
+		/// Asks whether to save the document before it closes: Yes, No, or Cancel to keep it
+		/// open; No when nothing would be lost.
+		/// </summary>
+		public virtual DialogResult SaveBeforeClose()
+		{
+			return DialogResult.No;
+		}
+
+		/// <summary>
 		/// The title of the document: its file name, or the type label when it has none.
 		/// </summary>
 		public virtual string ComputeTitle()

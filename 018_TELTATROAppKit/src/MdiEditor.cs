@@ -165,12 +165,20 @@ namespace TELTATRO.AppKit
 			mForm.MainMenuStrip = mMenuStrip;
 			Dock = DockStyle.Fill;
 			mForm.Controls.Add(this);
+			if (CanUseRibbons && Net3BridgeClient.Bridge != null)
+				AddRibbonHost();
 			mForm.Controls.Add(mToolStripPanel);
 			mForm.Controls.Add(mMenuStrip);
 			mForm.Resize += delegate
 			{
 				if (MinimizeToTray && mForm.WindowState == FormWindowState.Minimized)
 					mForm.Hide();
+			};
+			mForm.FormClosing += delegate(object sender, FormClosingEventArgs e)
+			{
+				foreach (Editor editor in ContainedEditors)
+					if (!e.Cancel && !QuerySave(editor))
+						e.Cancel = true;
 			};
 			mForm.FormClosed += delegate
 			{
@@ -331,7 +339,7 @@ namespace TELTATRO.AppKit
 		/// <summary>
 		/// A new location "untitled:UntitledN.ext" for a document not saved yet.
 		/// </summary>
-		protected Url GetNextUntitledContainedUrl(string ext)
+		public Url GetNextUntitledContainedUrl(string ext)
 		{
 			mUntitledCount++;
 			return new Url(string.Format("untitled:Untitled{0}.{1}", mUntitledCount, ext));
@@ -376,9 +384,16 @@ namespace TELTATRO.AppKit
 			BuildToolsMenuItems(AddMenu(menu, "&Tools"));
 		}
 
+		/// <summary>
+		/// The Window menu: its items, then one item per open document, which selects it.
+		/// </summary>
 		protected void BuildWindowMenu(MenuStrip menu)
 		{
-			BuildWindowMenuItems(AddMenu(menu, "&Window"));
+			ToolStripMenuItem window = AddMenu(menu, "&Window");
+			BuildWindowMenuItems(window);
+			int first = window.DropDownItems.Count;
+			window.DropDownOpening += delegate { ListDocuments(window, first); };
+			mDocuments.ControlAdded += delegate { ListDocuments(window, first); };
 		}
 
 		/// <summary>
@@ -495,6 +510,15 @@ namespace TELTATRO.AppKit
 		{
 			return false;
 		}
+
+		/// <summary>
+		/// The ribbon's window control, hosted above the document area where WPF is there (only
+		/// called then); null for none.
+		/// </summary>
+		protected virtual Control NewRibbonHost()
+		{
+			return null;
+		}
 		#endregion
 
 		#region Command Handlers
@@ -556,7 +580,7 @@ namespace TELTATRO.AppKit
 		{
 			if (cc.InUpdate)
 				return true;
-			UA.Format("{0} {1}", GlobalVariables.ProgramTitle, GlobalVariables.ProgramVersion);
+			UA.Format("{0}", GlobalVariables.ProgramTitle);
 			UA.ConfirmOK();
 			return true;
 		}
@@ -578,6 +602,11 @@ namespace TELTATRO.AppKit
 				return false;
 			if (!cc.InUpdate)
 			{
+				if (page.Controls.Count > 0 && page.Controls[0] is Editor && !QuerySave((Editor)page.Controls[0]))
+				{
+					cc.Aborted = true;
+					return true;
+				}
 				mDocuments.TabPages.Remove(page);
 				page.Dispose();
 			}
@@ -604,6 +633,52 @@ namespace TELTATRO.AppKit
 			menu.Items.Add(item);
 			item.DropDownOpening += delegate { Command.UpdateItems(item.DropDownItems); };
 			return item;
+		}
+
+		/// <summary>
+		/// Asks the editor's save-before-close question over its document and saves on Yes; false
+		/// when the document must stay open (Cancel, or a save that did not happen).
+		/// </summary>
+		private bool QuerySave(Editor editor)
+		{
+			foreach (TabPage page in mDocuments.TabPages)
+				if (page.Controls.Contains(editor))
+					mDocuments.SelectedTab = page;
+			DialogResult result = editor.SaveBeforeClose();
+			return result != DialogResult.Cancel && (result != DialogResult.Yes || editor.Save());
+		}
+
+		/// <summary>
+		/// Lists the open documents in the menu from the item at first on, the selected one checked.
+		/// </summary>
+		private void ListDocuments(ToolStripMenuItem menu, int first)
+		{
+			while (menu.DropDownItems.Count > first)
+			{
+				ToolStripItem old = menu.DropDownItems[first];
+				menu.DropDownItems.RemoveAt(first);
+				old.Dispose();
+			}
+			int n = 0;
+			foreach (TabPage page in mDocuments.TabPages)
+			{
+				TabPage target = page;
+				ToolStripMenuItem item = new ToolStripMenuItem(string.Format("&{0} {1}", n + 1, page.Text), null, delegate { mDocuments.SelectedTab = target; });
+				item.Checked = n++ == mDocuments.SelectedIndex;
+				menu.DropDownItems.Add(item);
+			}
+		}
+
+		/// <summary>
+		/// Puts the ribbon between the tool strips and the documents. Runs only where WPF is there.
+		/// </summary>
+		private void AddRibbonHost()
+		{
+			Control ribbon = NewRibbonHost();
+			if (ribbon == null)
+				return;
+			ribbon.Dock = DockStyle.Top;
+			mForm.Controls.Add(ribbon);
 		}
 
 		private void RestoreWindow()

@@ -13,12 +13,22 @@ namespace TELTATRO.AppKit
 		private readonly List<Operation> mUndoStack = new List<Operation>();
 		private readonly List<Operation> mRedoStack = new List<Operation>();
 		private Operation mRunningOperation;
+		private int mChanges;
 		#endregion
 
 		#region Properties
 		public Operation RunningOperation
 		{
 			get { return mRunningOperation; }
+		}
+
+		/// <summary>
+		/// The number of operations done, undone and redone; an editor compares it with the number
+		/// at its last save to tell whether its document changed since.
+		/// </summary>
+		public int Changes
+		{
+			get { return mChanges; }
 		}
 
 		public bool CanUndo
@@ -66,6 +76,7 @@ namespace TELTATRO.AppKit
 		{
 			Operation outer = mRunningOperation;
 			mRunningOperation = op;
+			mChanges++;
 			try
 			{
 				action();

@@ -125,6 +125,11 @@ namespace TELTATRO.AppKit
 			return UA.ConfirmYesNoCancel();
 		}
 
+		public override DialogResult SaveBeforeClose()
+		{
+			return SaveBeforeOpen();
+		}
+
 		public void AddRecentFile(IUrl url)
 		{
 			using (Registry reg = new Registry(Registry.Shared, RegistryRoot))

@@ -1,7 +1,9 @@
 // Stand-in for the screen-capture engine of TELTATRO.CaptureControllerKit. It captures the full
-// screen and the clipboard into a new document, toggles the delayed-capture setting that the
-// options page keeps (rootregistry Capture/DelayedCapture), and reports that global hot keys
-// cannot be registered (there is no Win32 RegisterHotKey here). Other captures stay disabled.
+// screen and the clipboard into a new untitled document, honours the delay and Hide on Capture
+// that the options page keeps (rootregistry Capture/...), toggles the delayed-capture setting, and
+// reports that global hot keys cannot be registered (there is no Win32 RegisterHotKey here).
+// Other captures stay disabled.
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using TELTATRO.AppKit;
@@ -59,15 +61,51 @@ namespace TELTATRO.CaptureControllerKit
 				editor.OpenContainedEditor(new Url(source));
 				return true;
 			}
+			int delay = 0;
+			bool hide;
+			using (Registry registry = new Registry(Registry.Shared, Editor.RegistryRoot + "/Capture"))
+			{
+				hide = registry.GetBool("HideOnCapture", true);
+				if (registry.GetBool("DelayedCapture", DefaultDelayedCaptureEnabled))
+					delay = registry.GetInt("SecondsToDelayCapture", DefaultSelfTimerSecondsToDelay);
+			}
+			Form window = editor.HostForm;
+			hide = hide && window != null && window.Visible;
+			if (!hide && delay <= 0)
+			{
+				OpenCapture(editor, source);
+				return true;
+			}
+			// The window is hidden, and the capture waits for the delay (or for the screen under
+			// the window to be drawn again) before it is taken.
+			if (hide)
+				window.Hide();
+			Timer timer = new Timer();
+			timer.Interval = Math.Max(delay * 1000, 500);
+			timer.Tick += delegate
+			{
+				timer.Dispose();
+				OpenCapture(editor, source);
+				if (hide)
+					window.Show();
+			};
+			timer.Start();
+			return true;
+		}
+
+		/// <summary>
+		/// Takes the screen into a new untitled document.
+		/// </summary>
+		private static void OpenCapture(MdiEditor editor, string source)
+		{
 			Rectangle bounds = Screen.PrimaryScreen.Bounds;
 			Bitmap bitmap = new Bitmap(bounds.Width, bounds.Height);
 			using (Graphics g = Graphics.FromImage(bitmap))
 				g.CopyFromScreen(bounds.Location, Point.Empty, bounds.Size);
-			Url url = new Url("untitled:Capture.png");
+			Url url = editor.GetNextUntitledContainedUrl("png");
 			url.OpenAs = source;
 			url.Tag = bitmap;
 			editor.OpenContainedEditor(url);
-			return true;
 		}
 
 		private bool OnViewToggleDelayedCaptureCommand(CommandContext cc)

@@ -2,7 +2,8 @@
 // spell check): it shows the image of a file, of a pasted clipboard image (Url.Tag holds an Image)
 // or of a new document (Url.Tag holds the capture's properties document, on a blank image), and
 // saves the image, with its properties document beside it when it has one. HD Photo goes through
-// the .NET 3 bridge (012), which the open pipeline checks for first.
+// the .NET 3 bridge (012), which the open pipeline checks for first. Edit > Copy and File > Send to
+// Clipboard put the image on the pasteboard; a capture never saved or changed asks to be saved.
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -20,6 +21,7 @@ namespace TELTATRO.CaptureEditorKit
 		private readonly CaptureEditorPaneView mCaptureEditorPaneView;
 		private XmlDocument mDocument;
 		private Image mImage;
+		private int mSavedChanges;
 		#endregion
 
 		#region Constructors
@@ -85,7 +87,33 @@ namespace TELTATRO.CaptureEditorKit
 					copy.Save(path, GetFormat(CurrentUrl.Extension));
 			if (mDocument != null)
 				mDocument.Save(FileSystem.Shared.GetFilePropertyFile(CurrentUrl).ToFileSystemPath());
+			mSavedChanges = OperationManager.Changes;
 			return true;
+		}
+
+		/// <summary>
+		/// A capture never saved, or changed since it was opened or saved, asks to be saved.
+		/// </summary>
+		public override DialogResult SaveBeforeClose()
+		{
+			if (!CurrentUrl.ToString().StartsWith("untitled:") && OperationManager.Changes == mSavedChanges)
+				return DialogResult.No;
+			UA.Format("Do you want to save the changes to {0}?", ComputeTitle());
+			return UA.ConfirmYesNoCancel();
+		}
+
+		/// <summary>
+		/// Edit ▸ Copy and File ▸ Send to Clipboard put the image on the pasteboard.
+		/// </summary>
+		public override bool OnCommand(CommandContext cc)
+		{
+			if ((cc.Command is EditCopyCommand || cc.Command is FileSendToClipboardCommand) && mImage != null)
+			{
+				if (!cc.InUpdate)
+					Pasteboard.Shared.SetData("image", new Bitmap(mImage));
+				return true;
+			}
+			return base.OnCommand(cc);
 		}
 		#endregion
 

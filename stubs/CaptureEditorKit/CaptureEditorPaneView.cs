@@ -144,7 +144,7 @@ namespace TELTATRO.CaptureEditorKit
 		{
 			base.OnPaint(e);
 			Image image = mCaptureEditor.Image;
-			if (image != null && mRoot == null)
+			if (image != null && mBlankSize.IsEmpty)
 			{
 				e.Graphics.DrawImage(image, AutoScrollPosition.X, AutoScrollPosition.Y, image.Width, image.Height);
 				AutoScrollMinSize = image.Size;

@@ -1,9 +1,11 @@
 // Stand-in for the image viewer pane of TELTATRO.ImageViewerKit: it shows an image file scaled to
-// fit, read into memory so the file stays free to be copied or deleted.
+// fit, read into memory so the file stays free to be copied or deleted. An HD Photo file is shown
+// by the viewer of the .NET 3 bridge (012) where WPF is there, and not at all where it is not.
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
+using TELTATRO.AppKit;
 using TELTATRO.CoreKit;
 
 namespace TELTATRO.ImageViewerKit
@@ -24,7 +26,14 @@ namespace TELTATRO.ImageViewerKit
 			Image = null;
 			if (old != null)
 				old.Dispose();
-			if (url != null && url.DoesFileExist())
+			for (int i = Controls.Count - 1; i >= 0; i--)
+				Controls[i].Dispose();
+			if (url != null && url.DoesFileExist() && url.HasExtensionIn("hdp;wdp"))
+			{
+				if (Net3BridgeClient.Bridge != null)
+					Controls.Add(Net3BridgeClient.Bridge.LoadViewer(url));
+			}
+			else if (url != null && url.DoesFileExist())
 				using (MemoryStream stream = new MemoryStream(File.ReadAllBytes(url.ToFileSystemPath())))
 				using (Image image = Image.FromStream(stream))
 					Image = new Bitmap(image);

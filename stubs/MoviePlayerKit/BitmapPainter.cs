@@ -1,5 +1,6 @@
 // Stand-in for the renderer of TELTATRO.MoviePlayerKit (draws a capture's shapes into a bitmap):
-// the bitmap is the background image alone, or the source file's image when the shape has none.
+// the bitmap is the background image alone, or the source file's image when the shape has none
+// (an HD Photo file's through the .NET 3 bridge, 012).
 using System;
 using System.Drawing;
 
@@ -28,6 +29,8 @@ namespace TELTATRO.MoviePlayerKit
 		{
 			if (mBackground.Image != null)
 				return new Bitmap(mBackground.Image);
+			if (mSource.HasExtensionIn("hdp;wdp"))
+				return new Bitmap(Net3BridgeClient.Bridge.LoadImage(mSource));
 			using (Image image = Image.FromFile(mSource.ToFileSystemPath()))
 				return new Bitmap(image);
 		}

@@ -1,11 +1,13 @@
 // Stand-in for the image shape of TELTATRO.MoviePlayerKit (the picture a capture is drawn on): it
-// holds the image embedded in its node as base64 and saves bitmaps by the file's extension.
+// holds the image embedded in its node as base64 and saves bitmaps by the file's extension (HD
+// Photo through the .NET 3 bridge, 012).
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Xml;
 
+using TELTATRO.AppKit;
 using TELTATRO.CoreKit;
 
 namespace TELTATRO.MoviePlayerKit
@@ -49,10 +51,25 @@ namespace TELTATRO.MoviePlayerKit
 		}
 
 		/// <summary>
-		/// Saves the bitmap in the format its extension names (png for any other).
+		/// Saves the bitmap in the format its extension names (png for any other); HD Photo is
+		/// converted from a temporary png by the .NET 3 bridge.
 		/// </summary>
 		public void SaveBitmap(Bitmap bitmap, IUrl url, object options)
 		{
+			if (url.HasExtensionIn("hdp;wdp"))
+			{
+				Url png = Url.GenerateTemporary("png");
+				bitmap.Save(png.ToFileSystemPath(), ImageFormat.Png);
+				try
+				{
+					Net3BridgeClient.Bridge.Convert(png, url, options as PropertyBag);
+				}
+				finally
+				{
+					FileSystem.Shared.TryDeleteFile(png);
+				}
+				return;
+			}
 			ImageFormat format;
 			switch (url.Extension.ToLowerInvariant())
 			{

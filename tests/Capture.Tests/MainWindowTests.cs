@@ -48,20 +48,22 @@ namespace TELTATRO.Capture.Tests
 		}
 
 		/// <summary>
-		/// File ▸ Exit on the shown main window.
+		/// File ▸ Exit on the shown main window; without a sink of the test's, documents never saved
+		/// are dropped (No to their save questions).
 		/// </summary>
 		internal static void Exit()
 		{
 			CaptureMdiEditor editor = null;
 			Assert.True(UiTestHelper.WaitUntil(() => (editor = TELTATRO.AppKit.Application.Shared.PrimaryEditor as CaptureMdiEditor) != null
 				&& editor.HostForm != null && editor.HostForm.Visible));
-			Click(editor, "&File", "Exit");
+			using (UserAssistent.Sink == null ? new MessageSink { Answer = m => DialogResult.No } : null)
+				Click(editor, "&File", "Exit");
 		}
 
 		/// <summary>
 		/// The item of that title (without '&amp;') in the menu, after the menu's update pass.
 		/// </summary>
-		private static ToolStripMenuItem Item(MdiEditor e, string menu, string title)
+		internal static ToolStripMenuItem Item(MdiEditor e, string menu, string title)
 		{
 			ToolStripMenuItem top = e.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(m => m.Text == menu);
 			Command.UpdateItems(top.DropDownItems);
