@@ -14,6 +14,7 @@ namespace TELTATRO.AppKit
 		private readonly List<Operation> mRedoStack = new List<Operation>();
 		private Operation mRunningOperation;
 		private Operation mLastOperation;
+		private int mChanges;
 		#endregion
 
 		#region Properties
@@ -28,6 +29,15 @@ namespace TELTATRO.AppKit
 		public Operation LastOperation
 		{
 			get { return mLastOperation; }
+		}
+
+		/// <summary>
+		/// The number of operations done, undone and redone; an editor compares it with the number
+		/// at its last save to tell whether its document changed since.
+		/// </summary>
+		public int Changes
+		{
+			get { return mChanges; }
 		}
 
 		public bool CanUndo
@@ -89,6 +99,7 @@ namespace TELTATRO.AppKit
 			Operation outer = mRunningOperation;
 			mRunningOperation = op;
 			mLastOperation = op;
+			mChanges++;
 			try
 			{
 				action();

@@ -48,14 +48,16 @@ namespace TELTATRO.Capture.Tests
 		}
 
 		/// <summary>
-		/// File ▸ Exit on the shown main window.
+		/// File ▸ Exit on the shown main window; without a sink of the test's, documents never saved
+		/// are dropped (No to their save questions).
 		/// </summary>
 		internal static void Exit()
 		{
 			CaptureMdiEditor editor = null;
 			Assert.True(UiTestHelper.WaitUntil(() => (editor = TELTATRO.AppKit.Application.Shared.PrimaryEditor as CaptureMdiEditor) != null
 				&& editor.HostForm != null && editor.HostForm.Visible));
-			Click(editor, "&File", "Exit");
+			using (UserAssistent.Sink == null ? new MessageSink { Answer = m => DialogResult.No } : null)
+				Click(editor, "&File", "Exit");
 		}
 
 		/// <summary>
