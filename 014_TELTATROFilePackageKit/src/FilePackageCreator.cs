@@ -270,6 +270,9 @@ namespace TELTATRO.FilePackageKit
             // we don't want the project file to go in the package.
             if (PackageExtension == "arp")
             {
+               // The base folder is collected recursively, so it stands alone: its subfolders'
+               // files would otherwise go in twice.
+               rootFolders.Clear();
                rootFolders.Add(BaseUrl);
             }
          }
@@ -320,6 +323,12 @@ namespace TELTATRO.FilePackageKit
             }
             
             ExecContext.IncProgress(1);
+         }
+
+         // Without root folders the source file is added here.
+         if (index == 0 && PackageExtension != "arp")
+         {
+            mPackage.AddFile(SourceUrl);
          }
 
          // Root files that do not exist are skipped silently, but each still advances progress so

@@ -654,9 +654,8 @@ namespace TELTATRO.FilePackageKit
               {
                 int commentCount = XmlNodeWrapper.GetAttributeInt(child, "CommentCount");
                 Url url = new Url(s, UrlParseOptions.None, UriKind.RelativeOrAbsolute);
-                // Add throws on a repeated Source, so an info file listing the same content file
-                // twice fails to load.
-                mContentFiles.Add(url, commentCount);
+                // A repeated Source keeps the last count, as AddContentFile does.
+                mContentFiles[url] = commentCount;
               }
           }
         }

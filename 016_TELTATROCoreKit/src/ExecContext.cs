@@ -12,6 +12,9 @@ namespace TELTATRO.CoreKit
 		private volatile bool mAborted = false;
 		private volatile int mProgress = 0;
 		private volatile int mProgressMaximum = 0;
+		private volatile int mProgress2 = 0;
+		private volatile int mProgress2Maximum = 0;
+		private volatile string mLastMessage = "";
 		#endregion
 
 		#region Properties
@@ -26,6 +29,32 @@ namespace TELTATRO.CoreKit
 		{
 			get { return mProgressMaximum; }
 		}
+
+		/// <summary>
+		/// The inner progress, within one step of the outer.
+		/// </summary>
+		public int Progress2
+		{
+			get { return mProgress2; }
+		}
+
+		public int Progress2Maximum
+		{
+			get { return mProgress2Maximum; }
+		}
+
+		/// <summary>
+		/// The last line given to LogStandard, for a dialog to show.
+		/// </summary>
+		public string LastMessage
+		{
+			get { return mLastMessage; }
+		}
+
+		/// <summary>
+		/// LogStandard also writes each line to the console.
+		/// </summary>
+		public bool Verbose { get; set; }
 		#endregion
 
 		#region Public Functions
@@ -33,6 +62,32 @@ namespace TELTATRO.CoreKit
 		{
 			mProgressMaximum = maximum;
 			mProgress = value;
+		}
+
+		public void IncProgress(int steps)
+		{
+			mProgress += steps;
+		}
+
+		public void SetProgress2(int value, int maximum)
+		{
+			mProgress2Maximum = maximum;
+			mProgress2 = value;
+		}
+
+		public void IncProgress2(int steps)
+		{
+			mProgress2 += steps;
+		}
+
+		/// <summary>
+		/// Tells what the task does now: the formatted line becomes LastMessage.
+		/// </summary>
+		public void LogStandard(string format, params object[] args)
+		{
+			mLastMessage = args == null || args.Length == 0 ? format : string.Format(format, args);
+			if (Verbose)
+				Console.WriteLine(mLastMessage);
 		}
 
 		public void Abort()
@@ -47,6 +102,7 @@ namespace TELTATRO.CoreKit
 		{
 			mAborted = false;
 			SetProgress(0, 0);
+			SetProgress2(0, 0);
 		}
 
 		/// <summary>

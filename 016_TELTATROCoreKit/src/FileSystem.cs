@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Text.RegularExpressions;
+using TELTATRO.FilePackageKit;
 
 namespace TELTATRO.CoreKit
 {
@@ -13,6 +13,8 @@ namespace TELTATRO.CoreKit
 	{
 		#region Local Data
 		private static FileSystem smShared = new FileSystem();
+		private string mExcludeFilter = null;
+		private string mExcludeFilter2 = null;
 		#endregion
 
 		#region Properties
@@ -117,40 +119,94 @@ namespace TELTATRO.CoreKit
 		}
 
 		/// <summary>
-		/// Opens a package file through the package manager of the FilePackageKit when the program
-		/// has it, otherwise as a plain zip container for reading.
+		/// Opens a package file through the package manager; Dispose hands it back.
 		/// </summary>
 		public IFilePackage OpenPackage(IUrl url)
 		{
-			Type manager = typeof(FileSystem).Assembly.GetType("TELTATRO.FilePackageKit.FilePackageManager");
-			if (manager != null)
-			{
-				object shared = manager.GetMethod("GetShared").Invoke(null, null);
-				return (IFilePackage)shared.GetType().GetMethod("OpenPackage", new Type[] { typeof(IUrl) }).Invoke(shared, new object[] { url });
-			}
-			return new ZipPackage(ZipFile.OpenRead(url.ToFileSystemPath()));
+			return FilePackageManager.GetShared().OpenPackage(url);
+		}
+
+		public void MoveFile(IUrl from, IUrl to)
+		{
+			File.Move(from.ToFileSystemPath(), to.ToFileSystemPath());
+		}
+
+		public bool DoesFileExist(IUrl url)
+		{
+			return File.Exists(url.ToFileSystemPath());
+		}
+
+		/// <summary>
+		/// True when the file has the ReadOnly attribute.
+		/// </summary>
+		public bool IsReadOnly(IUrl url)
+		{
+			return (File.GetAttributes(url.ToFileSystemPath()) & FileAttributes.ReadOnly) != 0;
+		}
+
+		/// <summary>
+		/// True when the file has the Hidden attribute (under Mono: its name starts with a dot). The
+		/// flag, passed as false for a file named on its own, does not change the answer.
+		/// </summary>
+		public bool IsHidden(IUrl url, bool flag = true)
+		{
+			return (File.GetAttributes(url.ToFileSystemPath()) & FileAttributes.Hidden) != 0;
+		}
+
+		/// <summary>
+		/// The ';'-separated name patterns that CollectFolders and CollectFiles (with a
+		/// HiddenAttributeOperation) leave out; the second filter may be null.
+		/// </summary>
+		public void SetExcludeFilter(string patternList)
+		{
+			mExcludeFilter = patternList;
+		}
+
+		public void SetExcludeFilter2(string patternList)
+		{
+			mExcludeFilter2 = patternList;
+		}
+
+		/// <summary>
+		/// The subfolders of the folder (all below it when Recursive) whose names match, but for
+		/// the excluded, sorted by path.
+		/// </summary>
+		public UrlList CollectFolders(IUrl folder, string patternList, FileTreeOperation operation)
+		{
+			List<string> paths = new List<string>();
+			foreach (string path in Directory.GetDirectories(folder.ToFileSystemPath(), "*", operation == FileTreeOperation.Recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly))
+				if (Matches(path, patternList) && !IsExcluded(path))
+					paths.Add(path);
+			paths.Sort(StringComparer.OrdinalIgnoreCase);
+			UrlList folders = new UrlList();
+			foreach (string path in paths)
+				folders.Add(new Url(path));
+			return folders;
+		}
+
+		/// <summary>
+		/// CollectFiles without the files that the exclude filters name.
+		/// </summary>
+		public UrlList CollectFiles(IUrl folder, string patternList, FileTreeOperation operation, HiddenAttributeOperation hidden)
+		{
+			UrlList files = CollectFiles(folder, patternList, operation);
+			files.RemoveAll(url => IsExcluded(url.ToFileSystemPath()));
+			return files;
 		}
 		#endregion
 
-		#region Helper Classes
-		private class ZipPackage : IFilePackage
+		#region Helper Functions
+		private bool IsExcluded(string path)
 		{
-			private ZipArchive mArchive;
+			return (mExcludeFilter != null && Matches(path, mExcludeFilter)) || (mExcludeFilter2 != null && Matches(path, mExcludeFilter2));
+		}
 
-			public ZipPackage(ZipArchive archive)
-			{
-				mArchive = archive;
-			}
-
-			public bool DoesFileExist(IUrl relative)
-			{
-				return mArchive.GetEntry(relative.ToString().TrimStart('/')) != null;
-			}
-
-			public void Dispose()
-			{
-				mArchive.Dispose();
-			}
+		private static bool Matches(string path, string patternList)
+		{
+			foreach (string pattern in patternList.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+				if (Regex.IsMatch(Path.GetFileName(path), "^" + Regex.Escape(pattern.Trim()).Replace(@"\*", ".*").Replace(@"\?", ".") + "$", RegexOptions.IgnoreCase))
+					return true;
+			return false;
 		}
 		#endregion
 	}

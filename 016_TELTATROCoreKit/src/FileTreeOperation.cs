@@ -6,6 +6,8 @@ namespace TELTATRO.CoreKit
 	public enum FileTreeOperation
 	{
 		SingleLevel,
-		Recursive
+		Recursive,
+		NoRecurse = SingleLevel,
+		RecurseNormalSearch = Recursive
 	}
 }

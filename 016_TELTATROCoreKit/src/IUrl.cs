@@ -23,5 +23,9 @@ namespace TELTATRO.CoreKit
 		IUrl ToRelative(IUrl folder);
 		string ToUIString();
 		Uri ToSystemUri();
+		string Name { get; }
+		IUrl AddFolder(string name);
+		IUrl AddFile(string fileName);
+		IUrl ToPathOnly();
 	}
 }

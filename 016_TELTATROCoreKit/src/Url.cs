@@ -70,6 +70,14 @@ namespace TELTATRO.CoreKit
 			get { return mText.Length == 0; }
 		}
 
+		/// <summary>
+		/// The file name with its extension (GetFileName).
+		/// </summary>
+		public string Name
+		{
+			get { return GetFileName(); }
+		}
+
 		public string NameWithoutExtension
 		{
 			get
@@ -94,6 +102,19 @@ namespace TELTATRO.CoreKit
 			: this(folder.ToString().TrimEnd('/', '\\') + "/" + name + (string.IsNullOrEmpty(extension) ? "" : "." + extension))
 		{
 		}
+
+		/// <summary>
+		/// The relative location taken in the folder; a rooted one as it is.
+		/// </summary>
+		public Url(IUrl folder, IUrl relative)
+			: this(Path.IsPathRooted(relative.ToString()) || folder == null ? relative.ToString() : folder.ToString().TrimEnd('/', '\\') + "/" + relative.ToString())
+		{
+		}
+
+		public Url(string text, UrlParseOptions options, UriKind kind)
+			: this(text)
+		{
+		}
 		#endregion
 
 		#region Public Functions
@@ -108,9 +129,39 @@ namespace TELTATRO.CoreKit
 			return mText;
 		}
 
+		/// <summary>
+		/// A copy, which SetFileName may change without changing this one.
+		/// </summary>
 		public Url ToUrl()
 		{
-			return this;
+			return new Url(mText) { OpenAs = OpenAs, Tag = Tag, OpenAsTemplate = OpenAsTemplate };
+		}
+
+		/// <summary>
+		/// The location alone, without what travels with it (OpenAs, Tag).
+		/// </summary>
+		public IUrl ToPathOnly()
+		{
+			return new Url(mText);
+		}
+
+		public IUrl AddFolder(string name)
+		{
+			return new Url(mText.TrimEnd('/', '\\') + "/" + name);
+		}
+
+		public IUrl AddFile(string fileName)
+		{
+			return new Url(mText.TrimEnd('/', '\\') + "/" + fileName);
+		}
+
+		/// <summary>
+		/// Gives the file the name (without its own extension), keeping this location's extension.
+		/// </summary>
+		public void SetFileName(string name)
+		{
+			string extension = Extension;
+			mText = mText.Substring(0, mText.Length - GetFileName().Length) + Path.GetFileNameWithoutExtension(name) + (extension.Length == 0 ? "" : "." + extension);
 		}
 
 		public bool DoesFileExist()

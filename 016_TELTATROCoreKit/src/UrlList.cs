@@ -7,6 +7,11 @@ namespace TELTATRO.CoreKit
 	/// </summary>
 	public class UrlList : List<Url>
 	{
+		public void Add(IUrl url)
+		{
+			base.Add(url as Url ?? url.ToUrl());
+		}
+
 		/// <summary>
 		/// Adds the location unless an equal one is in the list.
 		/// </summary>

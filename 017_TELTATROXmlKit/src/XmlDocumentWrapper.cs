@@ -14,6 +14,14 @@ namespace TELTATRO.XmlKit
 			doc.Load(url.ToFileSystemPath());
 		}
 
+		/// <summary>
+		/// Loads the document from the stream; url names where it came from.
+		/// </summary>
+		public static void Load(XmlDocument doc, IUrl url, Stream stream)
+		{
+			doc.Load(stream);
+		}
+
 		public static void Save(XmlDocument doc, IUrl url)
 		{
 			string path = url.ToFileSystemPath();

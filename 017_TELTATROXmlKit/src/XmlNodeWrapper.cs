@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.Xml;
 
@@ -57,6 +58,64 @@ namespace TELTATRO.XmlKit
 			if (child == null)
 				child = node.AppendChild((node.OwnerDocument ?? (XmlDocument)node).CreateElement(name));
 			return child;
+		}
+
+		/// <summary>
+		/// The first child element of that name, added when there is none (AquireChild).
+		/// </summary>
+		public static XmlNode AcquireChild(XmlNode node, string name)
+		{
+			return AquireChild(node, name);
+		}
+
+		/// <summary>
+		/// Adds a new child element of that name (in the namespace, when one is given), as the first
+		/// child when first, else as the last.
+		/// </summary>
+		public static XmlNode AddChild(XmlNode parent, string name, bool first = false, string namespaceUri = null)
+		{
+			XmlDocument doc = parent.OwnerDocument ?? (XmlDocument)parent;
+			XmlNode child = namespaceUri == null ? doc.CreateElement(name) : doc.CreateElement(name, namespaceUri);
+			return first ? parent.PrependChild(child) : parent.AppendChild(child);
+		}
+
+		/// <summary>
+		/// Sets the attribute (name may be qualified, as "xml:lang"; in the namespace, when one is
+		/// given); when removeWhenEmpty, null or "" removes it.
+		/// </summary>
+		public static void SetAttributeString(XmlNode node, string name, string value, bool removeWhenEmpty, string namespaceUri)
+		{
+			XmlElement element = (XmlElement)node;
+			if (removeWhenEmpty && string.IsNullOrEmpty(value))
+				element.RemoveAttribute(name);
+			else if (namespaceUri == null)
+				element.SetAttribute(name, value ?? "");
+			else
+				element.SetAttribute(name, namespaceUri, value ?? "");
+		}
+
+		/// <summary>
+		/// The attribute's number; 0 when the node has no such attribute.
+		/// </summary>
+		public static int GetAttributeInt(XmlNode node, string name)
+		{
+			string value = GetAttributeString(node, name);
+			return value == null ? 0 : int.Parse(value, CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// The attribute's date and time (as SetAttribute wrote it); DateTime.MinValue when the node
+		/// has no such attribute.
+		/// </summary>
+		public static DateTime GetAttributeDateTime(XmlNode node, string name)
+		{
+			string value = GetAttributeString(node, name);
+			return string.IsNullOrEmpty(value) ? DateTime.MinValue : XmlConvert.ToDateTime(value, XmlDateTimeSerializationMode.RoundtripKind);
+		}
+
+		public static void SetAttribute(XmlNode node, string name, DateTime value)
+		{
+			((XmlElement)node).SetAttribute(name, XmlConvert.ToString(value, XmlDateTimeSerializationMode.RoundtripKind));
 		}
 
 		/// <summary>

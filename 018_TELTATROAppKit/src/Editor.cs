@@ -82,6 +82,14 @@ namespace TELTATRO.AppKit
 		}
 
 		/// <summary>
+		/// The editor at the top (the main window's); this one when it has no parent.
+		/// </summary>
+		public Editor RootEditor
+		{
+			get { return mParentEditor == null ? this : mParentEditor.RootEditor; }
+		}
+
+		/// <summary>
 		/// The panes of the main window.
 		/// </summary>
 		public virtual IPaneDock PaneDock
@@ -128,6 +136,15 @@ namespace TELTATRO.AppKit
 				if (t != null && typeof(Editor).IsAssignableFrom(t))
 					return (Editor)Activator.CreateInstance(t);
 			}
+			return null;
+		}
+
+		/// <summary>
+		/// Opens the location in a document of its own, where this editor holds documents (the main
+		/// window's does); null here.
+		/// </summary>
+		public virtual Editor OpenContainedEditor(IUrl url, bool activate = true)
+		{
 			return null;
 		}
 

@@ -195,6 +195,11 @@ namespace TELTATRO.AppKit
 			return mForm;
 		}
 
+		public override Editor OpenContainedEditor(IUrl url, bool activate)
+		{
+			return OpenContainedEditor(url);
+		}
+
 		/// <summary>
 		/// Opens the location in a document of its own through the open pipeline; null when it
 		/// was consumed elsewhere (a pane, another program) or nothing can open it.

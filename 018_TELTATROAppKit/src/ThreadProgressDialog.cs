@@ -42,6 +42,12 @@ namespace TELTATRO.AppKit
 			set { mBackgroundWorker = value; }
 		}
 
+		/// <summary>
+		/// The work, raised on a worker thread when no BackgroundWorker is set; an exception
+		/// closes the dialog with Abort.
+		/// </summary>
+		public event EventHandler BackgroundJob;
+
 		public override ProgressBar ProgressBar
 		{
 			get { return mProgress; }
@@ -60,6 +66,11 @@ namespace TELTATRO.AppKit
 		protected override void OnDialogVisible(EventArgs e)
 		{
 			base.OnDialogVisible(e);
+			if (mBackgroundWorker == null && BackgroundJob != null)
+			{
+				mBackgroundWorker = new BackgroundWorker();
+				mBackgroundWorker.DoWork += delegate { BackgroundJob(this, EventArgs.Empty); };
+			}
 			if (mBackgroundWorker == null)
 			{
 				CloseDialog(DialogResult.OK);
@@ -68,7 +79,7 @@ namespace TELTATRO.AppKit
 			mBackgroundWorker.RunWorkerCompleted += delegate(object s, RunWorkerCompletedEventArgs a)
 			{
 				if (!IsDisposed && DialogResult != DialogResult.Cancel)
-					CloseDialog(a.Cancelled ? DialogResult.Cancel : DialogResult.OK);
+					CloseDialog(a.Cancelled ? DialogResult.Cancel : a.Error != null ? DialogResult.Abort : DialogResult.OK);
 			};
 			// The worker reports back through the calling thread's context; Mono's Windows Forms context
 			// posts to the process's first UI thread, so this dialog gives it its own.

@@ -2,7 +2,8 @@
 // spell check): it shows the image of a file, of a pasted clipboard image (Url.Tag holds an Image)
 // or of a new document (Url.Tag holds the capture's properties document, on a blank image), and
 // saves the image, with its properties document beside it when it has one. HD Photo goes through
-// the .NET 3 bridge (012), which the open pipeline checks for first.
+// the .NET 3 bridge (012), which the open pipeline checks for first. An XPS capture shows a blank
+// page (no XPS renderer).
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -109,6 +110,13 @@ namespace TELTATRO.CaptureEditorKit
 			else if (url.HasExtensionIn("hdp;wdp"))
 			{
 				mImage = Net3BridgeClient.Bridge.LoadImage(url);
+			}
+			else if (url.HasExtensionIn("xps;exps"))
+			{
+				// No XPS renderer here: an XPS capture shows a blank page.
+				mImage = new Bitmap(640, 480);
+				using (Graphics g = Graphics.FromImage(mImage))
+					g.Clear(Color.White);
 			}
 			else
 			{
