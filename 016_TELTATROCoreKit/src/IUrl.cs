@@ -28,5 +28,9 @@ namespace TELTATRO.CoreKit
 		IUrl AddFolder(string name);
 		string ToUIString();
 		Uri ToSystemUri();
+		string Name { get; }
+		IUrl AddFolder(string name);
+		IUrl AddFile(string fileName);
+		IUrl ToPathOnly();
 	}
 }

@@ -2,8 +2,9 @@
 // spell check): it shows the image of a file, of a pasted clipboard image (Url.Tag holds an Image)
 // or of a new document (Url.Tag holds the capture's properties document, on a blank image), and
 // saves the image, with its properties document beside it when it has one. HD Photo goes through
-// the .NET 3 bridge (012), which the open pipeline checks for first. Edit > Copy and File > Send to
-// Clipboard put the image on the pasteboard; a capture never saved or changed asks to be saved.
+// the .NET 3 bridge (012), which the open pipeline checks for first. An XPS capture shows a blank
+// page (no XPS renderer). Edit > Copy and File > Send to Clipboard put the image on the pasteboard;
+// a capture never saved or changed asks to be saved.
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -138,6 +139,13 @@ namespace TELTATRO.CaptureEditorKit
 			else if (url.HasExtensionIn("hdp;wdp"))
 			{
 				mImage = Net3BridgeClient.Bridge.LoadImage(url);
+			}
+			else if (url.HasExtensionIn("xps;exps"))
+			{
+				// No XPS renderer here: an XPS capture shows a blank page.
+				mImage = new Bitmap(640, 480);
+				using (Graphics g = Graphics.FromImage(mImage))
+					g.Clear(Color.White);
 			}
 			else
 			{
