@@ -28,8 +28,6 @@ namespace TELTATRO.CoreKit
 		IUrl AddFolder(string name);
 		string ToUIString();
 		Uri ToSystemUri();
-		string Name { get; }
-		IUrl AddFolder(string name);
 		IUrl AddFile(string fileName);
 		IUrl ToPathOnly();
 	}

@@ -88,14 +88,6 @@ namespace TELTATRO.CoreKit
 			get { return mText.Length == 0; }
 		}
 
-		/// <summary>
-		/// The file name with its extension (GetFileName).
-		/// </summary>
-		public string Name
-		{
-			get { return GetFileName(); }
-		}
-
 		public string NameWithoutExtension
 		{
 			get
@@ -161,11 +153,6 @@ namespace TELTATRO.CoreKit
 		public IUrl ToPathOnly()
 		{
 			return new Url(mText);
-		}
-
-		public IUrl AddFolder(string name)
-		{
-			return new Url(mText.TrimEnd('/', '\\') + "/" + name);
 		}
 
 		public IUrl AddFile(string fileName)
