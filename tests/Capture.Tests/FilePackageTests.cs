@@ -117,6 +117,28 @@ namespace TELTATRO.Capture.Tests
 		}
 
 		[Fact]
+		public void PackagesWithProgressCopyFirstAndTemporaryOnesTakeTheProjectsNameOnce()
+		{
+			Url project = MakeProject();
+			string target = Path.Combine(mWork, "progress.zip");
+			FilePackageCreator creator = new FilePackageCreator { SourceUrl = project };
+			creator.CopyFiles[new Url("notes.txt")] = new Url("D/notes.txt");
+			Assert.True(UiTestHelper.Done(UiTestHelper.RunSta(() => creator.CreatePackage(new Url(target), (Control)null))));
+			Assert.Equal(new[] { "A/a.xml", "B/C/c.png", "D/notes.txt", "proj.flprj" }, Entries(target));
+
+			string named = Path.Combine(Path.GetTempPath(), "proj.tmppkg");
+			File.Delete(named);
+			FilePackageCreator temporary = new FilePackageCreator { SourceUrl = project, PackageExtension = "tmppkg" };
+			IUrl first = UiTestHelper.Done(UiTestHelper.RunSta(() => temporary.CreateTemporaryPackage(null)));
+			IUrl second = UiTestHelper.Done(UiTestHelper.RunSta(() => temporary.CreateTemporaryPackage(null)));
+			Assert.Equal(new Url(named), first);
+			Assert.NotEqual(first, second);
+			Assert.True(first.DoesFileExist() && second.DoesFileExist());
+			File.Delete(named);
+			File.Delete(second.ToFileSystemPath());
+		}
+
+		[Fact]
 		public void CreatePackageFollowsTheRootsTheExcludesAndTheHiddenFlag()
 		{
 			Url project = MakeProject();
