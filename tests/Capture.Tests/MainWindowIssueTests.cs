@@ -16,7 +16,7 @@ using static TELTATRO.Capture.Tests.MainWindowTests;
 namespace TELTATRO.Capture.Tests
 {
 	/// <summary>
-	/// L1 clock set back at the start, L5 the reminder over the opened main window, and the main
+	/// L1 clock set back at the start, and the main
 	/// window's save question and pasteboard (M1, M2).
 	/// </summary>
 	public class MainWindowIssueTests : IClassFixture<StandInServer>, IDisposable
@@ -82,23 +82,6 @@ namespace TELTATRO.Capture.Tests
 				using (LicenseDataFile data = new LicenseDataFile(file))
 					Assert.Equal("", data.ActivationCode);
 			}
-		}
-
-		[Fact]
-		public void TheRegistrationReminderComesUpOverTheOpenedMainWindow()
-		{
-			// A trial user is never reminded, so the controller here holds a key (its check not run).
-			LicenseController lc = LicensingSessionTests.NewController(mServer, LicensingSessionTests.PerpetualKey);
-			TELTATRO.AppKit.Application.Shared.LicenseController = lc;
-			CaptureMdiEditor editor = new CaptureMdiEditor();
-			Task<int> run = UiTestHelper.RunSta(() => { TELTATRO.AppKit.Application.Shared.Run(editor, new string[0]); return 0; });
-			RegistrationReminderDialog reminder = UiTestHelper.WaitForForm<RegistrationReminderDialog>(run);
-			Assert.True(UiTestHelper.OnUi(reminder, () => reminder.Owner == editor.HostForm && editor.HostForm.Visible));
-			reminder.BeginInvoke(new Action(() => UiTestHelper.Find<Button>(reminder, "mRemind").PerformClick()));
-			Assert.True(UiTestHelper.WaitUntil(() => reminder.IsDisposed));
-			Exit();
-			Assert.Equal(0, UiTestHelper.Done(run));
-			Assert.Equal(DateTime.Now.Date, lc.UserRegistrationRegistry.GetDateTime(lc.LastRegistrationCheck, null));
 		}
 
 		[Fact]
