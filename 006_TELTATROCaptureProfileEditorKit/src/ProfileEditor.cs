@@ -135,7 +135,7 @@ namespace TELTATRO.CaptureProfileEditorKit
 			// A rename through the Title property changes CurrentUrl but not CurrentOriginalUrl,
 			// so a successful save under a new name removes the old file and flags the profile
 			// list for a rebuild on the next update pass.
-			if (result && (CurrentOriginalUrl!=CurrentUrl))
+			if (result && !Equals (CurrentOriginalUrl, CurrentUrl))
 			{
 				FileSystem.Shared.DeleteFile (CurrentOriginalUrl);
 				CurrentOriginalUrl	= CurrentUrl;
@@ -269,7 +269,7 @@ namespace TELTATRO.CaptureProfileEditorKit
 					cc.Items		= items;
 				}
 			}
-			else if (url!=CurrentOriginalUrl)
+			else if (!Equals (url, CurrentOriginalUrl))
 			{
 				DialogResult	dlgresult;
 				dlgresult		= SaveBeforeOpen ();
@@ -370,12 +370,12 @@ namespace TELTATRO.CaptureProfileEditorKit
 			{
 				// The default user profile cannot be recycled; after any other is recycled, the
 				// user profile is reopened so the editor always has a file.
-				cc.Enabled	= (CurrentUrl!=null) && !CurrentUrl.Equals (GetUserProfile ());
+				cc.Enabled	= (CurrentOriginalUrl!=null) && !CurrentOriginalUrl.Equals (GetUserProfile ());
 				return true;
 			}
 
 			bool	confirmed;
-			UA.Format ("Are you sure you want to send {0} to the Recycle Bin?", CurrentUrl.ToFileSystemPath ());
+			UA.Format ("Are you sure you want to send {0} to the Recycle Bin?", CurrentOriginalUrl.ToFileSystemPath ());
 			confirmed	= UA.ConfirmYesNo ();
 			if (!confirmed)
 			{
@@ -384,7 +384,7 @@ namespace TELTATRO.CaptureProfileEditorKit
 			}
 
 			bool	deleted;
-			deleted		= UA.TryRecycleFile (CurrentUrl);
+			deleted		= UA.TryRecycleFile (CurrentOriginalUrl);
 			if (deleted)
 			{
 				Open (GetUserProfile ());

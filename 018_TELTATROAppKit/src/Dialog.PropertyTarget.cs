@@ -145,6 +145,14 @@ namespace TELTATRO.AppKit
 		{
 			OnDialogVisible(EventArgs.Empty);
 		}
+
+		/// <summary>
+		/// The page is hidden: its next activation calls OnDialogVisible again.
+		/// </summary>
+		internal void HidePage()
+		{
+			mDialogVisible = false;
+		}
 		#endregion
 
 		#region Helper Functions

@@ -319,6 +319,8 @@ namespace TELTATRO.AppKit
 						return r.Tag as string;
 				return null;
 			}
+			if (c is ComboBox)
+				return Convert.ToString(GetControl(c));
 			return c.Text;
 		}
 

@@ -90,7 +90,7 @@ namespace TELTATRO.AppKit
 		/// <summary>
 		/// Shows the target's values on every page; the first time, also hooks the controls. The
 		/// pages are set up first, as the dialog may not have been shown yet (a document on a tab
-		/// not chosen).
+		/// not chosen). A page not shown now is told it is visible again when its tab is chosen.
 		/// </summary>
 		internal void LoadFromTarget(IPropertyTarget target, bool hook)
 		{
@@ -100,6 +100,8 @@ namespace TELTATRO.AppKit
 				page.LoadFromTarget(target, hook);
 				if (!hook && page.Visible)
 					page.ShowPage();
+				else if (!hook)
+					page.HidePage();
 			}
 		}
 		#endregion

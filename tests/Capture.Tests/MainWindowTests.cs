@@ -43,7 +43,7 @@ namespace TELTATRO.Capture.Tests
 			LicenseStartTests.Click(wizard, "mFinish");
 			CaptureMdiEditor editor = null;
 			Assert.True(UiTestHelper.WaitUntil(() => (editor = TELTATRO.AppKit.Application.Shared.PrimaryEditor as CaptureMdiEditor) != null
-				&& editor.HostForm != null && editor.HostForm.Visible), "the main window did not show");
+				&& editor.HostForm != null && editor.HostForm.Visible && editor.InvokeRequired), "the main window did not show");
 			return editor;
 		}
 

@@ -40,12 +40,13 @@ namespace TELTATRO.Capture.Tests
 
 		/// <summary>
 		/// The first shown form of type T, waiting up to 20 seconds for one; fails the test if none shows
-		/// (with the exception of the task that should show it, if it failed).
+		/// (with the exception of the task that should show it, if it failed). The form counts once its
+		/// handle is known to belong to its own thread, so that Invoke runs there and not inline.
 		/// </summary>
 		public static T WaitForForm<T>(Task task = null) where T : Form
 		{
 			T form = null;
-			WaitUntil(() => (form = OpenForms().OfType<T>().FirstOrDefault(f => f.Visible && f.IsHandleCreated)) != null || (task != null && task.IsCompleted));
+			WaitUntil(() => (form = OpenForms().OfType<T>().FirstOrDefault(f => f.Visible && f.IsHandleCreated && f.InvokeRequired)) != null || (task != null && task.IsCompleted));
 			Assert.True(form != null, typeof(T).Name + " did not show " + (task == null ? null : task.Exception));
 			return form;
 		}
