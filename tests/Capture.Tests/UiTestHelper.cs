@@ -40,7 +40,8 @@ namespace TELTATRO.Capture.Tests
 
 		/// <summary>
 		/// The first shown form of type T, waiting up to 20 seconds for one; fails the test if none shows
-		/// (with the exception of the task that should show it, if it failed).
+		/// (with the exception of the task that should show it, if it failed). The form counts once its
+		/// handle is known to belong to its own thread, so that Invoke runs there and not inline.
 		/// </summary>
 		public static T WaitForForm<T>(Task task = null) where T : Form
 		{
