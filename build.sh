@@ -29,7 +29,7 @@ local_config() {
 }
 case "${1:-test}" in
 deps)
-	pkgs="mono-devel libmono-system-windows-forms4.0-cil libmono-system-web-services4.0-cil libmono-system-configuration-install4.0-cil xvfb"
+	pkgs="mono-devel libmono-system-windows-forms4.0-cil libmono-system-web-services4.0-cil libmono-system-configuration-install4.0-cil xvfb libxtst6"
 	missing=""
 	for p in $pkgs; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
 	if [ -n "$missing" ]; then

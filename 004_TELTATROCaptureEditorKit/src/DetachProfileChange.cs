@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Xml;
 using TELTATRO.XmlKit;
 
@@ -12,6 +13,7 @@ namespace TELTATRO.CaptureEditorKit
         private string mUndoProfile;
         private string mUndoProfileHash;
         private XmlNodeList mUndoXmlNodeList;
+        private List<string> mUndoProfiles;
 
         public DetachProfileChange(XmlNode imageOverlay)
         {
@@ -36,8 +38,10 @@ namespace TELTATRO.CaptureEditorKit
             mUndoXmlNodeList = XmlNodeWrapper.LookupDescendantsWithAttribute(mImageOverlay, null, "Profile");
             // The matching descendants are kept in a field so that Undo revisits exactly the nodes
             // changed here.
+            mUndoProfiles = new List<string>();
             foreach (XmlNode node in mUndoXmlNodeList)
             {
+                mUndoProfiles.Add(XmlNodeWrapper.GetAttributeString(node, "Profile"));
                 XmlNodeWrapper.RemoveAttribute(node, "Profile");
             }
         }
@@ -51,9 +55,10 @@ namespace TELTATRO.CaptureEditorKit
             XmlNodeWrapper.SetAttribute(mImageOverlay, "Profile", mUndoProfile);
             XmlNodeWrapper.SetAttribute(mImageOverlay, "ProfileHash", mUndoProfileHash);
 
-            foreach (XmlNode node in mUndoXmlNodeList)
+            // Each descendant gets back its own profile, which may differ from the overlay's.
+            for (int i = 0; i < mUndoXmlNodeList.Count; i++)
             {
-                XmlNodeWrapper.SetAttribute(node, "Profile", mUndoProfile);
+                XmlNodeWrapper.SetAttribute(mUndoXmlNodeList[i], "Profile", mUndoProfiles[i]);
             }
         }
     }

@@ -13,6 +13,7 @@ namespace TELTATRO.CaptureEditorKit
         private InsertWhere mWhere;
         private int mInsertIndex;
         private int mInsertSourceIndex;
+        private XmlNode mSourceParent;
 
         public MoveCaptureEditorChange(Shape src,
                                        Shape target,
@@ -32,6 +33,7 @@ namespace TELTATRO.CaptureEditorKit
             // Read the index before removing the node, because once it is detached it has no
             // position left to report.
             mInsertSourceIndex = XmlNodeWrapper.GetChildIndex(srcChild);
+            mSourceParent = srcChild.ParentNode;
             srcChild.ParentNode.RemoveChild(srcChild);
 
             // Captured before the shape leaves the list, so Undo can put it back at the same
@@ -60,8 +62,8 @@ namespace TELTATRO.CaptureEditorKit
             // Detach from wherever Do placed it before reinserting at the recorded index.
             mNode.XmlSource.ParentNode.RemoveChild(mNode.XmlSource);
 
-            // The recorded index is applied under the document element.
-            XmlNodeWrapper.InsertChildAt(editor.Document.DocumentElement, mInsertSourceIndex, mNode.XmlSource);
+            // The recorded index is applied under the node's own parent, where it was taken.
+            XmlNodeWrapper.InsertChildAt(mSourceParent, mInsertSourceIndex, mNode.XmlSource);
 
             Operation.SelectionAfterUndo = new TELTATRO.MoviePlayerKit.Selection(mNode);
         }

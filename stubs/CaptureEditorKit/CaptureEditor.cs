@@ -28,6 +28,7 @@ namespace TELTATRO.CaptureEditorKit
 			mCaptureEditorPaneView = new CaptureEditorPaneView(this);
 			mCaptureEditorPaneView.Dock = DockStyle.Fill;
 			Controls.Add(mCaptureEditorPaneView);
+			ResponderControllers.Add(new CaptureEditorChangeCommands(mCaptureEditorPaneView));
 		}
 		#endregion
 

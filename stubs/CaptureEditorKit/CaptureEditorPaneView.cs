@@ -3,6 +3,7 @@
 // profile's shapes), lists each shape's name over it, keeps the shape model of the overlay node in
 // step with the XML and starts the undoable operations of its changes.
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
@@ -34,6 +35,7 @@ namespace TELTATRO.CaptureEditorKit
 		{
 			mCaptureEditor = editor;
 			AutoScroll = true;
+			AllowDrop = true;
 			SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
 		}
 		#endregion
@@ -159,12 +161,26 @@ namespace TELTATRO.CaptureEditorKit
 				e.Graphics.DrawString(shape.XmlSource.Name, Font, Brushes.Black, 4, y);
 				y += Font.Height;
 			}
+			DrawOutlines(e.Graphics);
 		}
 		#endregion
 
 		#region Helper Functions
+		/// <summary>
+		/// The topmost shape under the client point: of the current shapes first, then of the
+		/// overlay and its layers; null for none.
+		/// </summary>
 		private Shape GetNodeAt(Point p)
 		{
+			p.Offset(-AutoScrollPosition.X, -AutoScrollPosition.Y);
+			foreach (ShapeCollection shapes in ShapeCollections())
+			{
+				foreach (Shape shape in shapes.Reverse())
+				{
+					if (shape.Bounds.Contains(p))
+						return shape;
+				}
+			}
 			return null;
 		}
 
@@ -181,6 +197,7 @@ namespace TELTATRO.CaptureEditorKit
 				mRoot = mCaptureEditor.Document.DocumentElement.SelectSingleNode("ImageOverlay");
 			mShapes.Dispose();
 			mShapes = new ShapeCollection(mRoot);
+			mRootShapes = mShapes;
 			mCollections = mRoot == null ? null : new LayerCollection(mRoot);
 			Invalidate();
 		}

@@ -1,12 +1,20 @@
 // Stand-in for the shape engine of TELTATRO.MoviePlayerKit: the layers of a capture, each a
 // ShapeCollection over a layer element under the capture's image overlay node.
+using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
 
 namespace TELTATRO.MoviePlayerKit
 {
-	public class LayerCollection
+	public class LayerCollection : IEnumerable<ShapeCollection>
 	{
+		#region Constants
+		/// <summary>
+		/// The name of a layer element.
+		/// </summary>
+		public const string LayerElementName = "Layer";
+		#endregion
+
 		#region Local Data
 		private readonly List<ShapeCollection> mLayers = new List<ShapeCollection>();
 		private readonly XmlNode mXmlSource;
@@ -16,6 +24,11 @@ namespace TELTATRO.MoviePlayerKit
 		public LayerCollection(XmlNode xmlSource)
 		{
 			mXmlSource = xmlSource;
+			foreach (XmlNode child in xmlSource.ChildNodes)
+			{
+				if (child is XmlElement && child.Name == LayerElementName)
+					mLayers.Add(new ShapeCollection(child));
+			}
 		}
 		#endregion
 
@@ -47,6 +60,16 @@ namespace TELTATRO.MoviePlayerKit
 			mLayers.Remove(layer);
 			if (layer.XmlSource.ParentNode != null)
 				layer.XmlSource.ParentNode.RemoveChild(layer.XmlSource);
+		}
+
+		public IEnumerator<ShapeCollection> GetEnumerator()
+		{
+			return mLayers.GetEnumerator();
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
 		}
 		#endregion
 	}

@@ -45,7 +45,7 @@ namespace TELTATRO.Capture.Tests
 		public static T WaitForForm<T>(Task task = null) where T : Form
 		{
 			T form = null;
-			WaitUntil(() => (form = OpenForms().OfType<T>().FirstOrDefault(f => f.Visible && f.IsHandleCreated)) != null || (task != null && task.IsCompleted));
+			WaitUntil(() => (form = OpenForms().OfType<T>().FirstOrDefault(f => f.Visible && f.IsHandleCreated && f.InvokeRequired)) != null || (task != null && task.IsCompleted));
 			Assert.True(form != null, typeof(T).Name + " did not show " + (task == null ? null : task.Exception));
 			return form;
 		}
