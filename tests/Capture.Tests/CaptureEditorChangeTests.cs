@@ -264,7 +264,7 @@ namespace TELTATRO.Capture.Tests
 				seen.Add((ra.Contains(at) ? "a " : rb.Contains(at) ? "b " : "? ") + e.Effect + " " + DragOver(pane, e.Data, 8, at));
 				inner = false;
 			};
-			Drag(a, new Point(a.X + 10, a.Y), a, b, a);
+			Drag(a, new Point(a.X + 10, a.Y), a, b, new Point(b.X + 150, b.Y));
 			UiTestHelper.WaitUntil(() => UiTestHelper.OnUi(pane, () => seen.Contains("b Move Copy")));
 			List<string> effects = UiTestHelper.OnUi(pane, () => seen.Where(x => !x.StartsWith("?")).Distinct().ToList());
 			Assert.Equal(new[] { "a None Copy", "b Move Copy" }, effects);
