@@ -32,6 +32,7 @@ namespace TELTATRO.CaptureEditorKit
 			mCaptureEditorPaneView.Dock = DockStyle.Fill;
 			Controls.Add(mCaptureEditorPaneView);
 			ResponderControllers.Add(new GridController(this));
+			ResponderControllers.Add(new CaptureEditorChangeCommands(mCaptureEditorPaneView));
 		}
 		#endregion
 

@@ -3,6 +3,7 @@
 // profile's shapes), lists each shape's name over it, keeps the shape model of the overlay node in
 // step with the XML and starts the undoable operations of its changes.
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
@@ -34,6 +35,7 @@ namespace TELTATRO.CaptureEditorKit
 		{
 			mCaptureEditor = editor;
 			AutoScroll = true;
+			AllowDrop = true;
 			SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
 		}
 		#endregion
@@ -173,12 +175,26 @@ namespace TELTATRO.CaptureEditorKit
 				y += Font.Height;
 			}
 			mCaptureEditor.DrawGrid(new DrawContext(e), new Rectangle(AutoScrollPosition, DrawingSize));
+			DrawOutlines(e.Graphics);
 		}
 		#endregion
 
 		#region Helper Functions
+		/// <summary>
+		/// The topmost shape under the client point: of the current shapes first, then of the
+		/// overlay and its layers; null for none.
+		/// </summary>
 		private Shape GetNodeAt(Point p)
 		{
+			p.Offset(-AutoScrollPosition.X, -AutoScrollPosition.Y);
+			foreach (ShapeCollection shapes in ShapeCollections())
+			{
+				foreach (Shape shape in shapes.Reverse())
+				{
+					if (shape.Bounds.Contains(p))
+						return shape;
+				}
+			}
 			return null;
 		}
 
@@ -195,6 +211,7 @@ namespace TELTATRO.CaptureEditorKit
 				mRoot = mCaptureEditor.Document.DocumentElement.SelectSingleNode("ImageOverlay");
 			mShapes.Dispose();
 			mShapes = new ShapeCollection(mRoot);
+			mRootShapes = mShapes;
 			mCollections = mRoot == null ? null : new LayerCollection(mRoot);
 			Invalidate();
 		}
