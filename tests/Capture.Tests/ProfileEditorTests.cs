@@ -108,13 +108,15 @@ namespace TELTATRO.Capture.Tests
 		/// <summary>
 		/// Clicks the pane's New Profile (or copy) tool and enters the name in NewProfileDialog.
 		/// </summary>
-		private static void NewProfile<T>(CaptureMdiEditor editor, ProfileEditor pe, string name) where T : Command
+		private static void NewProfile<T>(CaptureMdiEditor editor, ProfileEditor pe, string name, string folder = null) where T : Command
 		{
 			IAsyncResult click = editor.BeginInvoke(new Action(() => Tool<T>(pe).PerformClick()));
 			NewProfileDialog dialog = UiTestHelper.WaitForForm<NewProfileDialog>();
 			UiTestHelper.OnUi(dialog, () =>
 			{
 				UiTestHelper.Find<TextBox>(dialog, "mName").Text = name;
+				if (folder != null)
+					UiTestHelper.Find<TextBox>(dialog, "mFolder").Text = folder;
 				UiTestHelper.Find<Button>(dialog, "mOK").PerformClick();
 			});
 			MainWindowTests.Returned(click);
@@ -177,8 +179,9 @@ namespace TELTATRO.Capture.Tests
 					Assert.Equal(web, pe.CurrentUrl.ToFileSystemPath());
 					Choose(UiTestHelper.Find<ComboBox>(Page(pe, "Format"), "sync_attribute_ExportFormat"), "gif");
 				});
-				NewProfile<FileNewFromExistingProfileCommand>(editor, pe, "Copy");
-				string copy = Path.Combine(mFolder, "Copy.capro");
+				string team = Path.Combine(mFolder, "team");
+				NewProfile<FileNewFromExistingProfileCommand>(editor, pe, "Copy", team);
+				string copy = Path.Combine(team, "Copy.capro");
 				Assert.Equal("gif", Root(copy).GetAttribute("ExportFormat"));
 				Assert.Equal("", Root(web).GetAttribute("ExportFormat"));
 				Assert.Equal(1, sink.Messages.Length);
@@ -189,13 +192,13 @@ namespace TELTATRO.Capture.Tests
 					UiTestHelper.Find<TextBox>(Page(pe, "Basic"), "sync_attribute_Title").Text = "Print";
 					MainWindowTests.Item(editor, "&File", "Save").PerformClick();
 				});
-				string print = Path.Combine(mFolder, "Print.capro");
+				string print = Path.Combine(team, "Print.capro");
 				Assert.False(File.Exists(copy));
 				Assert.Equal("gif", Root(print).GetAttribute("ExportFormat"));
 
 				UiTestHelper.OnUi(editor, () =>
 				{
-					Assert.Equal(new[] { "Default.capro", "Print.capro", "Web.capro" }, Entries(Tool<FileOpenProfileCommand>(pe)).Select(i => i.Text));
+					Assert.Equal(new[] { "Default.capro", "Print.capro", "Web.capro" }, Entries(Tool<FileOpenProfileCommand>(pe)).Select(i => i.Text).OrderBy(t => t));
 					Choose(UiTestHelper.Find<ComboBox>(Page(pe, "Format"), "sync_attribute_ExportFormat"), "png");
 					Pick(Tool<FileOpenProfileCommand>(pe), "Print.capro");
 					Assert.Equal("Profiles*", editor.PaneDock.FindPane("ProfileEditor").Title);
