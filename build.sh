@@ -5,8 +5,15 @@
 # build.sh uninstall  runs the uninstall example (examples/UninstallExample) against the stand-in server
 set -euo pipefail
 cd "$(dirname "$0")"
+# Builds the SSCE spelling engine's stand-in (stubs/SSCE) over libhunspell; Capture.csproj copies it
+# beside the program.
+build_native() {
+	mkdir -p obj/ssce
+	gcc -shared -fPIC -O2 -o obj/ssce/libssce5432.so stubs/SSCE/ssce5432.c -lhunspell
+}
 # Builds, then starts the stand-in activation server on 127.0.0.1 (port CAPTURE_ACTIVATION_PORT).
 start_server() {
+	build_native
 	dotnet build Capture.sln -v q -nologo
 	export MONO_IOMAP=all
 	port="${CAPTURE_ACTIVATION_PORT:-18731}"
@@ -29,7 +36,7 @@ local_config() {
 }
 case "${1:-test}" in
 deps)
-	pkgs="mono-devel libmono-system-windows-forms4.0-cil libmono-system-web-services4.0-cil libmono-system-configuration-install4.0-cil xvfb"
+	pkgs="mono-devel libmono-system-windows-forms4.0-cil libmono-system-web-services4.0-cil libmono-system-configuration-install4.0-cil xvfb gcc libhunspell-dev hunspell-en-us"
 	missing=""
 	for p in $pkgs; do dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"; done
 	if [ -n "$missing" ]; then
@@ -38,6 +45,7 @@ deps)
 	fi
 	;;
 test)
+	build_native
 	dotnet build Capture.sln -v q -nologo
 	dotnet test Capture.sln --no-build -nologo
 	;;

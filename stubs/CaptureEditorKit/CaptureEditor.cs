@@ -59,6 +59,28 @@ namespace TELTATRO.CaptureEditorKit
 
 		#region Public Functions
 		/// <summary>
+		/// Edit ▸ Undo and Redo take back and do again the operations of the capture's changes.
+		/// </summary>
+		public override bool OnCommand(CommandContext cc)
+		{
+			if (cc.Command is EditUndoCommand || cc.Command is EditRedoCommand)
+			{
+				bool undo = cc.Command is EditUndoCommand;
+				cc.Enabled = undo ? OperationManager.CanUndo : OperationManager.CanRedo;
+				if (!cc.InUpdate && cc.Enabled)
+				{
+					if (undo)
+						OperationManager.Undo();
+					else
+						OperationManager.Redo();
+					mCaptureEditorPaneView.Invalidate();
+				}
+				return true;
+			}
+			return base.OnCommand(cc);
+		}
+
+		/// <summary>
 		/// Writes the image (in the format of the file's extension) and the properties document;
 		/// an untitled capture asks where first. False when nothing was written.
 		/// </summary>
