@@ -12,7 +12,7 @@ namespace TELTATRO.XmlKit
 	public static partial class XmlDocumentWrapper
 	{
 		#region Constants
-		public const string XhtmlNamespace = "http://www.w3.org/1999/xhtml";
+		private const string XhtmlNamespace = "http://www.w3.org/1999/xhtml";
 
 		/// <summary>
 		/// The HTML elements that have no end tag.
