@@ -113,15 +113,16 @@ namespace TELTATRO.Capture.Tests
 		/// </summary>
 		private static void Drag(params Point[] points)
 		{
+			Thread.Sleep(1000);
 			IntPtr display = XOpenDisplay(null);
 			Assert.NotEqual(IntPtr.Zero, display);
 			try
 			{
-				Action<Point> move = p => { XTestFakeMotionEvent(display, -1, p.X, p.Y, UIntPtr.Zero); XFlush(display); Thread.Sleep(150); };
+				Action<Point> move = p => { XTestFakeMotionEvent(display, -1, p.X, p.Y, UIntPtr.Zero); XFlush(display); Thread.Sleep(300); };
 				move(points[0]);
 				XTestFakeButtonEvent(display, 1, true, UIntPtr.Zero);
 				XFlush(display);
-				Thread.Sleep(150);
+				Thread.Sleep(300);
 				foreach (Point p in points)
 				{
 					move(new Point(p.X + 1, p.Y + 1));
@@ -234,6 +235,7 @@ namespace TELTATRO.Capture.Tests
 			CaptureEditor capture = Open(editor, before);
 			Drag(On(capture, "a"), On(capture, "a", 0.8), On(capture, "c", 0.5, 0.8));
 			Assert.True(UiTestHelper.WaitUntil(() => Overlay(capture) == after), Overlay(capture));
+			Thread.Sleep(1000);
 			UndoRedo(editor, capture, before, after);
 			MainWindowTests.Exit();
 			Assert.Equal(0, UiTestHelper.Done(main));
@@ -264,10 +266,13 @@ namespace TELTATRO.Capture.Tests
 				seen.Add((ra.Contains(at) ? "a " : rb.Contains(at) ? "b " : "? ") + e.Effect + " " + DragOver(pane, e.Data, 8, at));
 				inner = false;
 			};
+			bool dropped = false;
+			pane.DragDrop += (s, e) => dropped = true;
 			Drag(a, new Point(a.X + 10, a.Y), a, b, new Point(b.X + 150, b.Y));
-			UiTestHelper.WaitUntil(() => UiTestHelper.OnUi(pane, () => seen.Contains("b Move Copy")));
+			UiTestHelper.WaitUntil(() => UiTestHelper.OnUi(pane, () => dropped));
+			Thread.Sleep(1000);
 			List<string> effects = UiTestHelper.OnUi(pane, () => seen.Where(x => !x.StartsWith("?")).Distinct().ToList());
-			Assert.Equal(new[] { "a None Copy", "b Move Copy" }, effects);
+			Assert.True(effects.SequenceEqual(new[] { "a None Copy", "b Move Copy" }), string.Join("|", seen) + " a=" + ra + " b=" + rb);
 			Assert.Equal(overlay, Overlay(capture));
 			MainWindowTests.Exit();
 			Assert.Equal(0, UiTestHelper.Done(main));
