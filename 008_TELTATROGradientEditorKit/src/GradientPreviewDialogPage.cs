@@ -3,6 +3,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 using TELTATRO.AppKit;
+using TELTATRO.CoreKit;
 using TELTATRO.MoviePlayerKit;
 
 namespace TELTATRO.GradientEditorKit
@@ -22,6 +23,15 @@ namespace TELTATRO.GradientEditorKit
 		protected override void OnUpdateUI(Control c)
 		{
 			base.OnUpdateUI(c);
+			Invalidate();
+		}
+
+		/// <summary>
+		/// A value set on another page: the gradient is painted anew.
+		/// </summary>
+		protected override void OnSetPath(PropertyPath path, object val)
+		{
+			base.OnSetPath(path, val);
 			Invalidate();
 		}
 

@@ -39,6 +39,8 @@ namespace TELTATRO.Capture.Tests
 		{
 			main = UiTestHelper.RunSta(() => Program.Main(new string[0]));
 			EnterLicenseWizardDialog wizard = UiTestHelper.WaitForForm<EnterLicenseWizardDialog>();
+			// Until the wizard's window is fully made, Mono runs an Invoke on the calling thread.
+			UiTestHelper.WaitUntil(() => wizard.InvokeRequired);
 			LicenseStartTests.Click(wizard, "mTry");
 			LicenseStartTests.Click(wizard, "mFinish");
 			CaptureMdiEditor editor = null;
@@ -61,7 +63,7 @@ namespace TELTATRO.Capture.Tests
 		/// <summary>
 		/// The item of that title (without '&amp;') in the menu, after the menu's update pass.
 		/// </summary>
-		private static ToolStripMenuItem Item(MdiEditor e, string menu, string title)
+		internal static ToolStripMenuItem Item(MdiEditor e, string menu, string title)
 		{
 			ToolStripMenuItem top = e.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(m => m.Text == menu);
 			Command.UpdateItems(top.DropDownItems);
