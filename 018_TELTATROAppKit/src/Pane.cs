@@ -84,7 +84,9 @@ namespace TELTATRO.AppKit
 		public void BringPaneToFrontAndFocus()
 		{
 			Visible = true;
-			BringToFront();
+			// A pane docked to a side keeps its place in the docking order, or it would cover the documents.
+			if (Dock == DockStyle.Fill || Dock == DockStyle.None)
+				BringToFront();
 			if (mView != null)
 				mView.Focus();
 			else
