@@ -36,6 +36,7 @@ namespace TELTATRO.CaptureMdiEditorKit
 		{
 			Dialog.AddFilterExtensionList(dlg, "Capture Images", "bmp;jpg;jpeg;gif;png;tif;tiff;wdp;hdp;xps");
 			Dialog.AddFilterExtensionList(dlg, "Capture Batch Jobs", "cajob");
+			Dialog.AddFilterExtensionList(dlg, "Palettes", PaletteFile.Extension);
 			dlg.RestoreDirectory = true;
 		}
 
