@@ -39,6 +39,8 @@ namespace TELTATRO.Capture.Tests
 		{
 			main = UiTestHelper.RunSta(() => Program.Main(new string[0]));
 			EnterLicenseWizardDialog wizard = UiTestHelper.WaitForForm<EnterLicenseWizardDialog>();
+			// Until the wizard's window is fully made, Mono runs an Invoke on the calling thread.
+			UiTestHelper.WaitUntil(() => wizard.InvokeRequired);
 			LicenseStartTests.Click(wizard, "mTry");
 			LicenseStartTests.Click(wizard, "mFinish");
 			CaptureMdiEditor editor = null;
