@@ -261,6 +261,23 @@ namespace TELTATRO.AppKit
 		{
 		}
 
+		/// <summary>
+		/// Asks where to save (starting from the file name given, or none) and makes the choice the
+		/// CurrentUrl; false when the user cancels.
+		/// </summary>
+		protected bool AskForSaveUrl(string fileName)
+		{
+			using (SaveFileDialog dlg = new SaveFileDialog())
+			{
+				dlg.FileName = fileName ?? "";
+				InitSaveFileDialog(dlg);
+				if (dlg.ShowDialog(this) != DialogResult.OK)
+					return false;
+				CurrentUrl = new Url(dlg.FileName);
+			}
+			return true;
+		}
+
 		protected virtual void BuildFileMenuItems(ToolStripMenuItem menu)
 		{
 		}

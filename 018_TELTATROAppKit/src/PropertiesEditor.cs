@@ -99,16 +99,8 @@ namespace TELTATRO.AppKit
 		{
 			if (mDocument == null || !mPropertiesDialog.ValidatePages(null))
 				return false;
-			if (CurrentUrl == null)
-			{
-				using (SaveFileDialog dlg = new SaveFileDialog())
-				{
-					InitSaveFileDialog(dlg);
-					if (dlg.ShowDialog(this) != DialogResult.OK)
-						return false;
-					CurrentUrl = new Url(dlg.FileName);
-				}
-			}
+			if (CurrentUrl == null && !AskForSaveUrl(null))
+				return false;
 			mDocument.Save(CurrentUrl.ToFileSystemPath());
 			mModified = 0;
 			UpdateTitle();

@@ -71,17 +71,8 @@ namespace TELTATRO.CaptureEditorKit
 		{
 			if (mImage == null || CurrentUrl == null)
 				return false;
-			if (CurrentUrl.ToString().StartsWith("untitled:"))
-			{
-				using (SaveFileDialog dlg = new SaveFileDialog())
-				{
-					dlg.FileName = CurrentUrl.GetFileName();
-					InitSaveFileDialog(dlg);
-					if (dlg.ShowDialog(this) != DialogResult.OK)
-						return false;
-					CurrentUrl = new Url(dlg.FileName);
-				}
-			}
+			if (CurrentUrl.ToString().StartsWith("untitled:") && !AskForSaveUrl(CurrentUrl.GetFileName()))
+				return false;
 			string path = CurrentUrl.ToFileSystemPath();
 			if (CurrentUrl.HasExtensionIn("hdp;wdp"))
 				Net3BridgeClient.Bridge.SaveImage(mImage, CurrentUrl, null);

@@ -122,16 +122,8 @@ namespace TELTATRO.GradientEditorKit
 		/// </summary>
 		public override bool Save()
 		{
-			if (CurrentUrl == null)
-			{
-				using (SaveFileDialog dlg = new SaveFileDialog())
-				{
-					InitSaveFileDialog(dlg);
-					if (dlg.ShowDialog(this) != DialogResult.OK)
-						return false;
-					CurrentUrl = new Url(dlg.FileName);
-				}
-			}
+			if (CurrentUrl == null && !AskForSaveUrl(null))
+				return false;
 			PaletteFile.Save(CurrentUrl);
 			return true;
 		}
