@@ -26,13 +26,7 @@ namespace TELTATRO.Capture.Tests
 		[Fact]
 		public void AnOpenedImageShowsAndFileSaveWritesItBack()
 		{
-			string path = Path.Combine(UiTestHelper.UseTempCommonFolder(), "shot.png");
-			using (Bitmap b = new Bitmap(40, 30))
-			{
-				using (Graphics g = Graphics.FromImage(b))
-					g.Clear(Color.Red);
-				b.Save(path, ImageFormat.Png);
-			}
+			string path = UiTestHelper.SavePlainImage(Path.Combine(UiTestHelper.UseTempCommonFolder(), "shot.png"), 40, 30, Color.Red);
 			Task<int> main;
 			CaptureMdiEditor editor = MainWindowTests.Start(out main);
 			UiTestHelper.OnUi(editor, () =>

@@ -40,13 +40,7 @@ namespace TELTATRO.Capture.Tests
 		/// </summary>
 		private Url MakeCapture()
 		{
-			string path = Path.Combine(mFolder, "shot.png");
-			using (Bitmap b = new Bitmap(200, 100))
-			{
-				using (Graphics g = Graphics.FromImage(b))
-					g.Clear(Color.SkyBlue);
-				b.Save(path, ImageFormat.Png);
-			}
+			string path = UiTestHelper.SavePlainImage(Path.Combine(mFolder, "shot.png"), 200, 100, Color.SkyBlue);
 			File.WriteAllText(path + ".props", "<fileProperties><ImageOverlay>" +
 				"<Callout name='Callout1' x='10' y='3' width='60' height='30' hyperlink='details.htm'>" +
 				"<Rectangle x='10' y='10' width='80' height='40' hyperlink='http://example.invalid/x' hyperlinkTarget='_blank' hyperlinkTitle='Ext' />" +
@@ -262,13 +256,7 @@ namespace TELTATRO.Capture.Tests
 		[Fact]
 		public void ViewGridShowsTheGridOverTheCaptureAndEditsItInAPreview()
 		{
-			string path = Path.Combine(mFolder, "plain.png");
-			using (Bitmap b = new Bitmap(100, 60))
-			{
-				using (Graphics g = Graphics.FromImage(b))
-					g.Clear(Color.White);
-				b.Save(path, ImageFormat.Png);
-			}
+			string path = UiTestHelper.SavePlainImage(Path.Combine(mFolder, "plain.png"), 100, 60, Color.White);
 			Task<int> main;
 			CaptureMdiEditor editor = MainWindowTests.Start(out main);
 			Func<Bitmap> paint = () =>

@@ -40,14 +40,7 @@ namespace TELTATRO.Capture.Tests
 		/// </summary>
 		private static string RedImage()
 		{
-			string path = Path.Combine(UiTestHelper.UseTempCommonFolder(), "red.png");
-			using (Bitmap b = new Bitmap(40, 30))
-			{
-				using (Graphics g = Graphics.FromImage(b))
-					g.Clear(Color.Red);
-				b.Save(path, ImageFormat.Png);
-			}
-			return path;
+			return UiTestHelper.SavePlainImage(Path.Combine(UiTestHelper.UseTempCommonFolder(), "red.png"), 40, 30, Color.Red);
 		}
 
 		[Fact]

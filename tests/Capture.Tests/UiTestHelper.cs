@@ -113,6 +113,20 @@ namespace TELTATRO.Capture.Tests
 		}
 
 		/// <summary>
+		/// Writes a png of that size filled with the colour; returns its path.
+		/// </summary>
+		public static string SavePlainImage(string path, int width, int height, System.Drawing.Color color)
+		{
+			using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(width, height))
+			{
+				using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b))
+					g.Clear(color);
+				b.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+			}
+			return path;
+		}
+
+		/// <summary>
 		/// Points the program's activation settings at the stand-in server: this test run's configuration
 		/// (Mono's ConfigurationManager keeps it in a client configuration system) becomes a config file
 		/// of its own naming the server, like the one build.sh start writes beside the program.
