@@ -74,7 +74,8 @@ namespace TELTATRO.CaptureProfileEditorKit
 				// forwarded to the pane's editor, so a plain menu invocation just focuses it.
 				if (cc.Argument is IUrl)
 				{
-					(sPane.View as Editor).Open(cc.Argument as IUrl);
+					// Through the editor's own open command, which asks to save unsaved edits first.
+					CommandRouter.TryInvoke(sPane.View as IResponder, null, new FileOpenProfileCommand { DefaultArgument = cc.Argument });
 				}
 
 				sPane.BringPaneToFrontAndFocus();

@@ -495,12 +495,14 @@ namespace TELTATRO.AppKit
 		}
 
 		/// <summary>
-		/// The standard tool strip, from BuildStandardToolStripItems.
+		/// The standard tool strip, from BuildStandardToolStripItems; it spans its row, so the items
+		/// past the window's edge go to its overflow button.
 		/// </summary>
 		protected virtual void BuildToolStrips1()
 		{
 			ToolStrip strip = new ToolStrip();
 			strip.Text = "Standard";
+			strip.Stretch = true;
 			BuildStandardToolStripItems(strip);
 			DockTool(strip, DockStyle.Top, new Point(0, 0));
 		}

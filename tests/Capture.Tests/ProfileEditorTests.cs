@@ -239,6 +239,7 @@ namespace TELTATRO.Capture.Tests
 					ToolStripItem box = editor.ToolStripPanel.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Tag is FileSelectProfileCommand);
 					if (run == 0)
 					{
+						Assert.InRange(box.Owner.Right, 0, editor.ToolStripPanel.Width);
 						Assert.Equal(new[] { "A.capro", "B.capro" }, Entries(box).Select(i => i.Text).OrderBy(t => t));
 						Pick(box, "B.capro");
 					}
@@ -350,7 +351,7 @@ namespace TELTATRO.Capture.Tests
 			Environment.SetEnvironmentVariable("XDG_DATA_HOME", mFolder);
 			Task<int> main;
 			CaptureMdiEditor editor = Start(out main);
-			using (MessageSink sink = new MessageSink())
+			using (MessageSink sink = new MessageSink { Answer = m => m.StartsWith("Do you want") ? DialogResult.Cancel : DialogResult.Yes })
 			{
 				UiTestHelper.OnUi(editor, () =>
 				{
@@ -365,10 +366,12 @@ namespace TELTATRO.Capture.Tests
 					MainWindowTests.Item(editor, "&File", "Save").PerformClick();
 					Assert.True(File.Exists(web));
 					title.Text = "Old";
+					editor.OpenContainedEditor(new Url(Path.Combine(mFolder, "Default.capro")));
+					Assert.Equal("Old", title.Text);
 					Tool<FileDeleteProfileCommand>(pe).PerformClick();
 					Assert.Equal("Default.capro", pe.CurrentUrl.GetFileName());
 				});
-				Assert.Equal(new[] { "Are you sure you want to send " + web + " to the Recycle Bin?" }, sink.Messages);
+				Assert.Equal(new[] { "Do you want to save the changes to Old.capro?", "Are you sure you want to send " + web + " to the Recycle Bin?" }, sink.Messages);
 			}
 			Assert.False(File.Exists(web));
 			Assert.False(File.Exists(Path.Combine(mFolder, "Old.capro")));
