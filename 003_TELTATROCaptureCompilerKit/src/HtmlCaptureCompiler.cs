@@ -161,7 +161,7 @@ namespace TELTATRO.CaptureCompilerKit {
         };
         renderer.DrawInto(c);
 
-        image.Save(bitmapFile.ToFileSystemPath(), mBitmapExtension == "jpg" ? System.Drawing.Imaging.ImageFormat.Jpeg : mBitmapExtension == "gif" ? System.Drawing.Imaging.ImageFormat.Gif : System.Drawing.Imaging.ImageFormat.Png);
+        image.Save(bitmapFile.ToFileSystemPath(), ImageShape.GetImageFormat(mBitmapExtension));
         GeneratedFiles.Add(bitmapFile.ToUrl());
       }
 

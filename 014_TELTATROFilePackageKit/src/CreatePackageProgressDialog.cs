@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TELTATRO.AppKit;
@@ -99,18 +98,6 @@ namespace TELTATRO.FilePackageKit
 			UA.Format(S.Get(51, "The package {0} could not be created.\n\n{1}"), mFilePackageCreator.TargetUrl.ToUIString(), ExecContext.LastException.Message);
 			UA.ReportException();
 			CloseDialog(DialogResult.Abort);
-		}
-
-		/// <summary>
-		/// Cancel stops the work; the dialog closes once the worker has stopped.
-		/// </summary>
-		protected override void OnCancelDialog(CancelEventArgs e)
-		{
-			if (BackgroundThread != null)
-			{
-				ExecContext.Abort();
-				e.Cancel = true;
-			}
 		}
 		#endregion
 	}

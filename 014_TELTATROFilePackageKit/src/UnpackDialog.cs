@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TELTATRO.AppKit;
@@ -177,18 +176,6 @@ namespace TELTATRO.FilePackageKit
 			}
 			UA.Format(S.Get(63, "The package {0} could not be unpacked.\n\n{1}"), mFilePackageUnpacker.SourceUrl.ToUIString(), ExecContext.LastException.Message);
 			UA.ReportException();
-		}
-
-		/// <summary>
-		/// Cancel stops the unpacking; the dialog closes once the worker has stopped.
-		/// </summary>
-		protected override void OnCancelDialog(CancelEventArgs e)
-		{
-			if (BackgroundThread != null)
-			{
-				ExecContext.Abort();
-				e.Cancel = true;
-			}
 		}
 		#endregion
 	}

@@ -64,32 +64,20 @@ namespace TELTATRO.CoreKit
 		}
 
 		/// <summary>
-		/// A stream to read the file; the caller disposes it.
-		/// </summary>
-		/// <summary>
 		/// The files in the folder (and its subfolders when Recursive) whose names match one of the
 		/// ';'-separated patterns ("*.png;*.jpg"), in any case, sorted by path.
 		/// </summary>
 		public UrlList CollectFiles(IUrl folder, string patternList, FileTreeOperation operation)
 		{
-			string[] patterns = patternList.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 			List<string> paths = new List<string>();
 			foreach (string path in Directory.GetFiles(folder.ToFileSystemPath(), "*", operation == FileTreeOperation.Recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly))
 			{
 				if (ExecContext != null)
 					ExecContext.ThrowOnAborted();
-				foreach (string pattern in patterns)
-					if (Regex.IsMatch(Path.GetFileName(path), "^" + Regex.Escape(pattern.Trim()).Replace(@"\*", ".*").Replace(@"\?", ".") + "$", RegexOptions.IgnoreCase))
-					{
-						paths.Add(path);
-						break;
-					}
+				if (Matches(path, patternList))
+					paths.Add(path);
 			}
-			paths.Sort(StringComparer.OrdinalIgnoreCase);
-			UrlList files = new UrlList();
-			foreach (string path in paths)
-				files.Add(new Url(path));
-			return files;
+			return ToSortedUrls(paths);
 		}
 
 		public byte[] ReadBytesFromDisk(IUrl url)
@@ -105,6 +93,9 @@ namespace TELTATRO.CoreKit
 			File.Copy(from.ToFileSystemPath(), to.ToFileSystemPath(), true);
 		}
 
+		/// <summary>
+		/// A stream to read the file; the caller disposes it.
+		/// </summary>
 		public Stream MapFile(IUrl url)
 		{
 			return File.OpenRead(url.ToFileSystemPath());
@@ -177,11 +168,7 @@ namespace TELTATRO.CoreKit
 			foreach (string path in Directory.GetDirectories(folder.ToFileSystemPath(), "*", operation == FileTreeOperation.Recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly))
 				if (Matches(path, patternList) && !IsExcluded(path))
 					paths.Add(path);
-			paths.Sort(StringComparer.OrdinalIgnoreCase);
-			UrlList folders = new UrlList();
-			foreach (string path in paths)
-				folders.Add(new Url(path));
-			return folders;
+			return ToSortedUrls(paths);
 		}
 
 		/// <summary>
@@ -199,6 +186,15 @@ namespace TELTATRO.CoreKit
 		private bool IsExcluded(string path)
 		{
 			return (mExcludeFilter != null && Matches(path, mExcludeFilter)) || (mExcludeFilter2 != null && Matches(path, mExcludeFilter2));
+		}
+
+		private static UrlList ToSortedUrls(List<string> paths)
+		{
+			paths.Sort(StringComparer.OrdinalIgnoreCase);
+			UrlList urls = new UrlList();
+			foreach (string path in paths)
+				urls.Add(new Url(path));
+			return urls;
 		}
 
 		private static bool Matches(string path, string patternList)

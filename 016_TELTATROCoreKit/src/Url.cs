@@ -157,7 +157,7 @@ namespace TELTATRO.CoreKit
 
 		public IUrl AddFile(string fileName)
 		{
-			return new Url(mText.TrimEnd('/', '\\') + "/" + fileName);
+			return new Url(this, fileName, null);
 		}
 
 		/// <summary>

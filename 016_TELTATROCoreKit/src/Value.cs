@@ -15,9 +15,6 @@ namespace TELTATRO.CoreKit
 		}
 
 		/// <summary>
-		/// The date in the text, or def when the text is not a date.
-		/// </summary>
-		/// <summary>
 		/// A bool, or the text "true"/"1" in any case; false for anything else and for null.
 		/// </summary>
 		public static bool GetBooleanValue(object value)
@@ -28,6 +25,9 @@ namespace TELTATRO.CoreKit
 			return string.Equals(text, "true", StringComparison.OrdinalIgnoreCase) || text == "1";
 		}
 
+		/// <summary>
+		/// The date in the text, or def when the text is not a date.
+		/// </summary>
 		public static DateTime GetDateTimeValue(string value, DateTime def)
 		{
 			DateTime result;

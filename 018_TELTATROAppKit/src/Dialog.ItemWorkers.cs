@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
-using System.Threading;
 using System.Windows.Forms;
 
 using TELTATRO.CoreKit;
@@ -68,11 +67,7 @@ namespace TELTATRO.AppKit
 				if (!IsDisposed)
 					OnUpdateUI(null);
 			};
-			// The worker reports back on this dialog's thread (see ThreadProgressDialog).
-			SynchronizationContext previous = SynchronizationContext.Current;
-			SynchronizationContext.SetSynchronizationContext(new ThreadProgressDialog.DialogSynchronizationContext(this));
-			worker.RunWorkerAsync();
-			SynchronizationContext.SetSynchronizationContext(previous);
+			ThreadProgressDialog.DialogSynchronizationContext.RunWorkerAsync(worker, this);
 		}
 
 		/// <summary>

@@ -260,9 +260,18 @@ namespace TELTATRO.AppKit
 		}
 
 		/// <summary>
-		/// The user closes the dialog without accepting; Cancel keeps it open.
+		/// The user closes the dialog without accepting; Cancel keeps it open. While the background
+		/// thread runs, its work is told to stop (ExecContext.Abort) and the dialog stays open until
+		/// the thread has ended.
 		/// </summary>
-		protected virtual void OnCancelDialog(CancelEventArgs e) { }
+		protected virtual void OnCancelDialog(CancelEventArgs e)
+		{
+			if (mBackgroundThread != null)
+			{
+				ExecContext.Abort();
+				e.Cancel = true;
+			}
+		}
 
 		protected virtual void LoadFromPropertyBag(PropertyBag bag)
 		{

@@ -49,22 +49,6 @@ namespace TELTATRO.AppKit
 		{
 			get { return mRedoStack.Count > 0; }
 		}
-
-		/// <summary>
-		/// The operation the next Undo takes back; null when there is none.
-		/// </summary>
-		public Operation UndoOperation
-		{
-			get { return CanUndo ? mUndoStack[mUndoStack.Count - 1] : null; }
-		}
-
-		/// <summary>
-		/// The operation the next Redo does again; null when there is none.
-		/// </summary>
-		public Operation RedoOperation
-		{
-			get { return CanRedo ? mRedoStack[mRedoStack.Count - 1] : null; }
-		}
 		#endregion
 
 		#region Public Functions

@@ -81,12 +81,7 @@ namespace TELTATRO.AppKit
 				if (!IsDisposed && DialogResult != DialogResult.Cancel)
 					CloseDialog(a.Cancelled ? DialogResult.Cancel : a.Error != null ? DialogResult.Abort : DialogResult.OK);
 			};
-			// The worker reports back through the calling thread's context; Mono's Windows Forms context
-			// posts to the process's first UI thread, so this dialog gives it its own.
-			SynchronizationContext previous = SynchronizationContext.Current;
-			SynchronizationContext.SetSynchronizationContext(new DialogSynchronizationContext(this));
-			mBackgroundWorker.RunWorkerAsync();
-			SynchronizationContext.SetSynchronizationContext(previous);
+			DialogSynchronizationContext.RunWorkerAsync(mBackgroundWorker, this);
 		}
 
 		protected override void OnCancelDialog(CancelEventArgs e)
@@ -118,6 +113,19 @@ namespace TELTATRO.AppKit
 			public override SynchronizationContext CreateCopy()
 			{
 				return new DialogSynchronizationContext(mControl);
+			}
+
+			/// <summary>
+			/// Starts the worker so that it reports back on the control's thread. The worker reports
+			/// through the calling thread's context; Mono's Windows Forms context posts to the
+			/// process's first UI thread, so the control gives it its own.
+			/// </summary>
+			public static void RunWorkerAsync(BackgroundWorker worker, Control control)
+			{
+				SynchronizationContext previous = SynchronizationContext.Current;
+				SynchronizationContext.SetSynchronizationContext(new DialogSynchronizationContext(control));
+				worker.RunWorkerAsync();
+				SynchronizationContext.SetSynchronizationContext(previous);
 			}
 		}
 		#endregion

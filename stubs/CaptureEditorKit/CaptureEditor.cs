@@ -6,13 +6,13 @@
 // page (no XPS renderer). Edit > Copy and File > Send to Clipboard put the image on the pasteboard;
 // a capture never saved or changed asks to be saved.
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 
 using TELTATRO.AppKit;
 using TELTATRO.CoreKit;
+using TELTATRO.MoviePlayerKit;
 
 namespace TELTATRO.CaptureEditorKit
 {
@@ -78,7 +78,7 @@ namespace TELTATRO.CaptureEditorKit
 				Net3BridgeClient.Bridge.SaveImage(mImage, CurrentUrl, null);
 			else
 				using (Bitmap copy = new Bitmap(mImage))
-					copy.Save(path, GetFormat(CurrentUrl.Extension));
+					copy.Save(path, ImageShape.GetImageFormat(CurrentUrl.Extension));
 			if (mDocument != null)
 				mDocument.Save(FileSystem.Shared.GetFilePropertyFile(CurrentUrl).ToFileSystemPath());
 			mSavedChanges = OperationManager.Changes;
@@ -166,27 +166,6 @@ namespace TELTATRO.CaptureEditorKit
 				mImage = null;
 			}
 			base.Dispose(disposing);
-		}
-		#endregion
-
-		#region Helper Functions
-		private static ImageFormat GetFormat(string extension)
-		{
-			switch ((extension ?? "").ToLowerInvariant())
-			{
-				case "jpg":
-				case "jpeg":
-					return ImageFormat.Jpeg;
-				case "bmp":
-					return ImageFormat.Bmp;
-				case "gif":
-					return ImageFormat.Gif;
-				case "tif":
-				case "tiff":
-					return ImageFormat.Tiff;
-				default:
-					return ImageFormat.Png;
-			}
 		}
 		#endregion
 	}

@@ -51,16 +51,14 @@ namespace TELTATRO.CaptureEditorKit
 
 		internal void Undo()
 		{
-			Operation op = mCaptureEditor.OperationManager.UndoOperation;
 			mCaptureEditor.OperationManager.Undo();
-			ApplySelection(op.SelectionAfterUndo);
+			ApplySelection(mCaptureEditor.OperationManager.LastOperation.SelectionAfterUndo);
 		}
 
 		internal void Redo()
 		{
-			Operation op = mCaptureEditor.OperationManager.RedoOperation;
 			mCaptureEditor.OperationManager.Redo();
-			ApplySelection(op.SelectionAfterDo);
+			ApplySelection(mCaptureEditor.OperationManager.LastOperation.SelectionAfterDo);
 		}
 		#endregion
 

@@ -70,28 +70,29 @@ namespace TELTATRO.MoviePlayerKit
 				}
 				return;
 			}
-			ImageFormat format;
-			switch (url.Extension.ToLowerInvariant())
+			bitmap.Save(url.ToFileSystemPath(), GetImageFormat(url.Extension));
+		}
+
+		/// <summary>
+		/// The format a file of the extension is written in: png for any it does not name.
+		/// </summary>
+		public static ImageFormat GetImageFormat(string extension)
+		{
+			switch ((extension ?? "").ToLowerInvariant())
 			{
 				case "jpg":
 				case "jpeg":
-					format = ImageFormat.Jpeg;
-					break;
+					return ImageFormat.Jpeg;
 				case "bmp":
-					format = ImageFormat.Bmp;
-					break;
+					return ImageFormat.Bmp;
 				case "gif":
-					format = ImageFormat.Gif;
-					break;
+					return ImageFormat.Gif;
 				case "tif":
 				case "tiff":
-					format = ImageFormat.Tiff;
-					break;
+					return ImageFormat.Tiff;
 				default:
-					format = ImageFormat.Png;
-					break;
+					return ImageFormat.Png;
 			}
-			bitmap.Save(url.ToFileSystemPath(), format);
 		}
 
 		public void Dispose()
