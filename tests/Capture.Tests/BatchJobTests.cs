@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -28,8 +27,7 @@ namespace TELTATRO.Capture.Tests
 		{
 			string folder = UiTestHelper.UseTempCommonFolder(), output = Path.Combine(folder, "out"), job = Path.Combine(folder, "job.cajob");
 			foreach (string name in new[] { "a.png", "b.jpg" })
-				using (Bitmap b = new Bitmap(40, 30))
-					b.Save(Path.Combine(folder, name), ImageFormat.Png);
+				UiTestHelper.SavePlainImage(Path.Combine(folder, name), 40, 30, Color.White);
 			File.WriteAllText(Path.Combine(folder, "p.capro"), "<CaptureProfile ExportFormat=\"bmp\"/>");
 			Task<int> main;
 			CaptureMdiEditor editor = MainWindowTests.Start(out main);

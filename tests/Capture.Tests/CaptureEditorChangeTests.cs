@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -40,24 +39,10 @@ namespace TELTATRO.Capture.Tests
 		/// </summary>
 		private CaptureEditor Open(CaptureMdiEditor editor, string overlay)
 		{
-			string path = Path.Combine(mFolder, "shot.png");
-			using (Bitmap b = new Bitmap(300, 200))
-				b.Save(path, ImageFormat.Png);
+			string path = UiTestHelper.SavePlainImage(Path.Combine(mFolder, "shot.png"), 300, 200, Color.White);
 			if (overlay != null)
 				File.WriteAllText(path + ".props", "<fileProperties>" + overlay + "</fileProperties>");
 			return UiTestHelper.OnUi(editor, () => (CaptureEditor)editor.OpenContainedEditor(new Url(path)));
-		}
-
-		private static ToolStripMenuItem Item(MdiEditor e, string menu, string title)
-		{
-			ToolStripMenuItem top = e.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(m => m.Text == menu);
-			Command.UpdateItems(top.DropDownItems);
-			return top.DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text.Replace("&", "") == title);
-		}
-
-		private static void Click(MdiEditor e, string menu, string title)
-		{
-			UiTestHelper.OnUi(e, () => Item(e, menu, title).PerformClick());
 		}
 
 		private static string Overlay(CaptureEditor capture)
@@ -70,9 +55,9 @@ namespace TELTATRO.Capture.Tests
 		/// </summary>
 		private static void UndoRedo(CaptureMdiEditor editor, CaptureEditor capture, string before, string after)
 		{
-			Click(editor, "&Edit", "Undo");
+			MainWindowTests.Click(editor, "&Edit", "Undo");
 			Assert.Equal(before, Overlay(capture));
-			Click(editor, "&Edit", "Redo");
+			MainWindowTests.Click(editor, "&Edit", "Redo");
 			Assert.Equal(after, Overlay(capture));
 		}
 
@@ -162,7 +147,7 @@ namespace TELTATRO.Capture.Tests
 			Task<int> main;
 			CaptureMdiEditor editor = MainWindowTests.Start(out main);
 			CaptureEditor capture = Open(editor, before);
-			IAsyncResult click = editor.BeginInvoke(new Action(() => Item(editor, "&File", "Import Profile...").PerformClick()));
+			IAsyncResult click = MainWindowTests.ClickLater(editor, "&File", "Import Profile...");
 			Form dialog = null;
 			Assert.True(UiTestHelper.WaitUntil(() => (dialog = UiTestHelper.OpenForms().FirstOrDefault(f => f.Visible && f.InvokeRequired && f.Text == "Import Profile")) != null));
 			UiTestHelper.OnUi(dialog, () =>
@@ -178,7 +163,7 @@ namespace TELTATRO.Capture.Tests
 				+ "<note x=\"5\" y=\"5\" width=\"9\" height=\"9\" /><rect x=\"1\" y=\"2\" width=\"3\" height=\"4\" Profile=\"" + url + "\" /></ImageOverlay>";
 			Assert.Equal(after, Overlay(capture));
 			UndoRedo(editor, capture, before, after);
-			Click(editor, "&File", "Save");
+			MainWindowTests.Click(editor, "&File", "Save");
 			XmlDocument saved = new XmlDocument();
 			saved.Load(Path.Combine(mFolder, "shot.png.props"));
 			Assert.Equal(after, saved.DocumentElement.SelectSingleNode("ImageOverlay").OuterXml);
@@ -210,13 +195,13 @@ namespace TELTATRO.Capture.Tests
 			CaptureMdiEditor editor = MainWindowTests.Start(out main);
 			CaptureEditor capture = Open(editor, before);
 			CaptureEditorPaneView pane = capture.CaptureEditorPaneView;
-			Click(editor, "&Insert", "Layer");
+			MainWindowTests.Click(editor, "&Insert", "Layer");
 			Assert.Equal(after, Overlay(capture));
 			Assert.Equal("Layer", UiTestHelper.OnUi(pane, () => pane.Shapes.XmlSource.Name));
-			Click(editor, "&Edit", "Undo");
+			MainWindowTests.Click(editor, "&Edit", "Undo");
 			Assert.Equal(before, Overlay(capture));
 			Assert.Equal("ImageOverlay", UiTestHelper.OnUi(pane, () => pane.Shapes.XmlSource.Name));
-			Click(editor, "&Edit", "Redo");
+			MainWindowTests.Click(editor, "&Edit", "Redo");
 			Assert.Equal(after, Overlay(capture));
 			Assert.Equal("Layer", UiTestHelper.OnUi(pane, () => pane.Shapes.XmlSource.Name));
 			MainWindowTests.Exit();

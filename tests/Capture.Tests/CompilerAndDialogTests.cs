@@ -122,9 +122,7 @@ namespace TELTATRO.Capture.Tests
 		/// </summary>
 		private static ToolStripMenuItem GridItem(CaptureMdiEditor e, string title)
 		{
-			ToolStripMenuItem view = e.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(m => m.Text == "&View");
-			Command.UpdateItems(view.DropDownItems);
-			ToolStripMenuItem grid = view.DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text == "Grid");
+			ToolStripMenuItem grid = MainWindowTests.Item(e, "&View", "Grid");
 			Command.UpdateItems(grid.DropDownItems);
 			return grid.DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text.Replace("&", "") == title);
 		}

@@ -65,11 +65,6 @@ namespace TELTATRO.Capture.Tests
 			return Entries(target);
 		}
 
-		private static void ClickOn(Form form, string name)
-		{
-			UiTestHelper.OnUi(form, () => UiTestHelper.Find<Button>(form, name).PerformClick());
-		}
-
 		/// <summary>
 		/// An editor outside the main window that records what it is asked to open.
 		/// </summary>
@@ -111,7 +106,7 @@ namespace TELTATRO.Capture.Tests
 				Assert.Equal(Path.Combine(mWork, "proj", "proj.arp"), box.Text);
 				box.Text = target;
 			});
-			ClickOn(dialog, "mOK");
+			LicenseStartTests.Click(dialog, "mOK");
 			Assert.True(UiTestHelper.Done(run));
 			Assert.Equal(new[] { "A/a.xml", "B/C/c.png", "notes.txt", "proj.flprj" }, Entries(target));
 		}
@@ -195,7 +190,7 @@ namespace TELTATRO.Capture.Tests
 				UiTestHelper.Find<TextBox>(dialog, "mPackage").Text = package;
 				UiTestHelper.Find<TextBox>(dialog, "mFolder").Text = target;
 			});
-			ClickOn(dialog, "mOK");
+			LicenseStartTests.Click(dialog, "mOK");
 			Assert.True(UiTestHelper.Done(run));
 			Assert.Equal(new[] { "B/C/c.png", "E/a.xml", "proj.flprj" }, Tree(target));
 			Assert.Equal(new Url(Path.Combine(target, "proj.flprj")), editor.Opened.Single());

@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -43,9 +42,7 @@ namespace TELTATRO.Capture.Tests
 		{
 			Task<int> main;
 			CaptureMdiEditor editor = MainWindowTests.Start(out main);
-			string path = Path.Combine(UiTestHelper.UseTempCommonFolder(), "shot.png");
-			using (Bitmap b = new Bitmap(40, 30))
-				b.Save(path, ImageFormat.Png);
+			string path = UiTestHelper.SavePlainImage(Path.Combine(UiTestHelper.UseTempCommonFolder(), "shot.png"), 40, 30, Color.White);
 			File.WriteAllText(path + ".props", "<fileProperties><ImageOverlay>" +
 				"<Rectangle Text=\"This sentense has a mispelt word\" /><Rectangle Text=\"\" />" +
 				"<Rectangle Text=\"A sentense again\" /></ImageOverlay></fileProperties>");
@@ -54,7 +51,7 @@ namespace TELTATRO.Capture.Tests
 			UiTestHelper.OnUi(editor, () =>
 			{
 				capture = Assert.IsType<CaptureEditor>(editor.OpenContainedEditor(new Url(path)));
-				Item(editor, "&Tools", "Spell Check").PerformClick();
+				MainWindowTests.Item(editor, "&Tools", "Spell Check").PerformClick();
 				list = UiTestHelper.Find<ListView>(editor.PaneDock.FindPane("SpellCheck"), "mList");
 				Assert.Equal(new[] { "sentense", "mispelt" }, Words(list));
 				Assert.StartsWith("sentence", list.Items[0].SubItems[1].Text);
@@ -64,14 +61,14 @@ namespace TELTATRO.Capture.Tests
 				Assert.Equal(new[] { "mispelt" }, Words(list));
 				Assert.Equal("sentense", Root(capture).GetAttribute("ignoredWords"));
 				Assert.DoesNotContain("sentense", (SpellErrorList)capture.CaptureEditorPaneView.Shapes.ElementAt(2).SpellErrors);
-				Item(editor, "&Edit", "Undo").PerformClick();
+				MainWindowTests.Item(editor, "&Edit", "Undo").PerformClick();
 				Assert.False(Root(capture).HasAttribute("ignoredWords"));
 			});
 			Assert.True(UiTestHelper.WaitUntil(() => UiTestHelper.OnUi(editor, () => Words(list).Length == 2)), "undo did not bring the word back");
 			UiTestHelper.OnUi(editor, () =>
 			{
 				Assert.Equal(new[] { "sentense", "mispelt" }, Words(list));
-				Item(editor, "&Edit", "Redo").PerformClick();
+				MainWindowTests.Item(editor, "&Edit", "Redo").PerformClick();
 				Assert.Equal("sentense", Root(capture).GetAttribute("ignoredWords"));
 			});
 			Assert.True(UiTestHelper.WaitUntil(() => UiTestHelper.OnUi(editor, () => Words(list).Length == 1)), "redo did not ignore the word again");
@@ -88,16 +85,6 @@ namespace TELTATRO.Capture.Tests
 		private static XmlElement Root(CaptureEditor capture)
 		{
 			return (XmlElement)capture.CaptureEditorPaneView.Root;
-		}
-
-		/// <summary>
-		/// The menu's item of that title (without '&amp;'), after the menu's update pass.
-		/// </summary>
-		private static ToolStripMenuItem Item(MdiEditor e, string menu, string title)
-		{
-			ToolStripMenuItem top = e.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(m => m.Text == menu);
-			Command.UpdateItems(top.DropDownItems);
-			return top.DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text.Replace("&", "") == title);
 		}
 		#endregion
 	}
