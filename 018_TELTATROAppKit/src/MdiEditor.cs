@@ -179,6 +179,9 @@ namespace TELTATRO.AppKit
 				foreach (Editor editor in ContainedEditors)
 					if (!e.Cancel && !QuerySave(editor))
 						e.Cancel = true;
+				foreach (Pane pane in mPanes)
+					if (!e.Cancel && pane.View is Editor && !QuerySave((Editor)pane.View))
+						e.Cancel = true;
 			};
 			mForm.FormClosed += delegate
 			{
@@ -230,7 +233,7 @@ namespace TELTATRO.AppKit
 				editor.Init();
 				editor.Open(url);
 				page.Text = editor.ComputeTitle();
-				mDocuments.SelectedTab = page;
+				ShowDocument(page);
 				return editor;
 			}
 			catch (Exception e)
@@ -618,6 +621,13 @@ namespace TELTATRO.AppKit
 					cc.Aborted = true;
 					return true;
 				}
+				// Mono's TabControl fails when the removed page holds the focus, and shows no page once
+				// the selected one is gone: the focus leaves the page, and the page that takes its place
+				// is selected first.
+				int index = mDocuments.SelectedIndex;
+				mDocuments.Focus();
+				if (mDocuments.TabCount > 1)
+					mDocuments.SelectedIndex = index + 1 < mDocuments.TabCount ? index + 1 : index - 1;
 				mDocuments.TabPages.Remove(page);
 				page.Dispose();
 			}
@@ -654,7 +664,7 @@ namespace TELTATRO.AppKit
 		{
 			foreach (TabPage page in mDocuments.TabPages)
 				if (page.Controls.Contains(editor))
-					mDocuments.SelectedTab = page;
+					ShowDocument(page);
 			DialogResult result = editor.SaveBeforeClose();
 			return result != DialogResult.Cancel && (result != DialogResult.Yes || editor.Save());
 		}
@@ -674,7 +684,7 @@ namespace TELTATRO.AppKit
 			foreach (TabPage page in mDocuments.TabPages)
 			{
 				TabPage target = page;
-				ToolStripMenuItem item = new ToolStripMenuItem(string.Format("&{0} {1}", n + 1, page.Text), null, delegate { mDocuments.SelectedTab = target; });
+				ToolStripMenuItem item = new ToolStripMenuItem(string.Format("&{0} {1}", n + 1, page.Text), null, delegate { ShowDocument(target); });
 				item.Checked = n++ == mDocuments.SelectedIndex;
 				menu.DropDownItems.Add(item);
 			}
@@ -690,6 +700,15 @@ namespace TELTATRO.AppKit
 				return;
 			ribbon.Dock = DockStyle.Top;
 			mForm.Controls.Add(ribbon);
+		}
+
+		/// <summary>
+		/// Selects the document and brings the documents before a pane that fills the window.
+		/// </summary>
+		private void ShowDocument(TabPage page)
+		{
+			mDocuments.SelectedTab = page;
+			mDocuments.BringToFront();
 		}
 
 		private void RestoreWindow()

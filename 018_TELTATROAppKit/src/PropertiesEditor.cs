@@ -131,11 +131,12 @@ namespace TELTATRO.AppKit
 		}
 
 		/// <summary>
-		/// File ▸ Save, sent to the focused pane's editor, saves the document.
+		/// File ▸ Save, sent to the focused pane's editor, saves the document (a document's editor is
+		/// saved by the main window, which renames its tab).
 		/// </summary>
 		public override bool OnCommand(CommandContext cc)
 		{
-			if (cc.Command is FileSaveCommand)
+			if (cc.Command is FileSaveCommand && ((IPaneView)this).Pane != null)
 			{
 				if (!cc.InUpdate)
 					Save();

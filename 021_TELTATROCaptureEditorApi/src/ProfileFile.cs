@@ -122,7 +122,7 @@ namespace TELTATRO.CaptureEditorApi
 				foreach (XmlAttribute attribute in overlay.Attributes)
 					state.Attributes.Add((XmlAttribute)attribute.CloneNode(true));
 				foreach (XmlNode child in overlay.ChildNodes)
-					state.Children.Add(child.CloneNode(true));
+					state.Children.Add(child);
 			}
 
 			foreach (XmlAttribute attribute in mDocument.DocumentElement.Attributes)
@@ -148,7 +148,8 @@ namespace TELTATRO.CaptureEditorApi
 		}
 
 		/// <summary>
-		/// Puts back the attributes and children an ApplyTo replaced, on the same overlay node.
+		/// Puts back the attributes and the very children an ApplyTo replaced, on the same overlay
+		/// node, so that the changes made before it still find their nodes.
 		/// </summary>
 		public static void UndoApplyTo(XmlNode imageOverlay, ProfileApplicationState state)
 		{
@@ -158,7 +159,7 @@ namespace TELTATRO.CaptureEditorApi
 			foreach (XmlAttribute attribute in state.Attributes)
 				imageOverlay.Attributes.Append((XmlAttribute)attribute.CloneNode(true));
 			foreach (XmlNode child in state.Children)
-				imageOverlay.AppendChild(child.CloneNode(true));
+				imageOverlay.AppendChild(child);
 		}
 
 		/// <summary>

@@ -203,16 +203,20 @@ namespace TELTATRO.CaptureEditorKit
 		}
 
 		/// <summary>
-		/// Rebuilds the shape model from the root: its child elements are the shapes.
+		/// Rebuilds the shape model from the root: its child elements are the shapes. A layer that
+		/// held the current shapes still does, so that earlier changes find their shapes there.
 		/// </summary>
 		private void Reload()
 		{
 			if (mRoot == null && mCaptureEditor.Document != null && mCaptureEditor.Document.DocumentElement != null)
 				mRoot = mCaptureEditor.Document.DocumentElement.SelectSingleNode("ImageOverlay");
+			XmlNode current = mShapes.XmlSource;
 			mShapes.Dispose();
 			mShapes = new ShapeCollection(mRoot);
 			mRootShapes = mShapes;
 			mCollections = mRoot == null ? null : new LayerCollection(mRoot);
+			if (mCollections != null)
+				mShapes = mCollections.FirstOrDefault(layer => layer.XmlSource == current) ?? mShapes;
 			Invalidate();
 		}
 		#endregion

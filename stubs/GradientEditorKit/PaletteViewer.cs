@@ -1,7 +1,7 @@
 // Stand-in for the palette viewer pane (TELTATRO.GradientEditorKit), a subsystem: it lists the
 // gradients of the open palette with their previews, makes an empty palette on
 // FileNewPaletteCommand, inserts (Edit ▸ Paste) and removes (Edit ▸ Delete) gradients as undoable
-// operations, and saves the palette.
+// operations, and saves the palette, asking first before a new palette or the exit drops changes.
 using System.Windows.Forms;
 using System.Xml;
 
@@ -22,6 +22,7 @@ namespace TELTATRO.GradientEditorKit
 		private readonly ImageList mImages = new ImageList();
 		private readonly ToolStrip mToolStrip = new ToolStrip();
 		private PreviewShapeType mPreviewShape = PreviewShapeType.Square;
+		private int mSavedChanges = 0;
 		#endregion
 
 		#region Constructors
@@ -87,11 +88,16 @@ namespace TELTATRO.GradientEditorKit
 		{
 			if (cc.Command is FileNewPaletteCommand)
 			{
-				if (!cc.InUpdate)
+				if (cc.InUpdate)
+					return true;
+				DialogResult result = SaveBeforeClose();
+				if (result == DialogResult.Cancel || (result == DialogResult.Yes && !Save()))
 				{
-					CurrentUrl = null;
-					ShowPalette(new PaletteFile());
+					cc.Aborted = true;
+					return true;
 				}
+				CurrentUrl = null;
+				ShowPalette(new PaletteFile());
 				return true;
 			}
 			if (cc.Command is FileSaveCommand)
@@ -125,7 +131,19 @@ namespace TELTATRO.GradientEditorKit
 			if (CurrentUrl == null && !AskForSaveUrl(null))
 				return false;
 			PaletteFile.Save(CurrentUrl);
+			mSavedChanges = OperationManager.Changes;
 			return true;
+		}
+
+		/// <summary>
+		/// A palette changed since it was opened, made or saved asks to be saved.
+		/// </summary>
+		public override DialogResult SaveBeforeClose()
+		{
+			if (OperationManager.Changes == mSavedChanges)
+				return DialogResult.No;
+			UA.Format("Do you want to save the changes to {0}?", ComputeTitle());
+			return UA.ConfirmYesNoCancel();
 		}
 		#endregion
 
@@ -239,6 +257,7 @@ namespace TELTATRO.GradientEditorKit
 		{
 			PaletteFile = palette;
 			OperationManager = new OperationManager();
+			mSavedChanges = 0;
 			Fill();
 		}
 

@@ -1,6 +1,7 @@
 // Stand-in for the shape engine of TELTATRO.MoviePlayerKit (shapes drawn over a capture): a shape
 // is its XML node (with its rectangle) and its place in a ShapeCollection; nothing is drawn.
 using System.Drawing;
+using System.Runtime.CompilerServices;
 using System.Xml;
 
 namespace TELTATRO.MoviePlayerKit
@@ -8,6 +9,7 @@ namespace TELTATRO.MoviePlayerKit
 	public partial class Shape
 	{
 		#region Local Data
+		private static readonly ConditionalWeakTable<XmlNode, Shape> smShapes = new ConditionalWeakTable<XmlNode, Shape>();
 		private readonly XmlNode mXmlSource;
 		private ShapeCollection mOwner;
 		#endregion
@@ -65,6 +67,15 @@ namespace TELTATRO.MoviePlayerKit
 		#endregion
 
 		#region Public Functions
+		/// <summary>
+		/// The one shape of the node, so that a model built again from the XML holds the shapes
+		/// that earlier changes name.
+		/// </summary>
+		internal static Shape Of(XmlNode xmlSource)
+		{
+			return smShapes.GetValue(xmlSource, node => new Shape(node));
+		}
+
 		/// <summary>
 		/// Takes the shape out of its collection; the XML is left alone.
 		/// </summary>

@@ -18,7 +18,8 @@ namespace TELTATRO.MoviePlayerKit
 
 		#region Constructors
 		/// <summary>
-		/// The shapes of a layer node: one for each of its child elements.
+		/// The shapes of a layer node: one for each of its child elements but a profile's print
+		/// settings (medium).
 		/// </summary>
 		public ShapeCollection(XmlNode xmlSource)
 		{
@@ -27,8 +28,8 @@ namespace TELTATRO.MoviePlayerKit
 			{
 				foreach (XmlNode child in xmlSource.ChildNodes)
 				{
-					if (child is XmlElement)
-						Insert(mShapes.Count, new Shape(child));
+					if (child is XmlElement && child.Name != "medium")
+						Insert(mShapes.Count, Shape.Of(child));
 				}
 			}
 		}

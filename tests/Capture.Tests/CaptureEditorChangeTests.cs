@@ -122,6 +122,23 @@ namespace TELTATRO.Capture.Tests
 			}
 		}
 
+		/// <summary>
+		/// File ▸ Import Profile, naming the profile in its dialog.
+		/// </summary>
+		private static void ImportProfile(CaptureMdiEditor editor, string profile)
+		{
+			IAsyncResult click = MainWindowTests.ClickLater(editor, "&File", "Import Profile...");
+			Form dialog = null;
+			Assert.True(UiTestHelper.WaitUntil(() => (dialog = UiTestHelper.OpenForms().FirstOrDefault(f => f.Visible && f.InvokeRequired && f.Text == "Import Profile")) != null));
+			UiTestHelper.OnUi(dialog, () =>
+			{
+				Control[] all = dialog.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).ToArray();
+				all.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = profile;
+				all.OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+			});
+			Assert.True(click.AsyncWaitHandle.WaitOne(20000), "Import Profile did not return");
+		}
+
 		[DllImport("libX11.so.6")]
 		private static extern IntPtr XOpenDisplay(string name);
 
@@ -147,16 +164,7 @@ namespace TELTATRO.Capture.Tests
 			Task<int> main;
 			CaptureMdiEditor editor = MainWindowTests.Start(out main);
 			CaptureEditor capture = Open(editor, before);
-			IAsyncResult click = MainWindowTests.ClickLater(editor, "&File", "Import Profile...");
-			Form dialog = null;
-			Assert.True(UiTestHelper.WaitUntil(() => (dialog = UiTestHelper.OpenForms().FirstOrDefault(f => f.Visible && f.InvokeRequired && f.Text == "Import Profile")) != null));
-			UiTestHelper.OnUi(dialog, () =>
-			{
-				Control[] all = dialog.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).ToArray();
-				all.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = profile;
-				all.OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
-			});
-			Assert.True(click.AsyncWaitHandle.WaitOne(20000), "Import Profile did not return");
+			ImportProfile(editor, profile);
 			string url = new Url(profile).ToString();
 			string hash = UiTestHelper.OnUi(editor, () => { ProfileFile p = new ProfileFile(); p.Load(new Url(profile)); return p.ComputeHash(); });
 			string after = "<ImageOverlay ExportFormat=\"bmp\" Profile=\"" + url + "\" ProfileHash=\"" + hash + "\">"
@@ -209,7 +217,7 @@ namespace TELTATRO.Capture.Tests
 		}
 
 		[Fact]
-		public void DraggingAShapeOntoAnotherInItsLayerMovesItAndUndoPutsItBackInTheLayer()
+		public void DraggingAShapeOntoAnotherInItsLayerMovesItAndUndoPutsItBackInTheLayerPastAnUndoneImport()
 		{
 			const string before = "<ImageOverlay><n /><Layer><a x=\"20\" y=\"20\" width=\"60\" height=\"40\" />"
 				+ "<b x=\"20\" y=\"80\" width=\"60\" height=\"40\" /><c x=\"20\" y=\"140\" width=\"60\" height=\"40\" /></Layer></ImageOverlay>";
@@ -221,7 +229,14 @@ namespace TELTATRO.Capture.Tests
 			Drag(On(capture, "a"), On(capture, "a", 0.8), On(capture, "c", 0.5, 0.8));
 			Assert.True(UiTestHelper.WaitUntil(() => Overlay(capture) == after), Overlay(capture));
 			Thread.Sleep(1000);
+			// An undone import gives back the overlay's own nodes and shapes, which the move's undo and redo then move.
+			string profile = Path.Combine(mFolder, "p.capro");
+			File.WriteAllText(profile, "<CaptureProfile />");
+			ImportProfile(editor, profile);
+			MainWindowTests.Click(editor, "&Edit", "Undo");
 			UndoRedo(editor, capture, before, after);
+			CaptureEditorPaneView pane = capture.CaptureEditorPaneView;
+			Assert.Equal("b c a", UiTestHelper.OnUi(pane, () => string.Join(" ", pane.Shapes.Select(s => s.XmlSource.Name))));
 			MainWindowTests.Exit();
 			Assert.Equal(0, UiTestHelper.Done(main));
 		}

@@ -105,6 +105,30 @@ namespace TELTATRO.Capture.Tests
 		}
 
 		[Fact]
+		public void ClosingAFocusedBatchJobKeepsTheWindowAndExitAsksForAChangedPane()
+		{
+			Task<int> main;
+			CaptureMdiEditor editor = Start(out main);
+			using (MessageSink sink = new MessageSink { Answer = m => DialogResult.Cancel })
+			{
+				UiTestHelper.OnUi(editor, () =>
+				{
+					Item(editor, "&File", "New Batch Job...").PerformClick();
+					Assert.True(UiTestHelper.Find<TextBox>(editor.ActiveEditor, "sync_attribute_Folder").Focus());
+					Item(editor, "&File", "Close").PerformClick();
+					Assert.Empty(editor.ContainedEditors);
+					Item(editor, "&View", "Profiles Editor").PerformClick();
+					UiTestHelper.Find<CheckBox>(editor.PaneDock.FindPane("ProfileEditor"), "sync_attribute_EnableGrayScaleFormat").Checked = true;
+					Item(editor, "&File", "Exit").PerformClick();
+					Assert.True(editor.HostForm.Visible);
+				});
+				Assert.Equal(new[] { "Do you want to save the changes to Default.capro?" }, sink.Messages);
+			}
+			Exit();
+			Assert.Equal(0, UiTestHelper.Done(main));
+		}
+
+		[Fact]
 		public void CopyThenPasteOfACaptureOpensItAsANewDocument()
 		{
 			string path = RedImage();
