@@ -4,6 +4,8 @@
 # build.sh start  starts the stand-in activation server and the program
 # build.sh uninstall  runs the uninstall example (examples/UninstallExample) against the stand-in server
 set -euo pipefail
+# The files named to start are the caller's: made absolute before the cd into the repository.
+files=(); for f in "${@:2}"; do files+=("$(realpath -m -- "$f")"); done
 cd "$(dirname "$0")"
 # Builds the SSCE spelling engine's stand-in (stubs/SSCE) over libhunspell; Capture.csproj copies it
 # beside the program.
@@ -53,7 +55,7 @@ start)
 	start_server
 	trap 'kill $server 2>/dev/null; rm -f "$log" bin/Debug/net48/Capture.local.config' EXIT
 	local_config bin/Debug/net48/Capture.local.config
-	mono bin/Debug/net48/Capture.exe "${@:2}"
+	mono bin/Debug/net48/Capture.exe "${files[@]}"
 	;;
 uninstall)
 	# The installer host's part of uninstalling: the example calls Uninstall on the program's

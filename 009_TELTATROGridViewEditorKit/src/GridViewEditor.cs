@@ -195,13 +195,13 @@ namespace TELTATRO.GridViewEditorKit
 		}
 
 		/// <summary>
-		/// Rows marked Deleted are shown grey.
+		/// Rows marked Deleted are shown grey (a dark grey, readable on the cells' DarkGray).
 		/// </summary>
 		public virtual void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
 		{
 			XmlElement node = e.RowIndex >= 0 ? mGridView.Rows[e.RowIndex].Tag as XmlElement : null;
 			if (node != null && node.GetAttribute("Deleted") == "true")
-				e.CellStyle.ForeColor = SystemColors.GrayText;
+				e.CellStyle.ForeColor = Color.FromArgb(64, 64, 64);
 		}
 
 		/// <summary>

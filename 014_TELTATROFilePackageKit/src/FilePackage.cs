@@ -98,14 +98,23 @@ namespace TELTATRO.FilePackageKit
 		}
 
 		/// <summary>
-		/// Opens the package file with the access and sharing given, to look into and unpack.
+		/// Opens the package file with the access and sharing given, to look into and unpack; a file
+		/// that is not a package is closed again before the error goes on.
 		/// </summary>
 		public void Load(IUrl url, FileAccess access, FileShare share)
 		{
 			Close();
 			mSourceUrl = url.ToPathOnly();
 			mStream = new FileStream(url.ToFileSystemPath(), FileMode.Open, access, share);
-			mArchive = new ZipArchive(mStream, ZipArchiveMode.Read);
+			try
+			{
+				mArchive = new ZipArchive(mStream, ZipArchiveMode.Read);
+			}
+			catch
+			{
+				Close();
+				throw;
+			}
 		}
 
 		/// <summary>

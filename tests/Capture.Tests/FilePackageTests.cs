@@ -262,6 +262,15 @@ namespace TELTATRO.Capture.Tests
 		}
 
 		[Fact]
+		public void AFileThatIsNoPackageIsFreeAfterItsFailedOpen()
+		{
+			Url url = new Url(Path.Combine(mWork, "broken.xps"));
+			File.WriteAllText(url.ToFileSystemPath(), "not a package");
+			Assert.Throws<InvalidDataException>(() => FilePackageManager.GetShared().OpenPackage(url));
+			Assert.Throws<InvalidDataException>(() => FilePackageManager.GetShared().OpenPackage(url));
+		}
+
+		[Fact]
 		public void InfoDocumentIsReadBackEqualAndToleratesARepeatedContentFile()
 		{
 			Url file = new Url(Path.Combine(mWork, "info", "TorbeTraFilePackage.xml"));
