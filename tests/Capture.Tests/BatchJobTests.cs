@@ -71,8 +71,7 @@ namespace TELTATRO.Capture.Tests
 			});
 			sink.Dispose();
 			Assert.Empty(sink.Messages);
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 		}
 
 		[Fact]

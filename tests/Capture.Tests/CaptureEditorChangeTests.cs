@@ -175,8 +175,7 @@ namespace TELTATRO.Capture.Tests
 			XmlDocument saved = new XmlDocument();
 			saved.Load(Path.Combine(mFolder, "shot.png.props"));
 			Assert.Equal(after, saved.DocumentElement.SelectSingleNode("ImageOverlay").OuterXml);
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 		}
 
 		[Fact]
@@ -190,8 +189,7 @@ namespace TELTATRO.Capture.Tests
 			UiTestHelper.OnUi(editor, () => Assert.True(CommandRouter.TryInvoke(editor, editor, new FileDetachProfileCommand())));
 			Assert.Equal(after, Overlay(capture));
 			UndoRedo(editor, capture, before, after);
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 		}
 
 		[Fact]
@@ -212,8 +210,7 @@ namespace TELTATRO.Capture.Tests
 			MainWindowTests.Click(editor, "&Edit", "Redo");
 			Assert.Equal(after, Overlay(capture));
 			Assert.Equal("Layer", UiTestHelper.OnUi(pane, () => pane.Shapes.XmlSource.Name));
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 		}
 
 		[Fact]
@@ -237,8 +234,7 @@ namespace TELTATRO.Capture.Tests
 			UndoRedo(editor, capture, before, after);
 			CaptureEditorPaneView pane = capture.CaptureEditorPaneView;
 			Assert.Equal("b c a", UiTestHelper.OnUi(pane, () => string.Join(" ", pane.Shapes.Select(s => s.XmlSource.Name))));
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 		}
 
 		[Fact]
@@ -274,8 +270,7 @@ namespace TELTATRO.Capture.Tests
 			List<string> effects = UiTestHelper.OnUi(pane, () => seen.Where(x => !x.StartsWith("?")).Distinct().ToList());
 			Assert.True(effects.SequenceEqual(new[] { "a None Copy", "b Move Copy" }), string.Join("|", seen) + " a=" + ra + " b=" + rb);
 			Assert.Equal(overlay, Overlay(capture));
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 		}
 	}
 }

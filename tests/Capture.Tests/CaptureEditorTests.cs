@@ -40,8 +40,7 @@ namespace TELTATRO.Capture.Tests
 			});
 			using (Bitmap saved = new Bitmap(path))
 				Assert.Equal(Color.Red.ToArgb(), saved.GetPixel(5, 5).ToArgb());
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 		}
 	}
 }

@@ -289,8 +289,7 @@ namespace TELTATRO.Capture.Tests
 			Assert.True(UiTestHelper.WaitUntil(() => (preview = UiTestHelper.OpenForms().FirstOrDefault(f => f.Visible && f.Controls.OfType<GridPreview>().Any())) != null));
 			UiTestHelper.OnUi(preview, () => ((Button)preview.AcceptButton).PerformClick());
 			Assert.True(click.AsyncWaitHandle.WaitOne(20000), "Edit Grid did not return");
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 		}
 	}
 }

@@ -231,8 +231,7 @@ namespace TELTATRO.Capture.Tests
 			}
 			Assert.Null(FilePackageManager.GetShared().GetPackage(new Url(capture)));
 			Assert.Null(FilePackageManager.GetShared().GetPackage(new Url(other)));
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 		}
 
 		[Fact]

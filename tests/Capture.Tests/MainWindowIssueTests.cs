@@ -98,8 +98,7 @@ namespace TELTATRO.Capture.Tests
 				UiTestHelper.OnUi(editor, () => Item(editor, "&File", "Close").PerformClick());
 				Assert.Equal(2, sink.Messages.Length);
 				UiTestHelper.OnUi(editor, () => Assert.Equal("red.png", editor.ContainedEditors.Single().CurrentUrl.GetFileName()));
-				Exit();
-				Assert.Equal(0, UiTestHelper.Done(main));
+				Exit(main);
 				Assert.Equal(2, sink.Messages.Length);
 			}
 		}
@@ -124,8 +123,7 @@ namespace TELTATRO.Capture.Tests
 				});
 				Assert.Equal(new[] { "Do you want to save the changes to Default.capro?" }, sink.Messages);
 			}
-			Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			Exit(main);
 		}
 
 		[Fact]
@@ -147,8 +145,7 @@ namespace TELTATRO.Capture.Tests
 				Assert.Equal("untitled:Untitled1.jpg", pasted.CurrentUrl.ToString());
 				Assert.Equal(Color.Red.ToArgb(), ((Bitmap)pasted.Image).GetPixel(5, 5).ToArgb());
 			});
-			Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			Exit(main);
 		}
 	}
 }

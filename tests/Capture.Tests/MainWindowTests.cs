@@ -50,16 +50,17 @@ namespace TELTATRO.Capture.Tests
 		}
 
 		/// <summary>
-		/// File ▸ Exit on the shown main window; without a sink of the test's, documents never saved
-		/// are dropped (No to their save questions).
+		/// File ▸ Exit on the shown main window, which ends the program with 0; without a sink of the
+		/// test's, documents never saved are dropped (No to their save questions).
 		/// </summary>
-		internal static void Exit()
+		internal static void Exit(Task<int> main)
 		{
 			CaptureMdiEditor editor = null;
 			Assert.True(UiTestHelper.WaitUntil(() => (editor = TELTATRO.AppKit.Application.Shared.PrimaryEditor as CaptureMdiEditor) != null
 				&& editor.HostForm != null && editor.HostForm.Visible));
 			using (UserAssistent.Sink == null ? new MessageSink { Answer = m => DialogResult.No } : null)
 				Click(editor, "&File", "Exit");
+			Assert.Equal(0, UiTestHelper.Done(main));
 		}
 
 		/// <summary>
@@ -111,8 +112,7 @@ namespace TELTATRO.Capture.Tests
 				Assert.Equal("Exit", tray[tray.Count - 1].Text);
 				Assert.NotNull(editor.PaneDock.FindPane("PaletteViewer"));
 			});
-			Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			Exit(main);
 		}
 
 		[Fact]
@@ -135,8 +135,7 @@ namespace TELTATRO.Capture.Tests
 				Assert.True(tray.Cast<ToolStripItem>().First(i => i.Text == "&Full Screen").Enabled);
 				Assert.False(tray.Cast<ToolStripItem>().First(i => i.Text == "&Region").Enabled);
 			});
-			Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			Exit(main);
 		}
 
 		[Fact]
@@ -167,8 +166,7 @@ namespace TELTATRO.Capture.Tests
 				Assert.Contains(".NET Framework 3.0", sink.Messages[1]);
 				Assert.Equal(2, sink.Messages.Length);
 			}
-			Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			Exit(main);
 		}
 
 		[Fact]
@@ -186,8 +184,7 @@ namespace TELTATRO.Capture.Tests
 			UiTestHelper.OnUi(dialog, () => UiTestHelper.Find<Button>(dialog, "mCancel").PerformClick());
 			Returned(click);
 			UiTestHelper.OnUi(editor, () => Assert.True(editor.PaneDock.FindPane("ProfileEditor").View is ProfileEditor));
-			Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			Exit(main);
 		}
 
 		[Fact]
@@ -212,8 +209,7 @@ namespace TELTATRO.Capture.Tests
 					options.OKButton.PerformClick();
 				});
 				Returned(click);
-				Exit();
-				Assert.Equal(0, UiTestHelper.Done(main));
+				Exit(main);
 			}
 		}
 

@@ -123,8 +123,7 @@ namespace TELTATRO.Capture.Tests
 				editor.OpenContainedEditor(new Url(path));
 				Assert.Equal("Sea Fire Sea", Names(viewer));
 			});
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 		}
 
 		[Fact]
@@ -159,8 +158,7 @@ namespace TELTATRO.Capture.Tests
 				Assert.Equal("", UiTestHelper.Find<TextBox>(blank, "sync_attribute_StartColor").Text);
 				Assert.Equal("Gradient", blank.Document.DocumentElement.Name);
 			});
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 			string saved = File.ReadAllText(path);
 			Assert.Contains("GradientMetaName=\"Red sky\"", saved);
 			Assert.Contains("StartColor=\"#FF0000\"", saved);
@@ -201,8 +199,7 @@ namespace TELTATRO.Capture.Tests
 				Assert.True(editor.PaneDock.FindPane("TextureViewer").View is TextureView);
 				Assert.True(MainWindowTests.Item(editor, "&View", "Textures").Checked);
 			});
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 		}
 
 		[Fact]

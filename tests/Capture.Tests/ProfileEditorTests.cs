@@ -158,8 +158,7 @@ namespace TELTATRO.Capture.Tests
 			ProfileFile file = new ProfileFile();
 			file.Load(new Url(user));
 			Assert.Equal("jpg", file.ExportFormat);
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 		}
 
 		[Fact]
@@ -219,8 +218,7 @@ namespace TELTATRO.Capture.Tests
 				Assert.False(File.Exists(web));
 				Assert.True(File.Exists(Path.Combine(mFolder, "Trash/files/Web.capro")));
 			}
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 		}
 
 		[Fact]
@@ -254,8 +252,7 @@ namespace TELTATRO.Capture.Tests
 							Entries(box).Select(i => i.Text).OrderBy(t => t));
 					}
 				});
-				MainWindowTests.Exit();
-				Assert.Equal(0, UiTestHelper.Done(main));
+				MainWindowTests.Exit(main);
 			}
 		}
 
@@ -286,8 +283,7 @@ namespace TELTATRO.Capture.Tests
 				Assert.EndsWith("B.capro", overlay.GetAttribute("Profile"));
 				Assert.Equal("Rectangle", overlay.FirstChild.Name);
 			});
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 		}
 
 		[Fact]
@@ -338,8 +334,7 @@ namespace TELTATRO.Capture.Tests
 			XmlElement medium = (XmlElement)root.SelectSingleNode("medium/print");
 			Assert.Equal("tif", medium.GetAttribute("ExportFormat"));
 			Assert.Equal("True", medium.GetAttribute("EnableFormat"));
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 		}
 
 		[Fact]
@@ -375,8 +370,7 @@ namespace TELTATRO.Capture.Tests
 			}
 			Assert.False(File.Exists(web));
 			Assert.False(File.Exists(Path.Combine(mFolder, "Old.capro")));
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 		}
 
 		[Fact]
@@ -408,8 +402,7 @@ namespace TELTATRO.Capture.Tests
 				Assert.Empty(shapes.CaptureEditorPaneView.Shapes);
 			});
 			Assert.Equal(new[] { "Oval", "Rectangle" }, Root(web).ChildNodes.Cast<XmlNode>().Select(n => n.Name));
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 		}
 	}
 }

@@ -72,8 +72,7 @@ namespace TELTATRO.Capture.Tests
 				Assert.Equal("sentense", Root(capture).GetAttribute("ignoredWords"));
 			});
 			Assert.True(UiTestHelper.WaitUntil(() => UiTestHelper.OnUi(editor, () => Words(list).Length == 1)), "redo did not ignore the word again");
-			MainWindowTests.Exit();
-			Assert.Equal(0, UiTestHelper.Done(main));
+			MainWindowTests.Exit(main);
 		}
 
 		#region Helpers
