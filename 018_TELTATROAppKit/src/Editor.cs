@@ -179,6 +179,16 @@ namespace TELTATRO.AppKit
 		}
 
 		/// <summary>
+		/// Asks the save-before-close question and saves on Yes; false when the document must stay
+		/// (Cancel, or a save that did not happen).
+		/// </summary>
+		public bool QuerySaveBeforeClose()
+		{
+			DialogResult result = SaveBeforeClose();
+			return result != DialogResult.Cancel && (result != DialogResult.Yes || Save());
+		}
+
+		/// <summary>
 		/// The title of the document: its file name, or the type label when it has none.
 		/// </summary>
 		public virtual string ComputeTitle()

@@ -657,16 +657,15 @@ namespace TELTATRO.AppKit
 		}
 
 		/// <summary>
-		/// Asks the editor's save-before-close question over its document and saves on Yes; false
-		/// when the document must stay open (Cancel, or a save that did not happen).
+		/// Asks the editor's save-before-close question over its document (QuerySaveBeforeClose);
+		/// false when the document must stay open.
 		/// </summary>
 		private bool QuerySave(Editor editor)
 		{
 			foreach (TabPage page in mDocuments.TabPages)
 				if (page.Controls.Contains(editor))
 					ShowDocument(page);
-			DialogResult result = editor.SaveBeforeClose();
-			return result != DialogResult.Cancel && (result != DialogResult.Yes || editor.Save());
+			return editor.QuerySaveBeforeClose();
 		}
 
 		/// <summary>

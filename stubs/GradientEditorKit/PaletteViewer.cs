@@ -90,8 +90,7 @@ namespace TELTATRO.GradientEditorKit
 			{
 				if (cc.InUpdate)
 					return true;
-				DialogResult result = SaveBeforeClose();
-				if (result == DialogResult.Cancel || (result == DialogResult.Yes && !Save()))
+				if (!QuerySaveBeforeClose())
 				{
 					cc.Aborted = true;
 					return true;
