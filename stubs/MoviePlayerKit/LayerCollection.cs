@@ -53,11 +53,13 @@ namespace TELTATRO.MoviePlayerKit
 		}
 
 		/// <summary>
-		/// Takes the layer and its node out.
+		/// Takes the layer and its node out, and the node's shape out of the overlay's shapes; a
+		/// model built again from the XML holds the layer under other objects.
 		/// </summary>
 		public void Remove(ShapeCollection layer)
 		{
-			mLayers.Remove(layer);
+			mLayers.RemoveAll(l => l.XmlSource == layer.XmlSource);
+			Shape.Of(layer.XmlSource).Remove();
 			if (layer.XmlSource.ParentNode != null)
 				layer.XmlSource.ParentNode.RemoveChild(layer.XmlSource);
 		}
