@@ -12,13 +12,5 @@ namespace TELTATRO.FilePackageKit
 		{
 			return Get(typeof(S), id, s);
 		}
-		public static string Get(StringList langs, int id, string s)
-		{
-			return Get(langs, typeof(S), id, s);
-		}
-		public static string GetSL(int id, string s)
-		{
-			return GetSL(typeof(S), id, s);
-		}
 	}
 }
