@@ -214,7 +214,7 @@ namespace TELTATRO.CaptureEditorKit
 			mShapes.Dispose();
 			mShapes = new ShapeCollection(mRoot);
 			mRootShapes = mShapes;
-			mCollections = mRoot == null ? null : new LayerCollection(mRoot);
+			mCollections = mRoot == null ? null : new LayerCollection(mRoot, mRootShapes);
 			if (mCollections != null)
 				mShapes = mCollections.FirstOrDefault(layer => layer.XmlSource == current) ?? mShapes;
 			Invalidate();

@@ -4,6 +4,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
 
+using TELTATRO.XmlKit;
+
 namespace TELTATRO.MoviePlayerKit
 {
 	public partial class LayerCollection : IEnumerable<ShapeCollection>
@@ -18,12 +20,17 @@ namespace TELTATRO.MoviePlayerKit
 		#region Local Data
 		private readonly List<ShapeCollection> mLayers = new List<ShapeCollection>();
 		private readonly XmlNode mXmlSource;
+		private readonly ShapeCollection mShapes;
 		#endregion
 
 		#region Constructors
-		public LayerCollection(XmlNode xmlSource)
+		/// <summary>
+		/// The layers under the overlay node; shapes, when given, are the overlay's own shapes.
+		/// </summary>
+		public LayerCollection(XmlNode xmlSource, ShapeCollection shapes = null)
 		{
 			mXmlSource = xmlSource;
+			mShapes = shapes;
 			foreach (XmlNode child in xmlSource.ChildNodes)
 			{
 				if (child is XmlElement && child.Name == LayerElementName)
@@ -34,7 +41,8 @@ namespace TELTATRO.MoviePlayerKit
 
 		#region Public Functions
 		/// <summary>
-		/// Puts the layer node under the overlay at the index (-1 = last) and returns its shapes.
+		/// Puts the layer node under the overlay at the index (-1 = last), and its shape into the
+		/// overlay's shapes, and returns the layer's shapes.
 		/// </summary>
 		public ShapeCollection InsertAt(int index, XmlNode layer)
 		{
@@ -49,6 +57,8 @@ namespace TELTATRO.MoviePlayerKit
 			}
 			ShapeCollection shapes = new ShapeCollection(layer);
 			mLayers.Insert(index, shapes);
+			if (mShapes != null)
+				mShapes.Insert(index + 1 < mLayers.Count ? Shape.Of(mLayers[index + 1].XmlSource) : null, InsertWhere.Before, Shape.Of(layer));
 			return shapes;
 		}
 
