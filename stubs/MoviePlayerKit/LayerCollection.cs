@@ -20,17 +20,17 @@ namespace TELTATRO.MoviePlayerKit
 		#region Local Data
 		private readonly List<ShapeCollection> mLayers = new List<ShapeCollection>();
 		private readonly XmlNode mXmlSource;
-		private readonly ShapeCollection mShapes;
 		#endregion
 
 		#region Constructors
 		/// <summary>
-		/// The layers under the overlay node; shapes, when given, are the overlay's own shapes.
+		/// The layers under the overlay node; shapes, when given, are the overlay's own shapes (else
+		/// built from the node when first asked for).
 		/// </summary>
 		public LayerCollection(XmlNode xmlSource, ShapeCollection shapes = null)
 		{
 			mXmlSource = xmlSource;
-			mShapes = shapes;
+			mNormalShapes = shapes;
 			foreach (XmlNode child in xmlSource.ChildNodes)
 			{
 				if (child is XmlElement && child.Name == LayerElementName)
@@ -57,8 +57,8 @@ namespace TELTATRO.MoviePlayerKit
 			}
 			ShapeCollection shapes = new ShapeCollection(layer);
 			mLayers.Insert(index, shapes);
-			if (mShapes != null)
-				mShapes.Insert(index + 1 < mLayers.Count ? Shape.Of(mLayers[index + 1].XmlSource) : null, InsertWhere.Before, Shape.Of(layer));
+			if (mNormalShapes != null)
+				mNormalShapes.Insert(index + 1 < mLayers.Count ? Shape.Of(mLayers[index + 1].XmlSource) : null, InsertWhere.Before, Shape.Of(layer));
 			return shapes;
 		}
 
