@@ -83,7 +83,7 @@ namespace TELTATRO.CaptureBatchJobEditorKit
 				IUrl folder = SourceFolder;
 				if(!folder.DoesDirectoryExist())
 				{
-					UA.Format("The source folder {0} does not exist");
+					UA.Format("The source folder {0} does not exist", folder.ToUIString());
 					UA.ReportException();
 				}
 				else
@@ -312,8 +312,10 @@ namespace TELTATRO.CaptureBatchJobEditorKit
 					else
 						GenerateImage(fileNode, url, newProfile);
 				}
-				catch
+				catch(Exception e)
 				{
+					// Kept on the Url's Tag, where LoadGeneratedFiles shows it in the row.
+					url.Tag = e;
 				}
 			}
 		}
@@ -547,6 +549,8 @@ namespace TELTATRO.CaptureBatchJobEditorKit
 				}
 				else
 					row.Cells["Save"].Value=false;
+				if(srcFile.Tag is Exception)
+					row.Cells["NewProfile"].Value = "Apply exception: " + ((Exception)srcFile.Tag).Message;
 			}
 
 			mTable.EndLoad();

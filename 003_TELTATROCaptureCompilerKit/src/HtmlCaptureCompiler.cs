@@ -130,7 +130,7 @@ namespace TELTATRO.CaptureCompilerKit {
 
       // Every area added during drawing lands in this single map, referenced by the img usemap
       // "#imagemap".
-      XmlNode map = XmlNodeWrapper.AddChild(head, "map");
+      XmlNode map = XmlNodeWrapper.AddChild(div, "map");
       XmlNodeWrapper.SetAttribute(map, "name", "imagemap");
 
       using (Bitmap image = new Bitmap(size.Width, size.Height))

@@ -365,14 +365,15 @@ namespace TELTATRO.CaptureMdiEditorKit
 			}
 
 			// The pane is shown and focused first. The same command is then re-invoked, and with
-			// the pane focused the first check passes it on to the pane.
+			// the pane focused the first check passes it on to the pane; when the pane does not
+			// open, nothing would take it, so it is not re-invoked.
 			if (pane != null)
 			{
 				pane.BringPaneToFrontAndFocus();
 			}
-			else
+			else if (!CommandRouter.TryInvoke(this, this, new ViewOpenProfilesEditorCommand()))
 			{
-				CommandRouter.TryInvoke(this, this, new ViewOpenProfilesEditorCommand());
+				return true;
 			}
 
 			// file new window post activation command

@@ -27,6 +27,8 @@ namespace TELTATRO.CommonDialogsKit
     /// </summary>
     public GridPreview() {
       this.Dock = DockStyle.Fill;
+      // The grid is drawn across the whole client area, so all of it is drawn again on a resize.
+      this.ResizeRedraw = true;
     }
 
     /// <summary>

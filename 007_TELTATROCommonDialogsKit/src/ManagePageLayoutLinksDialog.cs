@@ -206,7 +206,7 @@ namespace TELTATRO.CommonDialogsKit
 
 			foreach( Url x in mLinkList )
 			{
-				mCurrent.Rows.Add( x.Name, x.ToFolder().ToString() );
+				mCurrent.Rows.Add( x.Name, x.ToFolder().ToFileSystemPath() );
 				// Each row keeps its Url in the first cell's Tag. Add, Remove and Open read it
 				// back from there, never from the displayed text.
 				mCurrent.Rows[ mCurrent.Rows.Count - 1 ].Cells[0].Tag = x;

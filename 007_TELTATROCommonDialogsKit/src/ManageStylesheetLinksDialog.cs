@@ -182,7 +182,7 @@ namespace TELTATRO.CommonDialogsKit
 
 			foreach (Url u in this.mLinkList)
 			{
-				this.mCurrent.Rows.Add(u.Name, u.ToFolder().ToString());
+				this.mCurrent.Rows.Add(u.Name, u.ToFolder().ToFileSystemPath());
 				// Add, Remove and Open File read the Url back from this Tag.
 				this.mCurrent.Rows[this.mCurrent.Rows.Count-1].Cells[0].Tag = u;
 			}

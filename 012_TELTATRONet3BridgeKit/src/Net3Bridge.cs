@@ -144,9 +144,11 @@ public class Net3Bridge:Controller,INet3Bridge
             // The stream is rewound so Image.FromStream reads from the start of the BMP data.
             bitmap.Position = 0;
             
-            // Return the bitmap as a .Net Framework Image
+            // Return the bitmap as a .Net Framework Image, copied, since an image read from a
+            // stream needs that stream for as long as it lives
             
-            return Image.FromStream (bitmap);
+            using (var image = Image.FromStream (bitmap))
+               return new Bitmap (image);
             }
          }
       }

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using TELTATRO.AppKit;
+using TELTATRO.CoreKit;
 
 namespace TELTATRO.FilePackageKit
 {
@@ -89,7 +90,10 @@ namespace TELTATRO.FilePackageKit
 		protected override void OnBackgroundThreadAborted(EventArgs e)
 		{
 			if (mFilePackageCreator.Package != null)
+			{
 				mFilePackageCreator.Package.Close();
+				FileSystem.Shared.TryDeleteFile(mFilePackageCreator.TargetUrl);
+			}
 			if (ExecContext.LastException is OperationCanceledException)
 			{
 				CloseDialog(DialogResult.Cancel);

@@ -226,7 +226,7 @@ namespace TELTATRO.FilePackageKit
          }
 
          // Any exception from Run, including an abort, is stored on the exec context and reported
-         // as false rather than thrown.
+         // as false rather than thrown; the unfinished package is closed and its file removed.
          try
          {
             ExecContext = exec;
@@ -235,6 +235,11 @@ namespace TELTATRO.FilePackageKit
          }
          catch (Exception e)
          {
+            if (mPackage != null)
+            {
+               mPackage.Close();
+               FileSystem.Shared.TryDeleteFile(mTargetUrl);
+            }
             if (ExecContext != null)
             {
                 ExecContext.LastException = e;

@@ -488,6 +488,8 @@ namespace TELTATRO.FilePackageKit
       // load succeeds.
       mDocument = new XmlDocument();
       XmlDocumentWrapper.Load(mDocument, url);
+      // Save and BaseUrl go by the file loaded.
+      mSourceUrl = url;
 
       Cache();
     }

@@ -95,6 +95,7 @@ namespace TELTATRO.FilePackageKit
       // created.
       if (mMemoryPackages.ContainsKey(p.SourceUrl))
       {
+        p.Dispose();
         throw new Exception(String.Format(S.Get(1, "Memory Package already open: {0}"), p.SourceUrl.ToString()));
       }
 
@@ -182,9 +183,9 @@ namespace TELTATRO.FilePackageKit
       }
 
       package.Global = false;
-      // Memory packages are checked first because the same SourceUrl could also be a key in the
-      // file package table.
-      if (mMemoryPackages.ContainsKey(package.SourceUrl))
+      // The same SourceUrl could be a key in both tables, so the memory entry is taken only when
+      // it holds this package.
+      if (mMemoryPackages.ContainsKey(package.SourceUrl) && mMemoryPackages[package.SourceUrl] == package)
       {
         mMemoryPackages.Remove(package.SourceUrl);
       }

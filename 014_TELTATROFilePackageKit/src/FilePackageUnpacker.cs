@@ -103,7 +103,16 @@ namespace TELTATRO.FilePackageKit
       ExecContext.LogStandard(S.Get(4, "Opening package..."));
       mPackage.LoadReadOnly(mSourceUrl);
       ExecContext.IncProgress(1);
-      mPackage.Unpack(mTargetUrl);
+      try
+      {
+        mPackage.Unpack(mTargetUrl);
+      }
+      catch
+      {
+        // The archive is released when unpacking fails too.
+        mPackage.Close();
+        throw;
+      }
       ExecContext.IncProgress(1);
       mPackage.Close();
       ExecContext.LogStandard(S.Get(5, "Done"));

@@ -248,8 +248,10 @@ namespace TELTATRO.Capture.Tests
 			Assert.True(first.DoesFileExist(new Url("x/y.txt")));
 			first.Dispose();
 			Assert.Same(first, manager.GetPackage(url));
+			IFilePackage inMemory = manager.CreateMemoryPackage(url);
 			second.Dispose();
 			Assert.Null(manager.GetPackage(url));
+			inMemory.Dispose();
 			File.Delete(url.ToFileSystemPath());
 			Assert.Contains("Package not open", Assert.Throws<ArgumentException>(() => manager.ClosePackage(url)).Message);
 
@@ -291,6 +293,10 @@ namespace TELTATRO.Capture.Tests
 			File.WriteAllText(file.ToFileSystemPath(), xml);
 			read.Load(file);
 			Assert.Equal(3, read.ContentFiles[new Url("A/a.xml")]);
+			read.Author = "you";
+			read.Save();
+			read.Load(file);
+			Assert.Equal("you", read.Author);
 		}
 	}
 }
