@@ -167,8 +167,6 @@ namespace TELTATRO.FilePackageKit
 
 		protected override void OnBackgroundThreadAborted(EventArgs e)
 		{
-			if (mFilePackageUnpacker.Package != null)
-				mFilePackageUnpacker.Package.Close();
 			if (ExecContext.LastException is OperationCanceledException)
 			{
 				CloseDialog(DialogResult.Cancel);
