@@ -32,7 +32,7 @@ public class Net3Bridge:Controller,INet3Bridge
       
       int qualityLevel = 10;
       // Quality stays at 0.9 unless props has a Quality entry; Quality 75 gives 0.75.
-      float iqualityLevel = 0.9f;
+      float imageQualityLevel = 0.9f;
       bool lossless = false;
       
       // Parm List
@@ -51,7 +51,7 @@ public class Net3Bridge:Controller,INet3Bridge
             {
             // The guard checks for a present key, so the fallback of 100 (giving 1.0) applies only
             // when the value doesn't read as an int.
-            iqualityLevel = props.GetInt ("Quality", 100) / 100.0f;
+            imageQualityLevel = props.GetInt ("Quality", 100) / 100.0f;
             }
          }
          
@@ -69,7 +69,7 @@ public class Net3Bridge:Controller,INet3Bridge
             // The cast keeps only the low byte, so values above 255 wrap.
             encoder.QualityLevel = (byte) qualityLevel;
             encoder.Lossless = lossless;
-            encoder.ImageQualityLevel = iqualityLevel;
+            encoder.ImageQualityLevel = imageQualityLevel;
             encoder.Frames.Add (BitmapFrame.Create (bitmap));
             encoder.Save (s);
             }   
@@ -90,7 +90,7 @@ public class Net3Bridge:Controller,INet3Bridge
       // Save as a WMPhoto bitmap
       
       int qualityLevel = 10;
-      float iqualityLevel = 0.9f;
+      float imageQualityLevel = 0.9f;
       bool lossless = false;
       
       // Parm List
@@ -107,7 +107,7 @@ public class Net3Bridge:Controller,INet3Bridge
          
          if (props.GetString ("Quality") != null)
             {
-            iqualityLevel = props.GetInt ("Quality", 100) / 100.0f;
+            imageQualityLevel = props.GetInt ("Quality", 100) / 100.0f;
             }
          }
       
@@ -116,7 +116,7 @@ public class Net3Bridge:Controller,INet3Bridge
          var encoder = new WmpBitmapEncoder ();
          encoder.QualityLevel = (byte) qualityLevel;
          encoder.Lossless = lossless;
-         encoder.ImageQualityLevel = iqualityLevel;
+         encoder.ImageQualityLevel = imageQualityLevel;
          encoder.Frames.Add (BitmapFrame.Create (source.ToSystemUri ()));
          encoder.Save (s);
          }
