@@ -89,11 +89,11 @@ namespace TELTATRO.SpellCheckSSCEKit
                 prevC = c;
                 if (c == '\0')
                 {
-                    string _resultStr = tempBuilder.ToString();
+                    string suggestion = tempBuilder.ToString();
                     // Empty pieces are skipped, so a leading NUL adds no empty suggestion.
-                    if (_resultStr.Length > 0)
+                    if (suggestion.Length > 0)
                     {
-                        result.Add(_resultStr);
+                        result.Add(suggestion);
                     }
                     tempBuilder = new StringBuilder();
                 }
