@@ -127,7 +127,7 @@ namespace TELTATRO.SpellCheckSSCEKit
                 String theFile = dict.ToFileSystemPath();
                 // The result is not checked; a dictionary that fails to open is passed over and
                 // the rest still load.
-                short success = SSCE_OpenLex(mSessionID, theFile, 0);
+                SSCE_OpenLex(mSessionID, theFile, 0);
             }
         }
     }
