@@ -68,22 +68,22 @@ namespace TELTATRO.FilePackageKit
 
     protected void PostProcessFiles (Dictionary<IUrl, IUrl> files, bool copying)
     {
-      IUrl b = TargetUrl;
+      IUrl folder = TargetUrl;
       foreach (KeyValuePair<IUrl, IUrl> kv in files)
       {
-        IUrl Temp = new Url(b, kv.Key);
-        IUrl File = new Url(b, kv.Value);
+        IUrl sourceFile = new Url(folder, kv.Key);
+        IUrl targetFile = new Url(folder, kv.Value);
         // Existing targets are never overwritten, and missing sources are skipped without error.
-        if (Temp.DoesFileExist() && !File.DoesFileExist())
+        if (sourceFile.DoesFileExist() && !targetFile.DoesFileExist())
         {
-          FileSystem.Shared.CreateDirectory(File.ToFolder());
+          FileSystem.Shared.CreateDirectory(targetFile.ToFolder());
           if (copying)
           {
-            FileSystem.Shared.CopyFile(Temp, File);
+            FileSystem.Shared.CopyFile(sourceFile, targetFile);
           }
           else
           {
-            FileSystem.Shared.MoveFile(Temp, File);
+            FileSystem.Shared.MoveFile(sourceFile, targetFile);
           }
         }
       }
