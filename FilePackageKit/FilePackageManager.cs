@@ -65,14 +65,14 @@ namespace TELTATRO.FilePackageKit
       // is missing, a plain FilePackage is used instead.
       if (package.HasExtensionIn("epub;epubt"))
       {
-        IUrl b = new Url("app:TELTATRO.EpubKit.dll");
-        if (b.DoesFileExist())
+        IUrl assemblyUrl = new Url("app:TELTATRO.EpubKit.dll");
+        if (assemblyUrl.DoesFileExist())
         {
-          String s = "TELTATRO.EpubKit.EpubPackage";
+          String typeName = "TELTATRO.EpubKit.EpubPackage";
 
           // The type must derive from FilePackage and have a public parameterless constructor, or
           // this cast or lookup throws.
-          p = (FilePackage)Assembly.LoadFrom(b.ToFileSystemPath()).GetType(s).GetConstructor(new Type[] { }).Invoke(new object[] { });
+          p = (FilePackage)Assembly.LoadFrom(assemblyUrl.ToFileSystemPath()).GetType(typeName).GetConstructor(new Type[] { }).Invoke(new object[] { });
         }
       }
 
