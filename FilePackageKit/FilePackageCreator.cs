@@ -156,13 +156,13 @@ namespace TELTATRO.FilePackageKit
 
          // update the temporary package name in an attempt to see if it is usable; if it is usable we
          // can keep it and we'll have the same name, which is helpful for AOP1
-         Url tempUrl2 = tempUrl.ToUrl();
+         Url namedTempUrl = tempUrl.ToUrl();
          // The temporary name takes the source file's name when no file by that name exists there
          // yet; otherwise the generated temporary name is kept.
-         tempUrl2.SetFileName(mSourceUrl.GetFileName()); //#YB-824
-         if (!tempUrl2.DoesFileExist())
+         namedTempUrl.SetFileName(mSourceUrl.GetFileName()); //#YB-824
+         if (!namedTempUrl.DoesFileExist())
          {
-            mTargetUrl = tempUrl2;
+            mTargetUrl = namedTempUrl;
          }
 
          using(CreatePackageProgressDialog dialog = new CreatePackageProgressDialog())
