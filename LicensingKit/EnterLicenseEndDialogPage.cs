@@ -19,7 +19,7 @@ namespace TELTATRO.LicensingKit
 		/// </summary>
 		public EnterLicenseWizardDialog EnterLicenseWizardDialog
 		{
-			get { return (EnterLicenseWizardDialog)(object)base.WizardDialog; }
+			get { return (EnterLicenseWizardDialog)base.WizardDialog; }
 		}
 
 		public EnterLicenseEndDialogPage()

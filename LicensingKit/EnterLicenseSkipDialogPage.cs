@@ -20,7 +20,7 @@ namespace TELTATRO.LicensingKit
         /// </summary>
         public EnterLicenseWizardDialog EnterLicenseWizardDialog
         {
-            get { return (EnterLicenseWizardDialog)(object)base.WizardDialog; }
+            get { return (EnterLicenseWizardDialog)base.WizardDialog; }
         }
 
 		public EnterLicenseSkipDialogPage()

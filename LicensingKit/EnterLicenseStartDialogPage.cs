@@ -21,7 +21,7 @@ namespace TELTATRO.LicensingKit
 
         public EnterLicenseWizardDialog EnterLicenseWizardDialog
         {
-            get { return (EnterLicenseWizardDialog)(object)base.WizardDialog; }
+            get { return (EnterLicenseWizardDialog)base.WizardDialog; }
         }
 
 		public EnterLicenseStartDialogPage()
