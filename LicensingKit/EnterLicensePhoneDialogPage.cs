@@ -72,7 +72,7 @@ namespace TELTATRO.LicensingKit
 			{
 				WizardDialog.WizardSubheading = S.Get(104, "Activate over the phone");
 				WizardDialog.SetNextPage("End");
-				((TELTATRO.AppKit.Dialog)WizardDialog).MakeCancelButtonCancelButton();
+				WizardDialog.MakeCancelButtonCancelButton();
 				mKey.Text = RootDialog.PropertyBag.GetString("LicenseKey", "");
 				mMachineID.Text = GlobalVariables.MachineFingerprint;
 			}

@@ -87,7 +87,7 @@ namespace TELTATRO.LicensingKit
                 // Setup what happens if "Next" is clicked
                 WizardDialog.SetNextPage(null);
 
-                ((TELTATRO.AppKit.Dialog)WizardDialog).MakeCancelButtonCloseButton();
+                WizardDialog.MakeCancelButtonCloseButton();
                 // The benefits text comes from the license controller at activation time, not from
                 // the localized string table.
                 mLabel.Text = EnterLicenseWizardDialog.LicenseController.RegisterBenefits;

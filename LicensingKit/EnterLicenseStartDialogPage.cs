@@ -78,7 +78,7 @@ namespace TELTATRO.LicensingKit
                 // Setup what happens if "Next" is clicked
                 WizardDialog.SetNextPage("SelectMethod");
 
-                ((TELTATRO.AppKit.Dialog)WizardDialog).MakeCancelButtonCancelButton();
+                WizardDialog.MakeCancelButtonCancelButton();
             }
             // Runs even in preview mode so the key field gets focus whenever the page is shown.
             sync_LicenseKey.Select();
