@@ -28,7 +28,7 @@ namespace TELTATRO.LicensingKit
 		/// </summary>
 		public EnterLicenseWizardDialog EnterLicenseWizardDialog
 		{
-			get { return (EnterLicenseWizardDialog)(object)base.WizardDialog; }
+			get { return (EnterLicenseWizardDialog)base.WizardDialog; }
 		}
 
 		public EnterLicensePhoneDialogPage()
@@ -72,7 +72,7 @@ namespace TELTATRO.LicensingKit
 			{
 				WizardDialog.WizardSubheading = S.Get(104, "Activate over the phone");
 				WizardDialog.SetNextPage("End");
-				((TELTATRO.AppKit.Dialog)WizardDialog).MakeCancelButtonCancelButton();
+				WizardDialog.MakeCancelButtonCancelButton();
 				mKey.Text = RootDialog.PropertyBag.GetString("LicenseKey", "");
 				mMachineID.Text = GlobalVariables.MachineFingerprint;
 			}

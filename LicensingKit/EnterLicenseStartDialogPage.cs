@@ -21,7 +21,7 @@ namespace TELTATRO.LicensingKit
 
         public EnterLicenseWizardDialog EnterLicenseWizardDialog
         {
-            get { return (EnterLicenseWizardDialog)(object)base.WizardDialog; }
+            get { return (EnterLicenseWizardDialog)base.WizardDialog; }
         }
 
 		public EnterLicenseStartDialogPage()
@@ -78,7 +78,7 @@ namespace TELTATRO.LicensingKit
                 // Setup what happens if "Next" is clicked
                 WizardDialog.SetNextPage("SelectMethod");
 
-                ((TELTATRO.AppKit.Dialog)WizardDialog).MakeCancelButtonCancelButton();
+                WizardDialog.MakeCancelButtonCancelButton();
             }
             // Runs even in preview mode so the key field gets focus whenever the page is shown.
             sync_LicenseKey.Select();
