@@ -206,8 +206,8 @@ namespace TELTATRO.CaptureMdiEditorKit
 		{
 			base.LoadOptionsDialog(dialog);
 
-			CaptureOptionsDialogPage page2 = new CaptureOptionsDialogPage();
-			dialog.AddPage(page2, "Capture");
+			CaptureOptionsDialogPage capturePage = new CaptureOptionsDialogPage();
+			dialog.AddPage(capturePage, "Capture");
 
 			ConfigureHotKeysDialog page = new ConfigureHotKeysDialog();
 			page.Controller = mCaptureController;
