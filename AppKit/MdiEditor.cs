@@ -492,7 +492,7 @@ namespace TELTATRO.AppKit
 		/// <summary>
 		/// The new-document items of the standard tool strip.
 		/// </summary>
-		protected void AddNewsDocumentToolStripItems(ToolStrip strip)
+		protected void AddNewDocumentToolStripItems(ToolStrip strip)
 		{
 			new FileNewCommand().AddTo(this, strip);
 		}

@@ -784,7 +784,7 @@ namespace TELTATRO.CaptureMdiEditorKit
 
 		protected override void BuildStandardToolStripItems(ToolStrip strip)
 		{
-			this.AddNewsDocumentToolStripItems(strip);
+			this.AddNewDocumentToolStripItems(strip);
 
 			new ViewOpenStartPageCommand().AddTo(this, strip);
 
