@@ -135,7 +135,7 @@ namespace TELTATRO.AppKit
 		{
 			base.Init();
 			BuildMainMenu(mMenuStrip);
-			BuildToolStrips1();
+			BuildToolStrips();
 			AddDefaultPanes(this);
 			if (MinimizeToTray)
 			{
@@ -501,7 +501,7 @@ namespace TELTATRO.AppKit
 		/// The standard tool strip, from BuildStandardToolStripItems; it spans its row, so the items
 		/// past the window's edge go to its overflow button.
 		/// </summary>
-		protected virtual void BuildToolStrips1()
+		protected virtual void BuildToolStrips()
 		{
 			ToolStrip strip = new ToolStrip();
 			strip.Text = "Standard";

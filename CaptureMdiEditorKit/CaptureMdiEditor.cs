@@ -832,9 +832,9 @@ namespace TELTATRO.CaptureMdiEditorKit
 		/// <summary>
 		/// The format and align strips float (DockStyle.None) at x=400 and x=200 on the first row.
 		/// </summary>
-		protected override void BuildToolStrips1()
+		protected override void BuildToolStrips()
 		{
-			base.BuildToolStrips1();
+			base.BuildToolStrips();
 
 			CaptureFormatCustomToolStrip formatToolStrip = new CaptureFormatCustomToolStrip(this);
 			base.DockTool(formatToolStrip, DockStyle.None, new Point(400, 1));
