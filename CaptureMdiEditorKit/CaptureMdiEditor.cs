@@ -206,8 +206,8 @@ namespace TELTATRO.CaptureMdiEditorKit
 		{
 			base.LoadOptionsDialog(dialog);
 
-			CaptureOptionsDialogPage page2 = new CaptureOptionsDialogPage();
-			dialog.AddPage(page2, "Capture");
+			CaptureOptionsDialogPage capturePage = new CaptureOptionsDialogPage();
+			dialog.AddPage(capturePage, "Capture");
 
 			ConfigureHotKeysDialog page = new ConfigureHotKeysDialog();
 			page.Controller = mCaptureController;
@@ -784,7 +784,7 @@ namespace TELTATRO.CaptureMdiEditorKit
 
 		protected override void BuildStandardToolStripItems(ToolStrip strip)
 		{
-			this.AddNewsDocumentToolStripItems(strip);
+			this.AddNewDocumentToolStripItems(strip);
 
 			new ViewOpenStartPageCommand().AddTo(this, strip);
 
@@ -832,9 +832,9 @@ namespace TELTATRO.CaptureMdiEditorKit
 		/// <summary>
 		/// The format and align strips float (DockStyle.None) at x=400 and x=200 on the first row.
 		/// </summary>
-		protected override void BuildToolStrips1()
+		protected override void BuildToolStrips()
 		{
-			base.BuildToolStrips1();
+			base.BuildToolStrips();
 
 			CaptureFormatCustomToolStrip formatToolStrip = new CaptureFormatCustomToolStrip(this);
 			base.DockTool(formatToolStrip, DockStyle.None, new Point(400, 1));
