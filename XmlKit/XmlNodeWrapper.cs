@@ -15,8 +15,8 @@ namespace TELTATRO.XmlKit
 		/// </summary>
 		public static string GetAttributeString(this XmlElement element, string name, string def)
 		{
-			XmlAttribute a = element.Attributes[name];
-			return a == null ? def : a.Value;
+			XmlAttribute attribute = element.Attributes[name];
+			return attribute == null ? def : attribute.Value;
 		}
 
 		public static void SetAttributeString(this XmlElement element, string name, string value)
@@ -34,8 +34,8 @@ namespace TELTATRO.XmlKit
 		/// </summary>
 		public static string GetAttributeString(this XmlNode node, string name, string def = null)
 		{
-			XmlAttribute a = node.Attributes == null ? null : node.Attributes[name];
-			return a == null ? def : a.Value;
+			XmlAttribute attribute = node.Attributes == null ? null : node.Attributes[name];
+			return attribute == null ? def : attribute.Value;
 		}
 
 		/// <summary>
