@@ -136,10 +136,10 @@ namespace TELTATRO.CoreKit
 		}
 
 		/// <summary>
-		/// True when the file has the Hidden attribute (under Mono: its name starts with a dot). The
-		/// flag, passed as false for a file named on its own, does not change the answer.
+		/// True when the file has the Hidden attribute (under Mono: its name starts with a dot). Whether
+		/// the file was collected (false for a file named on its own) does not change the answer.
 		/// </summary>
-		public bool IsHidden(IUrl url, bool flag = true)
+		public bool IsHidden(IUrl url, bool collected = true)
 		{
 			return (File.GetAttributes(url.ToFileSystemPath()) & FileAttributes.Hidden) != 0;
 		}
