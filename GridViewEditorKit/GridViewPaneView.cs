@@ -172,14 +172,14 @@ namespace TELTATRO.GridViewEditorKit
 
     public virtual void BroadcastWillChange()
     {
-      Pasteboard.Shared.PasteboardOwnerWillChange((IPasteboardOwner)this);
+      Pasteboard.Shared.PasteboardOwnerWillChange(this);
     }
     
     protected virtual void CopyTo(Pasteboard pboard)
     {
       pboard.Clear();
-      pboard.Declare((IPasteboardOwner)this, "text");       // may it be useful to diag target
-      pboard.Declare((IPasteboardOwner)this, this.ClipboardFormat);
+      pboard.Declare(this, "text");       // may it be useful to diag target
+      pboard.Declare(this, this.ClipboardFormat);
     }
 
     protected virtual void Cut()
