@@ -75,13 +75,13 @@ namespace TELTATRO.CommonDialogsKit
 			mCurrent.RowHeadersVisible = false;
 			mCurrent.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
 
-			DataGridViewTextBoxColumn xProtocolColumn = new DataGridViewTextBoxColumn();
-			xProtocolColumn.Name = "Links";
-			xProtocolColumn.HeaderText = DialogStrings.Get(1, "Current Links");
-			xProtocolColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
-			xProtocolColumn.Resizable = DataGridViewTriState.False;
-			xProtocolColumn.ReadOnly = true;
-			mCurrent.Columns.Add( xProtocolColumn );
+			DataGridViewTextBoxColumn xLinksColumn = new DataGridViewTextBoxColumn();
+			xLinksColumn.Name = "Links";
+			xLinksColumn.HeaderText = DialogStrings.Get(1, "Current Links");
+			xLinksColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
+			xLinksColumn.Resizable = DataGridViewTriState.False;
+			xLinksColumn.ReadOnly = true;
+			mCurrent.Columns.Add( xLinksColumn );
 
 			DataGridViewTextBoxColumn xPathColumn = new DataGridViewTextBoxColumn();
 			xPathColumn.Name = "Path";
