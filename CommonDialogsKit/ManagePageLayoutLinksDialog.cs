@@ -141,7 +141,7 @@ namespace TELTATRO.CommonDialogsKit
 			mStylesheetsTable.Columns.Add( xFColumn );
 
 			LoadCurrent();
-			LoadStylesheets();
+			LoadPageLayouts();
 		}
 
 		protected override void OnUpdateUI(Control c)
@@ -186,7 +186,7 @@ namespace TELTATRO.CommonDialogsKit
 				else
 				if( c == mAddNew )
 				{
-					AddNewStylesheet();
+					AddNewPageLayout();
 					return true;
 				}
 				else
@@ -213,20 +213,20 @@ namespace TELTATRO.CommonDialogsKit
 			}
 		}
 
-		protected void LoadStylesheets()
+		protected void LoadPageLayouts()
 		{
-			UrlList xStys = new UrlList();
+			UrlList xLayouts = new UrlList();
 
 			// In preview mode the provider is never queried, so it may be unset; the list then
 			// shows only the placeholder row.
 			if( !PreviewMode )
 			{
-				mProvider.CollectPageLayouts( xStys );
+				mProvider.CollectPageLayouts( xLayouts );
 			}
 
 			mStylesheetsTable.Rows.Clear();
 
-			foreach( Url x in xStys )
+			foreach( Url x in xLayouts )
 			{
 				// The layout being edited is left out of the available list, so it can never be
 				// offered as a link to itself.
@@ -283,14 +283,14 @@ namespace TELTATRO.CommonDialogsKit
 			OnUpdateUI(mCurrent);
 		}
 
-		protected void AddNewStylesheet()
+		protected void AddNewPageLayout()
 		{
 			IUrl x = mProvider.RunAddPageLayoutDialog(this);
 			if( x != null )
 			{
 				// Only the available list is refreshed. A newly created layout is not linked until
 				// the user adds it.
-				LoadStylesheets();
+				LoadPageLayouts();
 				OnUpdateUI(mCurrent);
 			}
 		}
