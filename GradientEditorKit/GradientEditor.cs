@@ -55,8 +55,7 @@ namespace TELTATRO.GradientEditorKit
                     return value;
                 }
             }
-            object rc = base.GetDefaultValue(path, defValue);
-            return rc;
+            return base.GetDefaultValue(path, defValue);
         }
 
         public override void SetProperty(PropertyPath path, object value)

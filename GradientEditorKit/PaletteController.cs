@@ -40,8 +40,7 @@ namespace TELTATRO.GradientEditorKit
         {
             pane.Title = "Textures";
             pane.Image = new ViewOpenTextureViewerCommand().Image;
-            object view = new TextureView();
-            return (IPaneView)view;
+            return new TextureView();
         }
         protected bool OnViewOpenTextureViewerCommand(CommandContext cc)
         {
@@ -99,8 +98,7 @@ namespace TELTATRO.GradientEditorKit
         {
             pane.Title = "Gradients";
             pane.Image = new ViewOpenPaletteViewerCommand().Image;
-            object view = new PaletteViewer();
-            return (IPaneView)view;
+            return new PaletteViewer();
         }
 
         public IPaneView NewPaneView(Pane pane)
