@@ -18,9 +18,9 @@ namespace TELTATRO.GradientEditorKit
         /// The URL becomes the default argument that handlers receive when the command runs without
         /// an explicit one.
         /// </summary>
-        public ViewPreviewAsShapeOvalCommand(IUrl a)
+        public ViewPreviewAsShapeOvalCommand(IUrl url)
         {
-            DefaultArgument = a;
+            DefaultArgument = url;
         }
         public override string MenuTitle
         {
