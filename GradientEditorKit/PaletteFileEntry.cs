@@ -12,7 +12,7 @@ namespace TELTATRO.GradientEditorKit
 	{
 		private GradientFile mGradient = null;
 		private Bitmap mPreview = null;
-		private PreviewShapeType mLastPreview = PreviewShapeType.Square;
+		private PreviewShapeType mLastPreviewShape = PreviewShapeType.Square;
 
 		private bool mDisposed = false;
 
@@ -69,7 +69,7 @@ namespace TELTATRO.GradientEditorKit
 		{
 			// The cached bitmap is reused only for the same shape. Otherwise it is disposed, so a
 			// bitmap from an earlier call must not be used after a shape change.
-			if (mPreview != null && mLastPreview == ptype) {
+			if (mPreview != null && mLastPreviewShape == ptype) {
 				return mPreview;
 			}
 			if (mPreview != null) {
@@ -78,7 +78,7 @@ namespace TELTATRO.GradientEditorKit
 			// The size is fixed at 100x50, so the round shape is a 100-wide, 50-high ellipse, not
 			// a circle.
 			mPreview = new Bitmap(100, 50);
-			mLastPreview = ptype;
+			mLastPreviewShape = ptype;
 			this.Draw(mPreview, ptype);
 			return mPreview;
 		}
