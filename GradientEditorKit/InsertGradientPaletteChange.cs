@@ -6,11 +6,11 @@ namespace TELTATRO.GradientEditorKit
 {
 	public class InsertGradientPaletteChange : PaletteChange
 	{
-		private PaletteFileEntry mNode;
+		private PaletteFileEntry mEntry;
 
-		public InsertGradientPaletteChange(PaletteFileEntry node)
+		public InsertGradientPaletteChange(PaletteFileEntry entry)
 		{
-			this.mNode = node;
+			this.mEntry = entry;
 		}
 
 		public override void Do()
@@ -19,17 +19,17 @@ namespace TELTATRO.GradientEditorKit
 
 			// Index -1 is passed rather than a position, so placement is left to Insert; Undo
 			// removes by reference, not by index.
-			paletteView.PaletteFile.Insert( -1, mNode );
+			paletteView.PaletteFile.Insert( -1, mEntry );
 
 			// The inserted entry becomes the selection once the change is applied.
-			Operation.SelectionAfterDo = mNode;
+			Operation.SelectionAfterDo = mEntry;
 		}
 
 		public override void Undo()
 		{
 			PaletteView paletteView = PaletteView;
 
-			paletteView.PaletteFile.Remove( mNode );
+			paletteView.PaletteFile.Remove( mEntry );
 		}
 	}
 }

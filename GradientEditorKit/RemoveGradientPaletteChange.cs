@@ -7,12 +7,12 @@ namespace TELTATRO.GradientEditorKit
 {
 	public class RemoveGradientPaletteChange : PaletteChange
 	{
-		private PaletteFileEntry mNode;
+		private PaletteFileEntry mEntry;
 		private int mInsertIndex;
 
-		public RemoveGradientPaletteChange(PaletteFileEntry node)
+		public RemoveGradientPaletteChange(PaletteFileEntry entry)
 		{
-			this.mNode = node;
+			this.mEntry = entry;
 		}
 
 		public override void Do()
@@ -21,10 +21,10 @@ namespace TELTATRO.GradientEditorKit
 
 			// The index must be read before Remove, since afterwards the entry is no longer in the
 			// file.
-			mInsertIndex = paletteView.PaletteFile.IndexOf( mNode );
-			paletteView.PaletteFile.Remove( mNode );
+			mInsertIndex = paletteView.PaletteFile.IndexOf( mEntry );
+			paletteView.PaletteFile.Remove( mEntry );
 
-			Operation.SelectionAfterUndo = mNode;
+			Operation.SelectionAfterUndo = mEntry;
 		}
 
 		public override void Undo()
@@ -32,7 +32,7 @@ namespace TELTATRO.GradientEditorKit
 			PaletteView paletteView = PaletteView;
 
 			// Undo puts the entry back at its captured index, so the palette order is restored.
-			paletteView.PaletteFile.Insert( mInsertIndex, mNode );
+			paletteView.PaletteFile.Insert( mInsertIndex, mEntry );
 		}
 	}
 }
