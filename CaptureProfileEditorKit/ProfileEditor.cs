@@ -179,14 +179,14 @@ namespace TELTATRO.CaptureProfileEditorKit
 		}
 
 
-		public override	void	SetProperty (PropertyPath path, object defValue)
+		public override	void	SetProperty (PropertyPath path, object value)
 		{
 			if ((path.TryGetAt (0)=="attribute") &&
 				(path.TryGetAt (1)=="Title")
 			   )
 			{
 				string	title;
-				title	= defValue as string;
+				title	= value as string;
 				// Changing the title only moves CurrentUrl to the same folder and extension with
 				// the new name; no file is touched until Save.
 				if (title!=CurrentUrl.NameWithoutExtension)
@@ -196,9 +196,9 @@ namespace TELTATRO.CaptureProfileEditorKit
 			}
 			else
 			{
-				mTempShape.SetProperty (path, defValue);
+				mTempShape.SetProperty (path, value);
 			}
-			PropertiesDialog.SetControl (path, defValue);
+			PropertiesDialog.SetControl (path, value);
 		}
 
 		#endregion
