@@ -107,10 +107,10 @@ namespace TELTATRO.CaptureProfileEditorKit
 			base.AddList(this.sync_attribute_DPI, "400", "400");
 		}
 
-		protected override void OnSelectedIndexChanged(Control e)
+		protected override void OnSelectedIndexChanged(Control c)
 		{
 			// A selection change is handled the same way as a value change.
-			base.OnValueChanged(e);
+			base.OnValueChanged(c);
 		}
 
 		protected override void OnUpdateUI(Control c)
