@@ -497,10 +497,10 @@ namespace TELTATRO.CaptureBatchJobEditorKit
 						newProfile.Load(applyProfile);
 					}
 
-					IUrl folder1 = OutputFolder ?? newProfile.GetOutputFolder(url);
-					Url newFile1 = new Url(folder1, url.ToRelative(SourceFolder).NameWithoutExtension, newProfile.GetExportFormat(url.Extension));
-					row.Cells["NewFile"].Value = newFile1.ToFileSystemPath();
-					row.Cells["NewFile"].Tag = newFile1;
+					IUrl targetFolder = OutputFolder ?? newProfile.GetOutputFolder(url);
+					Url targetFile = new Url(targetFolder, url.ToRelative(SourceFolder).NameWithoutExtension, newProfile.GetExportFormat(url.Extension));
+					row.Cells["NewFile"].Value = targetFile.ToFileSystemPath();
+					row.Cells["NewFile"].Tag = targetFile;
 
 					// A stored hash that differs from the profile's current hash marks the file as
 					// rendered with an older edit of the same profile.
