@@ -484,8 +484,8 @@ namespace TELTATRO.CaptureBatchJobEditorKit
 					
 					IUrl applyProfile = this.NewProfileToApply;
 					string hash = fileNode.GetAttributeString("ProfileHash", null);
-					string suffixTo = "";
-					string suffixFrom = "";
+					string currentSuffix = "";
+					string newSuffix = "";
 					
 					// In reapply mode newProfile is reloaded with each row's own profile, so after
 					// this loop it holds the last loaded profile rather than the chosen one.
@@ -507,18 +507,18 @@ namespace TELTATRO.CaptureBatchJobEditorKit
 					if(applyProfile.EqualsPlainNoCase(oldProfile))
 						if(hash != newProfile.ComputeHash())
 						{
-							suffixTo = " (stale)";
-							suffixFrom = " (updated)";
+							currentSuffix = " (stale)";
+							newSuffix = " (updated)";
 						}
 						else
 						{
-							suffixTo = suffixFrom = " (same)";
+							currentSuffix = newSuffix = " (same)";
 							row.DefaultCellStyle.BackColor = Color.LightGreen;
 						}
 
 
-					row.Cells["CurrentProfile"].Value = oldProfile.NameWithoutExtension + suffixTo;
-					row.Cells["NewProfile"].Value = applyProfile.NameWithoutExtension + suffixFrom;
+					row.Cells["CurrentProfile"].Value = oldProfile.NameWithoutExtension + currentSuffix;
+					row.Cells["NewProfile"].Value = applyProfile.NameWithoutExtension + newSuffix;
 				}
 				catch(Exception e)
 				{
