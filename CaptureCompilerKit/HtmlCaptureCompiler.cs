@@ -88,7 +88,7 @@ namespace TELTATRO.CaptureCompilerKit {
 
           // Points the shape's link at its popup page relative to the main page's folder, so the
           // main page's image map picks it up when drawn last.
-          s.AutoHyperlink = (IUrl)popupHtml.ToRelative(mHtmlFile.ToFolder());
+          s.AutoHyperlink = popupHtml.ToRelative(mHtmlFile.ToFolder());
 
           FileSystem.Shared.CreateDirectory(popupImage.ToFolder());
           CompileShapes(s.EmbeddedShapes, popupImage, popupHtml);
