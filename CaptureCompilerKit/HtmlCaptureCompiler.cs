@@ -156,8 +156,7 @@ namespace TELTATRO.CaptureCompilerKit {
             // Coordinates are truncated, not rounded: (10.9, 3.2) becomes "10,3".
             sb.Append(string.Format("{0},{1}", (int)p.X, (int)p.Y));
           }
-          string s = sb.ToString();
-          XmlNodeWrapper.SetAttribute(area, "coords", s);
+          XmlNodeWrapper.SetAttribute(area, "coords", sb.ToString());
         };
         renderer.DrawInto(c);
 
