@@ -57,12 +57,12 @@ namespace TELTATRO.CaptureCompilerKit {
         if (s.EmbeddedShapes != null) {
           string name = s.AquireName();
           IUrl folder = TargetFolder.AddFolder(TargetName + "_Embedded");
-          IUrl bmf = folder.AddFile(name, mBitmapExtension);
-          IUrl hff = folder.AddFile(name, "htm");
-          mEmbeddedBitmapFiles[s] = bmf;
-          mEmbeddedHtmlFiles[s] = hff;
-          uls.Add(bmf.ToUrl());
-          uls.Add(hff.ToUrl());
+          IUrl popupImage = folder.AddFile(name, mBitmapExtension);
+          IUrl popupHtml = folder.AddFile(name, "htm");
+          mEmbeddedBitmapFiles[s] = popupImage;
+          mEmbeddedHtmlFiles[s] = popupHtml;
+          uls.Add(popupImage.ToUrl());
+          uls.Add(popupHtml.ToUrl());
         }
       }
 
