@@ -18,7 +18,6 @@ namespace TELTATRO.CaptureEditorKit
         public override void Do()
         {
             CaptureEditorPaneView cepv = this.CaptureEditorPaneView;
-            CaptureEditor ce = cepv.CaptureEditor;
 
             // The selection is copied before the insert so undo can restore it.
             this.Operation.SelectionAfterUndo = cepv.Selection.Duplicate();
