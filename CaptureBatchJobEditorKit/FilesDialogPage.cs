@@ -484,8 +484,8 @@ namespace TELTATRO.CaptureBatchJobEditorKit
 					
 					IUrl applyProfile = this.NewProfileToApply;
 					string hash = fileNode.GetAttributeString("ProfileHash", null);
-					string suffixTo = "";
-					string suffixFrom = "";
+					string currentSuffix = "";
+					string newSuffix = "";
 					
 					// In reapply mode newProfile is reloaded with each row's own profile, so after
 					// this loop it holds the last loaded profile rather than the chosen one.
@@ -497,28 +497,28 @@ namespace TELTATRO.CaptureBatchJobEditorKit
 						newProfile.Load(applyProfile);
 					}
 
-					IUrl folder1 = OutputFolder ?? newProfile.GetOutputFolder(url);
-					Url newFile1 = new Url(folder1, url.ToRelative(SourceFolder).NameWithoutExtension, newProfile.GetExportFormat(url.Extension));
-					row.Cells["NewFile"].Value = newFile1.ToFileSystemPath();
-					row.Cells["NewFile"].Tag = newFile1;
+					IUrl targetFolder = OutputFolder ?? newProfile.GetOutputFolder(url);
+					Url targetFile = new Url(targetFolder, url.ToRelative(SourceFolder).NameWithoutExtension, newProfile.GetExportFormat(url.Extension));
+					row.Cells["NewFile"].Value = targetFile.ToFileSystemPath();
+					row.Cells["NewFile"].Tag = targetFile;
 
 					// A stored hash that differs from the profile's current hash marks the file as
 					// rendered with an older edit of the same profile.
 					if(applyProfile.EqualsPlainNoCase(oldProfile))
 						if(hash != newProfile.ComputeHash())
 						{
-							suffixTo = " (stale)";
-							suffixFrom = " (updated)";
+							currentSuffix = " (stale)";
+							newSuffix = " (updated)";
 						}
 						else
 						{
-							suffixTo = suffixFrom = " (same)";
+							currentSuffix = newSuffix = " (same)";
 							row.DefaultCellStyle.BackColor = Color.LightGreen;
 						}
 
 
-					row.Cells["CurrentProfile"].Value = oldProfile.NameWithoutExtension + suffixTo;
-					row.Cells["NewProfile"].Value = applyProfile.NameWithoutExtension + suffixFrom;
+					row.Cells["CurrentProfile"].Value = oldProfile.NameWithoutExtension + currentSuffix;
+					row.Cells["NewProfile"].Value = applyProfile.NameWithoutExtension + newSuffix;
 				}
 				catch(Exception e)
 				{

@@ -57,12 +57,12 @@ namespace TELTATRO.CaptureCompilerKit {
         if (s.EmbeddedShapes != null) {
           string name = s.AquireName();
           IUrl folder = TargetFolder.AddFolder(TargetName + "_Embedded");
-          IUrl bmf = folder.AddFile(name, mBitmapExtension);
-          IUrl hff = folder.AddFile(name, "htm");
-          mEmbeddedBitmapFiles[s] = bmf;
-          mEmbeddedHtmlFiles[s] = hff;
-          uls.Add(bmf.ToUrl());
-          uls.Add(hff.ToUrl());
+          IUrl popupImage = folder.AddFile(name, mBitmapExtension);
+          IUrl popupHtml = folder.AddFile(name, "htm");
+          mEmbeddedBitmapFiles[s] = popupImage;
+          mEmbeddedHtmlFiles[s] = popupHtml;
+          uls.Add(popupImage.ToUrl());
+          uls.Add(popupHtml.ToUrl());
         }
       }
 
@@ -88,7 +88,7 @@ namespace TELTATRO.CaptureCompilerKit {
 
           // Points the shape's link at its popup page relative to the main page's folder, so the
           // main page's image map picks it up when drawn last.
-          s.AutoHyperlink = (IUrl)popupHtml.ToRelative(mHtmlFile.ToFolder());
+          s.AutoHyperlink = popupHtml.ToRelative(mHtmlFile.ToFolder());
 
           FileSystem.Shared.CreateDirectory(popupImage.ToFolder());
           CompileShapes(s.EmbeddedShapes, popupImage, popupHtml);
@@ -156,8 +156,7 @@ namespace TELTATRO.CaptureCompilerKit {
             // Coordinates are truncated, not rounded: (10.9, 3.2) becomes "10,3".
             sb.Append(string.Format("{0},{1}", (int)p.X, (int)p.Y));
           }
-          string s = sb.ToString();
-          XmlNodeWrapper.SetAttribute(area, "coords", s);
+          XmlNodeWrapper.SetAttribute(area, "coords", sb.ToString());
         };
         renderer.DrawInto(c);
 
